@@ -1,10 +1,10 @@
 using java.io;
 using java.lang;
-using bririlin.common.cfg;
-using bririlin.unity.form;
-using bririlin.unity.io;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.common.cfg;
+using kairo.unity.form;
+using kairo.unity.io;
+using kairo.unity.ui;
+using kairo.unity.util;
 using main;
 using panel;
 using game;

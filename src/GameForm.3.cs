@@ -1,13 +1,13 @@
 namespace form {
     using game;
     using main;
-    using bririlin.unity.form;
-    using bririlin.unity.graph;
-    using bririlin.unity.util;
+    using kairo.unity.form;
+    using kairo.unity.graph;
+    using kairo.unity.util;
     using data;
     using java.lang;
     using java.util;
-    using bririlin.common.cfg;
+    using kairo.common.cfg;
     public partial class GameForm : MyFormBase {
         /// <summary>
         /// Runs one frame of the game screen. frameCount 0 is the frame that reads input; when it

@@ -5,18 +5,15 @@ namespace form
     using game;
     using java.lang;
     using kairo.common.cfg;
-    using kairo.common.interfaces;
     using kairo.unity;
     using kairo.unity.graph;
     using kairo.unity.m3d4;
-    using kairo.unity.m3d4.model;
     using kairo.unity.surface;
     using kairo.unity.ui;
     using kairo.unity.util;
     using main;
     using surface;
     using System;
-    using Object = UnityEngine.Object;
     using Language = kairo.unity.util.Language;
 
     /// <summary>

@@ -5,14 +5,9 @@ using game;
 using main;
 using java.lang;
 using java.util;
-using kairo.unity.action;
 using kairo.unity.ui;
 using kairo.unity.io;
 using kairo.unity.util;
-using kairo.unity.recommend;
-using kairo.unity.collision;
-using kairo.unity.widget;
-using Random = kairo.RandomUtil;
 using data;
 
 namespace form

@@ -2,10 +2,10 @@ using System;
 using java.lang;
 using java.util;
 
-using bririlin.unity.form;
-using bririlin.unity.surface;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity.form;
+using kairo.unity.surface;
+using kairo.unity.ui;
+using kairo.unity.util;
 
 using data;
 using game;

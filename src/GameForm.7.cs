@@ -1,5 +1,4 @@
 using System;
-using java.awt;
 using java.util;
 using game;
 using data;
@@ -7,22 +6,11 @@ using kairo.unity.form;
 using kairo.unity.surface;
 using kairo.unity.math;
 using kairo.unity.util;
-using kairo.unity.touch;
-using kairo.unity.t3d;
-using kairo.unity.m3d4.t3d4;
 using kairo.unity.m3d4.util3d;
-using point;
 using java.lang;
-using kairo.unity.math.geom;
 using kairo.unity.graphics;
-using kairo.unity.@event;
 using main;
-using flow;
 using surface;
-using Random = kairo.unity.math.Random;
-using item;
-using kairo.unity.form.menu;
-using kairo.unity.drawable;
 
 namespace form
 {

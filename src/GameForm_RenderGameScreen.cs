@@ -1,4 +1,3 @@
-using hardware;
 using main;
 using data;
 using game;
@@ -8,7 +7,6 @@ using kairo.unity.graphics;
 using kairo.unity.math;
 using kairo.unity.ui;
 using kairo.unity.util;
-using sound;
 using java.util;
 
 namespace form {

@@ -2,27 +2,25 @@ using surface;
 
 using form;
 
-using data.save;
 
 using main;
 
 using java.lang;
 
-using bririlin.common.cfg;
+using kairo.common.cfg;
 
-using bririlin.common.types;
 
-using bririlin.unity.form;
+using kairo.unity.form;
 
-using bririlin.unity.io;
+using kairo.unity.io;
 
-using bririlin.unity.math;
+using kairo.unity.math;
 
-using bririlin.unity.surface;
+using kairo.unity.surface;
 
-using bririlin.unity.ui;
+using kairo.unity.ui;
 
-using bririlin.unity.util;
+using kairo.unity.util;
 
 namespace form
 {

@@ -2,12 +2,9 @@ using kairo.common.cfg;
 using kairo.unity.ui;
 using kairo.unity.util;
 using game;
-using util;
 using data;
-using ui;
 using java.lang;
 using java.util;
-using java.net;
 using main;
 using Character = data.Character;
 

@@ -1,6 +1,6 @@
-using bririlin.unity.form;
-using bririlin.unity.surface;
-using bririlin.unity.ui;
+using kairo.unity.form;
+using kairo.unity.surface;
+using kairo.unity.ui;
 
 namespace form
 {
@@ -58,7 +58,7 @@ namespace form
 			{
 				apdat_.DrawWindow(g, 210, 110, 0, "メッセージ");
 				apdat_.DrawBox(g, 26, 90, 213, 90 + 58);
-				TextLayout.Draw(g, text_, 26, 105, 213 - 26, 32, bririlin.unity.ui.Graphics.GetColorOfRGB(37, 35, 54), 6, 34);
+				TextLayout.Draw(g, text_, 26, 105, 213 - 26, 32, kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54), 6, 34);
 				// A save dialog shows its buttons only once saveState_ is 2.
 				if (type_ != TYPE_SAVE || saveState_ == 2)
 				{
@@ -82,10 +82,10 @@ namespace form
 						int x = 120 - (selectButtons_.Length - 1) * INTERVAL / 2 + i * INTERVAL;
 						if (i == select_)
 						{
-							g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 157, 187));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 157, 187));
 							g.FillRect(x - width / 2 - 5 - main.AppData.FILL_MARGIN_W, 154 - main.AppData.FILL_MARGIN_H, width + 10 + main.AppData.FILL_MARGIN_W * 2, 14 + main.AppData.FILL_MARGIN_H * 2);
 						}
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(37, 35, 54));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54));
 						g.DrawString(selectButtons_[i], x, 155, 2);
 						// A single button uses the index-free AddTouch(2). With several buttons,
 						// each gets its own rectangle carrying its index i.
@@ -176,7 +176,7 @@ namespace form
 					// menuH is the height handed to EndTempRender: one 22 px bar, or two when the
 					// guidebook flag is set.
 					int menuH = 22;
-					if (bririlin.unity.util.BitUtil.Check(apdat_.save_.ints[main.AppData.SAVEI_FLAG], main.AppData.FLAG_GUIDEBOOK))
+					if (kairo.unity.util.BitUtil.Check(apdat_.save_.ints[main.AppData.SAVEI_FLAG], main.AppData.FLAG_GUIDEBOOK))
 					{
 						menuH += 22;
 					}
@@ -202,7 +202,7 @@ namespace form
 							{
 								lodgingCount++;
 							}
-							else if (h.lodgingDaysMax_ == 0 && bririlin.unity.util.BitUtil.Check(h.flag_, game.Human.FLAG_ENTRANCE) && !bririlin.unity.util.BitUtil.Check(h.flag_, game.Human.FLAG_EXIT))
+							else if (h.lodgingDaysMax_ == 0 && kairo.unity.util.BitUtil.Check(h.flag_, game.Human.FLAG_ENTRANCE) && !kairo.unity.util.BitUtil.Check(h.flag_, game.Human.FLAG_EXIT))
 							{
 								customerCount++;
 							}
@@ -231,7 +231,7 @@ namespace form
 					// Outside Japanese, the popularity label moves 3 px left.
 					apdat_.resCom_.DrawSeb(g, x + (int)(152 * rati) - (Jp() ? 0 : 3), y + 3, main.AppData.RESCOM_SEB_HOTEL_POPULARITY);
 					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM22, apdat_.GetHotelPopularity(), x + (int)(240 * rati) - 6, y + 2, 0, 4);
-					if (bririlin.unity.util.BitUtil.Check(apdat_.save_.ints[main.AppData.SAVEI_FLAG], main.AppData.FLAG_GUIDEBOOK))
+					if (kairo.unity.util.BitUtil.Check(apdat_.save_.ints[main.AppData.SAVEI_FLAG], main.AppData.FLAG_GUIDEBOOK))
 					{
 						// The second bar is drawn at the same y, and the guidebook line then goes
 						// SHIFT px higher.
@@ -337,7 +337,7 @@ namespace form
 					clipH = 49;
 				}
 				g.SetClip(28, DRAW_Y + 82 + 8, 182, clipH);
-				TextLayout.Draw(g, eventTexts_[page_], 28, DRAW_Y + 82 + 8, 182, 44, bririlin.unity.ui.Graphics.GetColorOfRGB(37, 35, 54), 4, 34);
+				TextLayout.Draw(g, eventTexts_[page_], 28, DRAW_Y + 82 + 8, 182, 44, kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54), 4, 34);
 				g.SetClip(30, DRAW_Y + 2 + 1, 178, 79);
 				int m = 46;
 				if (eventId == EVENT_HAPPY || eventId == EVENT_UNHAPPY)
@@ -385,7 +385,7 @@ namespace form
 				int addH = 0;
 				// Languages other than ja-JP and en-US drop the currency row. The window shrinks
 				// by one 24 px row, and the loop undoes the y step for CONFIG_CURRENCY.
-				if (bririlin.unity.util.Language.GetLanguageCode() != "ja-JP" && bririlin.unity.util.Language.GetLanguageCode() != "en-US")
+				if (kairo.unity.util.Language.GetLanguageCode() != "ja-JP" && kairo.unity.util.Language.GetLanguageCode() != "en-US")
 				{
 					addH = BTM;
 				}
@@ -396,7 +396,7 @@ namespace form
 				int xBar2 = boxInfo[WNDRET_BOX_RIGHT] - 15;
 				for (int i = 0; i < CONFIG_NAMES.Length; i++, y += BTM)
 				{
-					if (bririlin.unity.util.Language.GetLanguageCode() != "ja-JP" && bririlin.unity.util.Language.GetLanguageCode() != "en-US" && i == CONFIG_CURRENCY)
+					if (kairo.unity.util.Language.GetLanguageCode() != "ja-JP" && kairo.unity.util.Language.GetLanguageCode() != "en-US" && i == CONFIG_CURRENCY)
 					{
 						y -= BTM;
 						continue;
@@ -435,7 +435,7 @@ namespace form
 					}
 					if (i == CONFIG_BGM || i == CONFIG_SE)
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(v, xBar - 12, y, 4);
 						// Volume rows step down on the left area and up on the right area. The
 						// middle strip is a drag area.
@@ -491,7 +491,7 @@ namespace form
 							{
 								g.SetColor(128, 128, 128);
 							}
-							if (i == CONFIG_ORIENTATION && j == 0 && bririlin.common.cfg.Config.ADMOB_ENABLE)
+							if (i == CONFIG_ORIENTATION && j == 0 && kairo.common.cfg.Config.ADMOB_ENABLE)
 							{
 								g.SetColor(128, 128, 128);
 							}
@@ -544,40 +544,40 @@ namespace form
 				y = GetBoxFooterY(boxInfo[WNDRET_BOX_BOTTOM]);
 				if (select_ == CONFIG_QUALITY)
 				{
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 					g.DrawString("速度優先にすると一部の演出や", boxInfo[WNDRET_BOX_LEFT] + 15, y, 17);
 					g.DrawString("表示が削除されます", boxInfo[WNDRET_BOX_LEFT] + 15, y + 18, 17);
 				}
 				else if (select_ == CONFIG_SPEED)
 				{
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 					g.DrawString("ゲームの動作速度を変更します", boxInfo[WNDRET_BOX_LEFT] + 15, y, 17);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
 					g.DrawString("ｹﾞｰﾑをｸﾘｱすると変更できます", boxInfo[WNDRET_BOX_LEFT] + 15, y + 18);
 				}
 				else if (select_ == CONFIG_BGM || select_ == CONFIG_SE)
 				{
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 					g.DrawString("ゲーム中のボリュームを", boxInfo[WNDRET_BOX_LEFT] + 15, y, 17);
 					g.DrawString("設定します", boxInfo[WNDRET_BOX_LEFT] + 15, y + 18, 17);
 				}
 				else if (select_ == CONFIG_CURRENCY)
 				{
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 					g.DrawString("お金の表記を変更できます", boxInfo[WNDRET_BOX_LEFT] + 15, y, 17);
 					g.DrawString("\\100 = $1というレートです", boxInfo[WNDRET_BOX_LEFT] + 15, y + 18, 17);
 				}
 				else if (select_ == CONFIG_ORIENTATION)
 				{
-					if (bririlin.common.cfg.Config.ADMOB_ENABLE && bririlin.common.cfg.Config.TRIAL_VERSION)
+					if (kairo.common.cfg.Config.ADMOB_ENABLE && kairo.common.cfg.Config.TRIAL_VERSION)
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
 						g.DrawString("横画面モードは", boxInfo[WNDRET_BOX_LEFT] + 15, y, 17);
 						g.DrawString("正式版でご利用頂けます!!", boxInfo[WNDRET_BOX_LEFT] + 15, y + 18, 17);
 					}
 					else
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString("本体の向きに合わせて", boxInfo[WNDRET_BOX_LEFT] + 15, y, 17);
 						g.DrawString("画面を回転するか設定します", boxInfo[WNDRET_BOX_LEFT] + 15, y + 18, 17);
 					}
@@ -606,7 +606,7 @@ namespace form
 					apdat_.DrawFukidashi(g, 120, 110, main.AppData.FUKIDASHI_IIYUDA, 0, 0);
 					apdat_.resCom_.DrawSeb(g, 70, 140, main.AppData.RESCOM_SEB_CHARA, 1 + loopCounter_ / 2 % 2);
 					apdat_.resCom_.DrawSeb(g, 170, 140, main.AppData.RESCOM_SEB_CHARA, 6 + loopCounter_ / 12 % 2);
-					g.DrawString("ゆけむり温泉郷" + (bririlin.common.cfg.Config.TRIAL_VERSION ? " Lite版" : string.Empty), 120, 162, 2);
+					g.DrawString("ゆけむり温泉郷" + (kairo.common.cfg.Config.TRIAL_VERSION ? " Lite版" : string.Empty), 120, 162, 2);
 					g.DrawString("(C)サンプル工房", 120, 178, 2);
 				}
 				else
@@ -623,7 +623,7 @@ namespace form
 					surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 37, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BARW], 3, surface.GameView.KEYID_LEFT);
 					surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 37, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BARW], 1, surface.GameView.KEYID_RIGHT);
 				}
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				// Month and week are stored from zero and shown plus one.
 				string s = LT("<0>月 <1>週", (apdat_.save_.ints[main.AppData.SAVEI_MONTH] + 1) + "\t" + (apdat_.save_.ints[main.AppData.SAVEI_WEEK] + 1));
 				g.DrawString(LF("10,+3,+5"), s, 165, 57, 4);
@@ -642,7 +642,7 @@ namespace form
 				apdat_.DrawWindow(g, 228, 166, 11, "クリアポイント");
 				int y = 12;
 				apdat_.DrawBox(g, 13, y + 73, 13 + 210, y + 73 + 110);
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				// The page letter counts from A, so page 1 shows B.
 				g.DrawString(MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(0x0041 + page_), 120, y + 58, 2);
 				int idx2 = 0;
@@ -653,11 +653,11 @@ namespace form
 				{
 					if (i == POINT_PAGE[page_] - 1)
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(edItems_[i], 120, y + 186, 2);
 						break;
 					}
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(60, 100, 200));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString(edItems_[i], 26, y + 76 + 6 + 16 * idx2);
 					if (POINT_LINES[i] == 2)
 					{
@@ -665,15 +665,15 @@ namespace form
 					}
 					if (i == POINT_SPRING)
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
 						g.DrawString(apdat_.save_.strs[main.AppData.SAVES_BEST_EFFICACY], 38, y + 76 + 6 + 16 * idx2);
 					}
 					if (i == POINT_MOOD)
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
 						g.DrawString(apdat_.save_.strs[main.AppData.SAVES_BEST_MOOD], 38, y + 76 + 6 + 16 * idx2);
 					}
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
 					g.DrawString(MyFormBase.LT("= + <0>P", main.AppData.CommaSeparate(edEffectPoints_[i])), 214, y + 76 + 6 + 16 * idx2, 4);
 					idx2++;
 				}
@@ -701,13 +701,13 @@ namespace form
 				{
 					frame_ = FRAMES;
 				}
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(51, 25, 18));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(51, 25, 18));
 				g.DrawRect(ox + 64, oy + 24, maxW * frame_ / FRAMES, maxH * frame_ / FRAMES);
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(51, 25, 18));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(51, 25, 18));
 				g.DrawRect(ox + 64, oy + 24, (maxW - 1) * frame_ / FRAMES, (maxH - 1) * frame_ / FRAMES);
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
 				g.DrawRect(ox + 64 + 1, oy + 24 + 1, (maxW - 1 - 1) * frame_ / FRAMES, (maxH - 1 - 1) * frame_ / FRAMES);
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
 				g.DrawRect(ox + 64 + 1, oy + 24 + 1, (maxW - 1 - 2) * frame_ / FRAMES, (maxH - 1 - 2) * frame_ / FRAMES);
 				int xTemp = 53;
 				string[] cnames = new string[] { "環境", "施設", "お店" };
@@ -753,13 +753,13 @@ namespace form
 				{
 					int x = i % 2;
 					int y = i / 2;
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
 					g.FillRect(ox + 66 + W * x, oy + 46 + H * y, (W + 1) * frame_ / 3, (H + 2) * frame_ / FRAMES);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(108, 57, 46));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(108, 57, 46));
 					g.DrawRect(ox + 66 + 1 + W * x, oy + 46 + 1 + H * y, (W - 2) * frame_ / FRAMES, (H - 1) * frame_ / FRAMES);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(35, 26, 13));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(35, 26, 13));
 					g.DrawRect(ox + 66 + 2 + W * x, oy + 46 + 2 + H * y, (W - 4) * frame_ / FRAMES, (H - 3) * frame_ / FRAMES);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(62, 40, 42));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(62, 40, 42));
 					g.FillRect(ox + 66 + 3 + W * x, oy + 46 + 3 + H * y, (W - 5) * frame_ / FRAMES, (H - 4) * frame_ / FRAMES);
 					if (select_ == scrollValue_ * 2 + i)
 					{
@@ -850,15 +850,15 @@ namespace form
 						p = cm.price_;
 						u = cm.upkeep_;
 					}
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 					g.DrawString(buildName, left + 8, view_.GetGameHeight() - 17 + 1 - configData_[type_][2]);
 					if (p != -1)
 					{
 						int py = view_.GetGameHeight() - 17 + 1;
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 						if (p > apdat_.save_.lngs[main.AppData.SAVEL_MONEY])
 						{
-							g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
 						}
 						g.DrawString(MyFormBase.YEN("円", p), gw - view_.GetSideSoftWidth() - 8, py - configData_[type_][2], 4);
 					}

@@ -1,7 +1,6 @@
 using System;
 using java.lang;
 using java.util;
-using kairo.lib.game;
 using kairo.unity.surface;
 using kairo.unity.ui;
 using surface;

@@ -1,8 +1,8 @@
 using System;
 
-using bririlin.unity.ui;
-using bririlin.unity.graph;    // Graph
-using bririlin.unity.surface;  // TouchOption
+using kairo.unity.ui;
+using kairo.unity.graph;    // Graph
+using kairo.unity.surface;  // TouchOption
 using surface;              // GameView
 using java.lang;
 using game;

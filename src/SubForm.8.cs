@@ -1,7 +1,6 @@
 using game;
 using kairo;
 using kairo.unity.ui;
-using UnityEngine;
 using main;
 
 namespace form

@@ -7,8 +7,6 @@ using kairo.unity;
 using game;
 using data;
 using main;
-using kairo.unity.effect;
-using UnityEngine;
 
 namespace form
 {

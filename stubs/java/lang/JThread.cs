@@ -1,0 +1,24 @@
+using System;
+using java.io;
+using java.util;
+using kairo.common.cfg;
+using kairo.unity.form;
+using kairo.unity.io;
+using kairo.unity.ui;
+using kairo.unity.util;
+using kairo.unity.surface;
+using kairo.unity.graphics;
+using main;
+using game;
+using data;
+using form;
+using surface;
+namespace java.lang
+{
+	public class JThread
+	{
+		public JThread(JRunnable r) { throw new NotImplementedException(); }
+		public static void Sleep(long ms) { throw new NotImplementedException(); }
+		public void Start() { throw new NotImplementedException(); }
+	}
+}
