@@ -54,5 +54,6 @@ namespace form
 		public FormManager formMan_;
 		public GamePad pad_;
 		public GameView view_;
+		public string softLeft_, softRight_;
 	}
 }

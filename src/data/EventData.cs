@@ -21,5 +21,7 @@ namespace data
 		public static void LoadStringTable(string table) { throw new NotImplementedException(); }
 		public int id_;
 		public int[][] termsScript_;
+		public int[][] script_;
+		public static int[][] ParseScript(string src) { throw new NotImplementedException(); }
 	}
 }

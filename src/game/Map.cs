@@ -58,5 +58,8 @@ namespace game
 		public int viewW_;
 		public int viewX_;
 		public int viewY_;
+		public void NewGame() { throw new NotImplementedException(); }
+		public void Serialize(OutputStream os) { throw new NotImplementedException(); }
+		public void Deserialize(InputStream @is) { throw new NotImplementedException(); }
 	}
 }

@@ -78,5 +78,8 @@ namespace main
 		public string[] newsTexts_;
 		public string[] newsTitles_;
 		public int[] newsTypes_;
+		public void NewGameData() { throw new NotImplementedException(); }
+		public void SerializeData(OutputStream os) { throw new NotImplementedException(); }
+		public void DeserializeData(InputStream @is) { throw new NotImplementedException(); }
 	}
 }

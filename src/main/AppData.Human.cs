@@ -20,5 +20,8 @@ namespace main
 		public Human GetQueueHuman(int xi, int yi, int type, int index) { throw new NotImplementedException(); }
 		public int GetQueueNum(int xi, int yi, int type) { throw new NotImplementedException(); }
 		public Vector humans_;
+		public void NewGameHumans() { throw new NotImplementedException(); }
+		public void SerializeHumans(OutputStream os) { throw new NotImplementedException(); }
+		public void DeserializeHumans(InputStream @is) { throw new NotImplementedException(); }
 	}
 }

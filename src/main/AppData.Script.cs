@@ -75,5 +75,8 @@ namespace main
 		public int scriptArgVisitMoney_;
 		public int scriptArgVisitSatisfaction_;
 		public static string[] talks_;
+		public void NewGameScript() { throw new NotImplementedException(); }
+		public void SerializeScript(OutputStream os) { throw new NotImplementedException(); }
+		public void DeserializeScript(InputStream @is) { throw new NotImplementedException(); }
 	}
 }

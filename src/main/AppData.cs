@@ -168,5 +168,11 @@ namespace main
 		public Property save_;
 		public static string[] softLabels_;
 		public Property sysSave_;
+		public static AppData NewInstance() { throw new NotImplementedException(); }
+		public void NewGame() { throw new NotImplementedException(); }
+		public bool LoadGame(int slot) { throw new NotImplementedException(); }
+		public void DeleteGame(int slot) { throw new NotImplementedException(); }
+		public void SaveGame(int slot) { throw new NotImplementedException(); }
+		public static int SYSSAVEI_HIGH_SCORE;
 	}
 }

@@ -42,5 +42,6 @@ namespace surface
 		public int lastTouchX;
 		public int lastTouchY;
 		public long notesEffect_;
+		public void DispatchTouch(int type, int x, int y, int pinch) { throw new NotImplementedException(); }
 	}
 }

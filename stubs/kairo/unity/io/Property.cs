@@ -23,5 +23,6 @@ namespace kairo.unity.io
 		public int[] ints;
 		public long[] lngs;
 		public string[] strs;
+		public byte[] Save() { throw new NotImplementedException(); }
 	}
 }

@@ -23,5 +23,6 @@ namespace kairo.unity.io
 		public static RecordStore OpenRecordStore(int store) { throw new NotImplementedException(); }
 		public byte[] ReadRecord(int record) { throw new NotImplementedException(); }
 		public static byte[] ReadRecord(int store, int record) { throw new NotImplementedException(); }
+		public static void WriteRecord(int store, int record, byte[] data) { throw new NotImplementedException(); }
 	}
 }

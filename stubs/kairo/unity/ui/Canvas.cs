@@ -27,5 +27,7 @@ namespace kairo.unity.ui
 		public static void OpenBrowser(string url) { throw new NotImplementedException(); }
 		public void SetKeyDoubleInterval(int v) { throw new NotImplementedException(); }
 		public void SetKeyRepeatInterval(int v) { throw new NotImplementedException(); }
+		public static int KEY_SOFT1 = 2097152, KEY_SOFT2 = 4194304;
+		public static System.Collections.Generic.List<string> openedUrls = new System.Collections.Generic.List<string>();
 	}
 }

@@ -23,5 +23,10 @@ namespace kairo.unity.util
 		public static short ReadShort(InputStream s) { throw new NotImplementedException(); }
 		public static void WriteByte(OutputStream s, byte v) { throw new NotImplementedException(); }
 		public static void WriteShort(OutputStream s, short v) { throw new NotImplementedException(); }
+		public static void WriteInt(OutputStream s, int v) { throw new NotImplementedException(); }
+		public static void WriteLong(OutputStream s, long v) { throw new NotImplementedException(); }
+		public static long ReadLong(InputStream s) { throw new NotImplementedException(); }
+		public static void WriteString(OutputStream s, string v) { throw new NotImplementedException(); }
+		public static string ReadString(InputStream s) { throw new NotImplementedException(); }
 	}
 }

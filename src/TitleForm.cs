@@ -1,0 +1,9 @@
+using main;
+
+namespace form
+{
+	public class TitleForm : MyFormBase
+	{
+		public TitleForm() : base(AppData.FORMID_TITLE) { }
+	}
+}
