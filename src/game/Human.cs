@@ -42,11 +42,11 @@ namespace game
 		const int CMD_MOVE = 0, CMD_STEP = 1, CMD_GOTO = 2, CMD_REMOVE = 3;
 		// Staff hand over the key while their frame_ runs 0..SERVE_FRAMES (key shown at 5..29).
 		const int SERVE_FRAMES = 30;
-		const int QUEUE_PATIENCE = 600;
-		const int REST_FRAMES = 100;
+		const int QUEUE_PATIENCE = 120;
+		const int REST_FRAMES = 60;
 		const int VISITOR_RECORD_MAX = 30;
 		const int HEAD_HEIGHT = 16;
-		const float SPEED = 2f;
+		const float SPEED = 3f;
 		const int GOBJTYPE_BODY = 1, GOBJTYPE_HEAD = 7;
 		static readonly int[][] DIRS = { new int[] { 1, 0 }, new int[] { -1, 0 }, new int[] { 0, 1 }, new int[] { 0, -1 } };
 
@@ -299,7 +299,7 @@ namespace game
 				return;
 			}
 			if (state_ == STATE_SHOP ? visitTime_ < 3 : visitTime_ < m.useTime_) return;
-			Pay(b);
+			Pay(b, AppData.REPORT_FACILITY);
 			if (bath) {
 				flag_ = (flag_ & ~FLAG_NUDE) | FLAG_BATHROBE;
 				Say(AppData.FUKIDASHI_IIYUDA);
@@ -317,14 +317,14 @@ namespace game
 		}
 
 		// 施設の利用料・満足度の記録
-		void Pay(Building b)
+		void Pay(Building b, int report)
 		{
 			ChipModel m = b.GetModel(true);
 			int charge = AppData.Clamp(b.GetTotalEarnings(), 0, money_);
 			int sat = b.GetTotalSatisfaction();
 			money_ -= charge;
 			apdat_.AddMoney(charge);
-			apdat_.AddReport(AppData.REPORTTYPE_IN, AppData.REPORT_ETC, charge);
+			apdat_.AddReport(AppData.REPORTTYPE_IN, report, charge);
 			b.thisMonthProfit_ += charge;
 			m.thisMonthProfit_ += charge;
 			b.highestCharge_ = Math.Max(b.highestCharge_, charge);
@@ -412,8 +412,8 @@ namespace game
 			}
 			home_.sleeping_ = false;
 			ChangeState(STATE_NORMAL);
-			Pay(home_);
-			if (reserve_ == home_) {
+			Pay(home_, AppData.REPORT_LODGING);
+			if (reserve_ == home_ && money_ >= home_.GetTotalEarnings()) {
 				lodgingDaysMax_++;
 				lodgingEffectFrame_ = 1;
 				apdat_.AddLodgingLog(characterIndex_, AppData.LOGTYPE_CONTINUE, lodgingDaysMax_);
