@@ -1,22 +1,14 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
 using main;
-using game;
-using data;
-using surface;
 namespace form
 {
+	/// <summary>The debug form (Config.DEBUG only, which is off): it closes at once.</summary>
 	public class DebugForm : MyFormBase
 	{
 		public DebugForm() : base(AppData.FORMID_SUB) { }
+
+		public override bool Update()
+		{
+			return Pop();
+		}
 	}
 }

@@ -1,22 +1,39 @@
 using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
 using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
 using main;
-using game;
-using data;
 using surface;
 namespace form
 {
+	/// <summary>The error detail shown when boot fails: the exception's type and message. Back closes it.</summary>
 	public class SpForm : MyFormBase
 	{
-		public SpForm(Exception e) : base(AppData.FORMID_SUB) { throw new NotImplementedException(); }
+		Exception e_;
+
+		public SpForm(Exception e) : base(AppData.FORMID_SUB)
+		{
+			e_ = e;
+		}
+
+		public override bool Init()
+		{
+			SetSoftLabel(AppData.softLabels_[AppData.SOFT_NONE], AppData.softLabels_[AppData.SOFT_MODORU], null, null);
+			return true;
+		}
+
+		public override bool Update()
+		{
+			if (apdat_.IsPushSoftLabel(AppData.SOFT_MODORU))
+				return Pop();
+			return true;
+		}
+
+		public override void Draw(Graphics g)
+		{
+			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
+			g.FillRect(0, 0, view_.GetGameWidth(), view_.GetGameHeight());
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+			g.DrawString(e_.GetType().FullName, 4, 4);
+			g.DrawString(e_.Message, 4, 22);
+		}
 	}
 }

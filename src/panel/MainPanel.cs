@@ -1,21 +1,6 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace panel
 {
+	/// <summary>The main panel; the game only creates it.</summary>
 	public class MainPanel
 	{
 		public MainPanel() { }
