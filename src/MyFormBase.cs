@@ -1,5 +1,6 @@
 using System.Globalization;
 using kairo.unity.form;
+using kairo.unity.surface;
 using kairo.unity.ui;
 using kairo.unity.util;
 using main;
@@ -40,6 +41,18 @@ namespace form
 			view_ = GameView.GetInstance();
 			pad_ = new GamePad();
 			app_ = IApplication.GetCurrentApp();
+		}
+
+		// Forms draw bottom to top, each starting here: the touch components left are the top form's.
+		public override void Draw(Graphics g)
+		{
+			view_.ClearTouchComponent();
+		}
+
+		// True lets the touched component's own action run (GameView).
+		public override bool OnTouchEvent(TouchEvent e)
+		{
+			return true;
 		}
 
 		public bool Push(FormBase f)

@@ -23,6 +23,7 @@ namespace form
 
 		public override void Draw(Graphics g)
 		{
+			base.Draw(g);
 			int[] ret = DrawWindow(g, 200, 100, LT("ハイスコア"), 8, 8, 8, 80, WNDFLAG_BOX);
 			int y = ret[WNDRET_BOX_TOP] + 14;
 			g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));

@@ -29,6 +29,7 @@ namespace form
 
 		public override void Draw(Graphics g)
 		{
+			base.Draw(g);
 			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
 			g.FillRect(0, 0, view_.GetGameWidth(), view_.GetGameHeight());
 			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));

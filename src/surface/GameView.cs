@@ -6,8 +6,9 @@ using main;
 namespace surface
 {
 	/// <summary>
-	/// The game's view: a 240 x 240 screen. Forms register touch components while they draw; a touch goes to
-	/// the top-most component under it and to the top form's OnTouchEvent. When that returns true the
+	/// The game's view: a 240 x 240 screen. Forms register touch components while they draw (each form's draw
+	/// starts by clearing them, so the top form's stay); a touch goes to the top-most component under it and
+	/// to the top form's OnTouchEvent. When that returns true the
 	/// component's own action runs on a tap: its key is clicked, or its values are set on the form
 	/// (SetTouchValue(type, index) with the type in the high 16 bits); a select row (131072 | i) is selected
 	/// by the first tap and confirmed (the confirm key) by a tap when it is already selected; a component
@@ -141,7 +142,7 @@ namespace surface
 
 		public TouchEffect AddEffect(int id, int x, int y, int tex, object arg)
 		{
-			return new TouchEffect(id, x, y, tex, arg);
+			return new TouchEffect { arg_ = arg };
 		}
 
 		TouchComponent Hit(int x, int y)
