@@ -1,22 +1,11 @@
-using System;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for java.io.ByteArrayInputStream.
 namespace java.io
 {
 	public class ByteArrayInputStream : InputStream
 	{
-		public ByteArrayInputStream(byte[] buf) { throw new NotImplementedException(); }
+		private readonly byte[] buf_;
+		private int pos_;
+		public ByteArrayInputStream(byte[] buf) { buf_ = buf; }
+		public override int Read() { return pos_ < buf_.Length ? buf_[pos_++] : -1; }
 	}
 }

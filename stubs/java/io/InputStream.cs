@@ -1,22 +1,9 @@
-using System;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for java.io.InputStream: Read() gives the next byte (0..255) or -1 at the end.
 namespace java.io
 {
 	public class InputStream
 	{
-		public virtual void Close() { throw new NotImplementedException(); }
+		public virtual int Read() { return -1; }
+		public virtual void Close() { }
 	}
 }

@@ -1,21 +1,9 @@
-using System;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for java.io.OutputStream: Write(b) writes the low byte of b.
 namespace java.io
 {
 	public class OutputStream
 	{
+		public virtual void Write(int b) { }
+		public virtual void Close() { }
 	}
 }

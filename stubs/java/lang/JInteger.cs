@@ -1,24 +1,15 @@
-using System;
-using java.io;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for java.lang.Integer: a boxed int with Java's equality.
+using System.Globalization;
 namespace java.lang
 {
 	public class JInteger
 	{
-		public JInteger(int v) { throw new NotImplementedException(); }
-		public int IntValue() { throw new NotImplementedException(); }
-		public static int ParseInt(string s) { throw new NotImplementedException(); }
+		private readonly int v_;
+		public JInteger(int v) { v_ = v; }
+		public int IntValue() { return v_; }
+		public static int ParseInt(string s) { return int.Parse(s, NumberStyles.Integer, CultureInfo.InvariantCulture); }
+		public override bool Equals(object o) { return o is JInteger i && i.v_ == v_; }
+		public override int GetHashCode() { return v_; }
+		public override string ToString() { return v_.ToString(CultureInfo.InvariantCulture); }
 	}
 }

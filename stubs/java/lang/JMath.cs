@@ -1,23 +1,10 @@
+// Stand-in for java.lang.Math.
 using System;
-using java.io;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace java.lang
 {
 	public class JMath
 	{
-		public static float Abs(float v) { throw new NotImplementedException(); }
-		public static int Abs(int v) { throw new NotImplementedException(); }
+		public static float Abs(float v) { return Math.Abs(v); }
+		public static int Abs(int v) { return v < 0 ? -v : v; }
 	}
 }

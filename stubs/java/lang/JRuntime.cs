@@ -1,23 +1,11 @@
+// Stand-in for java.lang.Runtime (free memory only).
 using System;
-using java.io;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace java.lang
 {
 	public class JRuntime
 	{
-		public long FreeMemory() { throw new NotImplementedException(); }
-		public static JRuntime GetRuntime() { throw new NotImplementedException(); }
+		private static readonly JRuntime instance_ = new JRuntime();
+		public static JRuntime GetRuntime() { return instance_; }
+		public long FreeMemory() { return GC.GetGCMemoryInfo().TotalAvailableMemoryBytes - GC.GetTotalMemory(false); }
 	}
 }

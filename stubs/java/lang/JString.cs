@@ -1,23 +1,11 @@
-using System;
-using java.io;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for java.lang.String's byte constructor and String.valueOf.
+using System.Globalization;
+using System.Text;
 namespace java.lang
 {
 	public class JString
 	{
-		public static string New(byte[] bytes) { throw new NotImplementedException(); }
-		public static string ValueOf(long v) { throw new NotImplementedException(); }
+		public static string New(byte[] bytes) { return Encoding.UTF8.GetString(bytes); }
+		public static string ValueOf(long v) { return v.ToString(CultureInfo.InvariantCulture); }
 	}
 }

@@ -1,23 +1,10 @@
+// Stand-in for java.lang.System: array copy and the wall clock.
 using System;
-using java.io;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace java.lang
 {
 	public class JSystem
 	{
-		public static void Arraycopy(object src, int srcPos, object dst, int dstPos, int length) { throw new NotImplementedException(); }
-		public static long CurrentTimeMillis() { throw new NotImplementedException(); }
+		public static void Arraycopy(object src, int srcPos, object dst, int dstPos, int length) { Array.Copy((Array)src, srcPos, (Array)dst, dstPos, length); }
+		public static long CurrentTimeMillis() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
 	}
 }

@@ -1,23 +1,9 @@
-using System;
-using java.io;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for Java's String.length() and substring(begin, end).
 namespace java.lang
 {
 	public class StringEx
 	{
-		public static int Length(string s) { throw new NotImplementedException(); }
-		public static string SubstringJ(string s, int begin, int end) { throw new NotImplementedException(); }
+		public static int Length(string s) { return s.Length; }
+		public static string SubstringJ(string s, int begin, int end) { return s.Substring(begin, end - begin); }
 	}
 }

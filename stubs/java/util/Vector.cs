@@ -1,32 +1,19 @@
-using System;
-using java.io;
-using java.lang;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for java.util.Vector: a growable list of objects.
+using System.Collections.Generic;
 namespace java.util
 {
 	public class Vector
 	{
-		public Vector() { }
-		public void AddElement(object o) { throw new NotImplementedException(); }
-		public object ElementAt(int i) { throw new NotImplementedException(); }
-		public object FirstElement() { throw new NotImplementedException(); }
-		public int IndexOf(object o) { throw new NotImplementedException(); }
-		public void InsertElementAt(object o, int index) { throw new NotImplementedException(); }
-		public object LastElement() { throw new NotImplementedException(); }
-		public void RemoveAllElements() { throw new NotImplementedException(); }
-		public void RemoveElementAt(int index) { throw new NotImplementedException(); }
-		public void SetElementAt(object o, int index) { throw new NotImplementedException(); }
-		public int Size() { throw new NotImplementedException(); }
+		private readonly List<object> list_ = new List<object>();
+		public void AddElement(object o) { list_.Add(o); }
+		public object ElementAt(int i) { return list_[i]; }
+		public object FirstElement() { return list_[0]; }
+		public int IndexOf(object o) { return list_.IndexOf(o); }
+		public void InsertElementAt(object o, int index) { list_.Insert(index, o); }
+		public object LastElement() { return list_[list_.Count - 1]; }
+		public void RemoveAllElements() { list_.Clear(); }
+		public void RemoveElementAt(int index) { list_.RemoveAt(index); }
+		public void SetElementAt(object o, int index) { list_[index] = o; }
+		public int Size() { return list_.Count; }
 	}
 }

@@ -1,31 +1,21 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
+// Stand-in for the framework's form base class.
 using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+using kairo.unity.ui;
 namespace kairo.unity.form
 {
 	public class FormBase
 	{
-		public virtual void Draw(Graphics g) { throw new NotImplementedException(); }
-		public virtual bool Finish() { throw new NotImplementedException(); }
-		public int GetId() { throw new NotImplementedException(); }
-		public virtual int GetTouchValue(int type, int index) { throw new NotImplementedException(); }
-		public virtual bool Init() { throw new NotImplementedException(); }
-		public virtual bool OnTouchEvent(TouchEvent e) { throw new NotImplementedException(); }
-		public virtual bool Resume() { throw new NotImplementedException(); }
-		public virtual void SetTouchValue(int type, int value) { throw new NotImplementedException(); }
-		public virtual bool Update() { throw new NotImplementedException(); }
+		private readonly int id_;
 		public int result_;
+		public FormBase(int id = 0) { id_ = id; }
+		public int GetId() { return id_; }
+		public virtual bool Init() { return true; }
+		public virtual bool Update() { return true; }
+		public virtual void Draw(Graphics g) { }
+		public virtual bool Resume() { return true; }
+		public virtual bool Finish() { return true; }
+		public virtual bool OnTouchEvent(TouchEvent e) { return false; }
+		public virtual int GetTouchValue(int type, int index) { return 0; }
+		public virtual void SetTouchValue(int type, int value) { }
 	}
 }

@@ -1,23 +1,12 @@
+// Stand-in for the framework's application interface; the game's main.Main implements it and registers itself.
 using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace kairo.unity.form
 {
 	public interface IApplication
 	{
-		public static IApplication GetCurrentApp() { throw new NotImplementedException(); }
+		private static IApplication current_;
+		public static IApplication GetCurrentApp() { return current_; }
+		public static void SetCurrentApp(IApplication app) { current_ = app; }
 		int GetOrientation();
 		string GetPackageName();
 		void ResetOrientation();

@@ -1,30 +1,56 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
+// Stand-in for the framework's offscreen image: drawing its Image runs the layout, then the render callback
+// into a recording Graphics (RenderStatics, asked during render, records the static layer, kept until asked
+// again); both recordings join the frame that draws the image.
 using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace kairo.unity.graphics
 {
 	public class Offscreen
 	{
-		public delegate void LayoutCallback(out int a0, out int a1, out Image.Format a2, out Image.Filter a3);
-		public delegate bool RenderCallback(Graphics a0, Offscreen a1);
-		public static Offscreen CreateOffscreen(RenderCallback render, RenderCallback renderStatics, LayoutCallback layout, int flags) { throw new NotImplementedException(); }
-		public void Dispose() { throw new NotImplementedException(); }
-		public Image Image => throw new NotImplementedException();
-		public bool IsEmpty => throw new NotImplementedException();
-		public void RenderStatics() { throw new NotImplementedException(); }
-		public static void SetLowDepthScaling(float v) { throw new NotImplementedException(); }
-		public void SetStaticsTransform(int x, int y, int z, float sx, float sy) { throw new NotImplementedException(); }
+		public delegate void LayoutCallback(out int width, out int height, out Image.Format format, out Image.Filter filter);
+		public delegate bool RenderCallback(Graphics g, Offscreen offscreen);
+		private static float lowDepthScaling_;
+		private readonly RenderCallback render_, renderStatics_;
+		private readonly LayoutCallback layout_;
+		private readonly Image image_;
+		private Graphics statics_ = new Graphics(), last_;
+		private int[] staticsTransform_ = new int[3];
+
+		private Offscreen(RenderCallback render, RenderCallback renderStatics, LayoutCallback layout)
+		{
+			render_ = render;
+			renderStatics_ = renderStatics;
+			layout_ = layout;
+			image_ = new Image("offscreen", this);
+		}
+
+		public static Offscreen CreateOffscreen(RenderCallback render, RenderCallback renderStatics, LayoutCallback layout, int flags) { return new Offscreen(render, renderStatics, layout); }
+		public static void SetLowDepthScaling(float v) { lowDepthScaling_ = v; }
+
+		public Image Image { get { return image_; } }
+		/// <summary>True until the render callback has drawn a picture.</summary>
+		public bool IsEmpty { get { return last_ == null; } }
+
+		public void Dispose() { last_ = null; }
+
+		public void RenderStatics()
+		{
+			Graphics g = new Graphics();
+			renderStatics_(g, this);
+			statics_ = g;
+		}
+
+		public void SetStaticsTransform(int x, int y, int z, float sx, float sy) { staticsTransform_ = new[] { x, y, z }; }
+
+		/// <summary>Called when a Graphics draws this offscreen's image.</summary>
+		public void DrawInto(Graphics target)
+		{
+			layout_(out int w, out int h, out Image.Format format, out Image.Filter filter);
+			Graphics g = new Graphics();
+			if (render_(g, this))
+				last_ = g;
+			target.Append(statics_);
+			if (last_ != null)
+				target.Append(last_);
+		}
 	}
 }

@@ -1,24 +1,24 @@
-using System;
+// Stand-in for the framework's archive reader: a zip archive held in memory (System.IO.Compression).
+using System.IO;
+using System.IO.Compression;
 using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace kairo.unity.io
 {
 	public class JarInflater
 	{
-		public JarInflater(byte[] data) { throw new NotImplementedException(); }
-		public void Close() { throw new NotImplementedException(); }
-		public InputStream GetInputStream(string name) { throw new NotImplementedException(); }
+		private ZipArchive zip_;
+		public JarInflater(byte[] data) { zip_ = new ZipArchive(new MemoryStream(data), ZipArchiveMode.Read); }
+		public void Close() { zip_.Dispose(); }
+		/// <summary>The entry's bytes as a stream; throws when the archive has no such entry.</summary>
+		public InputStream GetInputStream(string name)
+		{
+			ZipArchiveEntry e = zip_.GetEntry(name);
+			if (e == null)
+				throw new FileNotFoundException("no entry " + name);
+			MemoryStream ms = new MemoryStream();
+			using (Stream s = e.Open())
+				s.CopyTo(ms);
+			return new ByteArrayInputStream(ms.ToArray());
+		}
 	}
 }

@@ -1,25 +1,14 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for the framework's touch component: a touchable area registered while a form draws.
 namespace kairo.unity.surface
 {
 	public class TouchComponent
 	{
 		public int id;
-		public int paintX;
-		public int paintY;
 		public int value;
+		/// <summary>The area on the screen (after the origin).</summary>
+		public int x, y, w, h;
+		/// <summary>Where the component was painted (for effects).</summary>
+		public int paintX, paintY;
+		public TouchOption option;
 	}
 }

@@ -1,28 +1,14 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for the framework's touch event: type 0 press, 8 move, 1 release, 5 tap, 12 pinch.
 namespace kairo.unity.surface
 {
 	public class TouchEvent
 	{
 		public TouchComponent component;
-		public int dx;
-		public int dy;
-		public int pinch;
 		public int type;
-		public int x;
-		public int y;
+		public int x, y;
+		/// <summary>Movement since the previous event of the gesture.</summary>
+		public int dx, dy;
+		/// <summary>Pinch amount in percent of scale (&gt; 0 out, &lt; 0 in).</summary>
+		public int pinch;
 	}
 }

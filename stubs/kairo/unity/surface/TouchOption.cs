@@ -1,29 +1,43 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for the framework's touch options: flags, values and margins of a touch component, built by chained calls.
+using System.Collections.Generic;
 namespace kairo.unity.surface
 {
 	public class TouchOption
 	{
-		public static TouchOption Create() { throw new NotImplementedException(); }
-		public static TouchOption Create(int flags) { throw new NotImplementedException(); }
-		public static TouchOption Create(int[] values) { throw new NotImplementedException(); }
-		public static TouchOption Drag(int a, int b) { throw new NotImplementedException(); }
-		public static TouchOption Drag(int x, int y, int w, int h, int a, int b) { throw new NotImplementedException(); }
-		public TouchOption ExtendValues(int v) { throw new NotImplementedException(); }
-		public TouchOption Flag(int flag) { throw new NotImplementedException(); }
-		public TouchOption Margin(int l, int r, int t, int b) { throw new NotImplementedException(); }
+		public int flags;
+		/// <summary>Values given to Create(int[]) (a scroll bar's rows, columns and value type).</summary>
+		public int[] values;
+		/// <summary>More values the component carries (ExtendValues).</summary>
+		public List<int> extendValues = new List<int>();
+		/// <summary>Extra touch area around the component: left, right, top, bottom.</summary>
+		public int marginL, marginR, marginT, marginB;
+		/// <summary>Set by Drag: the component follows a drag; dragRect is null or {x, y, w, h}, dragA/dragB the steps.</summary>
+		public bool drag;
+		public int[] dragRect;
+		public int dragA, dragB;
+
+		public static TouchOption Create() { return new TouchOption(); }
+		public static TouchOption Create(int flags) { return new TouchOption { flags = flags }; }
+		public static TouchOption Create(int[] values) { return new TouchOption { values = values }; }
+		public static TouchOption Drag(int a, int b) { return new TouchOption { drag = true, dragA = a, dragB = b }; }
+		public static TouchOption Drag(int x, int y, int w, int h, int a, int b) { return new TouchOption { drag = true, dragRect = new[] { x, y, w, h }, dragA = a, dragB = b }; }
+		public TouchOption ExtendValues(int v)
+		{
+			extendValues.Add(v);
+			return this;
+		}
+		public TouchOption Flag(int flag)
+		{
+			flags |= flag;
+			return this;
+		}
+		public TouchOption Margin(int l, int r, int t, int b)
+		{
+			marginL = l;
+			marginR = r;
+			marginT = t;
+			marginB = b;
+			return this;
+		}
 	}
 }

@@ -1,24 +1,13 @@
+// Stand-in for the framework's native message dialog: Show prints its title and text.
 using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace kairo.unity.ui
 {
 	public class Dialog
 	{
-		public Dialog(int type, string title) { throw new NotImplementedException(); }
-		public void SetText(string text) { throw new NotImplementedException(); }
-		public void Show() { throw new NotImplementedException(); }
+		private readonly string title_;
+		private string text_;
+		public Dialog(int type, string title) { title_ = title; }
+		public void SetText(string text) { text_ = text; }
+		public void Show() { Console.WriteLine("dialog: " + title_ + ": " + text_); }
 	}
 }

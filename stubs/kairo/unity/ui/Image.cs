@@ -1,18 +1,4 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for the framework's Image: a blank image that only knows where it comes from.
 namespace kairo.unity.ui
 {
 	public class Image
@@ -20,5 +6,9 @@ namespace kairo.unity.ui
 		public enum Filter { NEAREST, LINEAR }
 		public enum Format { ARGB, RGB565 }
 		public static Format DEFAULT_FORMAT;
+		public readonly string name_;
+		/// <summary>Set when this is the image of an offscreen; drawing it renders the offscreen.</summary>
+		public readonly graphics.Offscreen offscreen_;
+		public Image(string name, graphics.Offscreen offscreen) { name_ = name; offscreen_ = offscreen; }
 	}
 }

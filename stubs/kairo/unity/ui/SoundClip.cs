@@ -1,23 +1,20 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
+// Stand-in for the framework's sound clip: silent; Play/Stop tell the SoundPlayer which clip plays.
 using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace kairo.unity.ui
 {
 	public class SoundClip
 	{
-		public void SetLoop(int loop) { throw new NotImplementedException(); }
-		public void SetSoundType(int type) { throw new NotImplementedException(); }
+		public readonly int index_;
+		public int loop_, type_;
+		public SoundClip(int index) { index_ = index; }
+		public void SetLoop(int loop) { loop_ = loop; }
+		public void SetSoundType(int type) { type_ = type; }
+		public void Play() { SoundPlayer.GetInstance().playing_ = this; }
+		public void Stop()
+		{
+			SoundPlayer p = SoundPlayer.GetInstance();
+			if (p.playing_ == this)
+				p.playing_ = null;
+		}
 	}
 }

@@ -1,23 +1,9 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
+// Stand-in for the framework's bit helpers.
 namespace kairo.unity.util
 {
 	public class BitUtil
 	{
-		public static bool Check(int value, int flag) { throw new NotImplementedException(); }
-		public static int Off(int value, int flag) { throw new NotImplementedException(); }
+		public static bool Check(int value, int flag) { return (value & flag) != 0; }
+		public static int Off(int value, int flag) { return value & ~flag; }
 	}
 }

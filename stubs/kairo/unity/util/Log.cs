@@ -1,24 +1,20 @@
+// Stand-in for the framework's log: prints to stdout only when Config.PRINT is on.
 using System;
-using java.io;
-using java.lang;
-using java.util;
 using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using data;
-using form;
-using surface;
 namespace kairo.unity.util
 {
 	public class Log
 	{
-		public static void Info(Exception e) { throw new NotImplementedException(); }
-		public static void Info(string msg) { throw new NotImplementedException(); }
-		public static void Info(string msg, Exception e) { throw new NotImplementedException(); }
+		public static void Info(Exception e) { Info(null, e); }
+		public static void Info(string msg) { Info(msg, null); }
+		public static void Info(string msg, Exception e)
+		{
+			if (!Config.PRINT)
+				return;
+			if (msg != null)
+				Console.WriteLine("log: " + msg);
+			if (e != null)
+				Console.WriteLine("log: " + e);
+		}
 	}
 }
