@@ -19,11 +19,21 @@ namespace main
 
 		private int orientation_ = -1;
 		private readonly Thread frameThread_;
-		private readonly Queue<Action> uiActions_ = new Queue<Action>();
+		private class UiJob
+		{
+			public Action action;
+			public ManualResetEventSlim done;
+			public Exception error;
+		}
+		private static Main current_;
+		private readonly Queue<UiJob> uiJobs_ = new Queue<UiJob>();
+		private bool abandoned_;
 
 		public Main()
 		{
 			frameThread_ = Thread.CurrentThread;
+			current_?.Abandon();
+			current_ = this;
 			IApplication.SetCurrentApp(this);
 			new Canvas();
 			new FormManager();
@@ -50,26 +60,18 @@ namespace main
 				action();
 				return;
 			}
+			UiJob job = new UiJob { action = action, done = wait ? new ManualResetEventSlim() : null };
+			lock (uiJobs_)
+			{
+				if (abandoned_)
+					throw new ObjectDisposedException("application replaced");
+				uiJobs_.Enqueue(job);
+			}
 			if (!wait)
-			{
-				lock (uiActions_)
-					uiActions_.Enqueue(action);
 				return;
-			}
-			Exception error = null;
-			using (ManualResetEventSlim done = new ManualResetEventSlim())
-			{
-				lock (uiActions_)
-					uiActions_.Enqueue(() =>
-					{
-						try { action(); }
-						catch (Exception e) { error = e; }
-						finally { done.Set(); }
-					});
-				done.Wait();
-			}
-			if (error != null)
-				ExceptionDispatchInfo.Capture(error).Throw();
+			job.done.Wait();
+			if (job.error != null)
+				ExceptionDispatchInfo.Capture(job.error).Throw();
 		}
 
 		/// <summary>Host: runs the actions queued for the frame thread.</summary>
@@ -77,14 +79,40 @@ namespace main
 		{
 			while (true)
 			{
-				Action a;
-				lock (uiActions_)
+				UiJob job;
+				lock (uiJobs_)
 				{
-					if (uiActions_.Count == 0)
+					if (uiJobs_.Count == 0)
 						return;
-					a = uiActions_.Dequeue();
+					job = uiJobs_.Dequeue();
 				}
-				a();
+				try
+				{
+					job.action();
+				}
+				catch (Exception e) when (job.done != null)
+				{
+					job.error = e;
+				}
+				finally
+				{
+					job.done?.Set();
+				}
+			}
+		}
+
+		/// <summary>A new application replaces this one: threads still waiting on it get an exception.</summary>
+		private void Abandon()
+		{
+			lock (uiJobs_)
+			{
+				abandoned_ = true;
+				foreach (UiJob job in uiJobs_)
+				{
+					job.error = new ObjectDisposedException("application replaced");
+					job.done?.Set();
+				}
+				uiJobs_.Clear();
 			}
 		}
 	}

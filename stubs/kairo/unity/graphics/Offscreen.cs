@@ -8,12 +8,10 @@ namespace kairo.unity.graphics
 	{
 		public delegate void LayoutCallback(out int width, out int height, out Image.Format format, out Image.Filter filter);
 		public delegate bool RenderCallback(Graphics g, Offscreen offscreen);
-		private static float lowDepthScaling_;
 		private readonly RenderCallback render_, renderStatics_;
 		private readonly LayoutCallback layout_;
 		private readonly Image image_;
 		private Graphics statics_ = new Graphics(), last_;
-		private int[] staticsTransform_ = new int[3];
 
 		private Offscreen(RenderCallback render, RenderCallback renderStatics, LayoutCallback layout)
 		{
@@ -24,7 +22,7 @@ namespace kairo.unity.graphics
 		}
 
 		public static Offscreen CreateOffscreen(RenderCallback render, RenderCallback renderStatics, LayoutCallback layout, int flags) { return new Offscreen(render, renderStatics, layout); }
-		public static void SetLowDepthScaling(float v) { lowDepthScaling_ = v; }
+		public static void SetLowDepthScaling(float v) { }
 
 		public Image Image { get { return image_; } }
 		/// <summary>True until the render callback has drawn a picture.</summary>
@@ -39,12 +37,12 @@ namespace kairo.unity.graphics
 			statics_ = g;
 		}
 
-		public void SetStaticsTransform(int x, int y, int z, float sx, float sy) { staticsTransform_ = new[] { x, y, z }; }
+		public void SetStaticsTransform(int x, int y, int z, float sx, float sy) { }
 
 		/// <summary>Called when a Graphics draws this offscreen's image.</summary>
 		public void DrawInto(Graphics target)
 		{
-			layout_(out int w, out int h, out Image.Format format, out Image.Filter filter);
+			layout_(out _, out _, out _, out _);
 			Graphics g = new Graphics();
 			if (render_(g, this))
 				last_ = g;

@@ -12,7 +12,7 @@ namespace kairo.unity.ui
 		private static Canvas instance_;
 		private int state_, pulse_, repeat_, virtual_, clicks_;
 		private readonly int[] held_ = new int[32];
-		private int repeatInterval_ = 10, doubleInterval_ = 4;
+		private int repeatInterval_ = 10;
 
 		public Canvas()
 		{
@@ -60,7 +60,7 @@ namespace kairo.unity.ui
 		/// <summary>Holds (on) or releases a key from the next frame on.</summary>
 		public void KeyDown(int key, bool on) { virtual_ = on ? virtual_ | key : virtual_ & ~key; }
 		public void SetKeyRepeatInterval(int v) { repeatInterval_ = Math.Max(1, v); }
-		public void SetKeyDoubleInterval(int v) { doubleInterval_ = v; }
+		public void SetKeyDoubleInterval(int v) { }
 
 		public static void OpenBrowser(string url)
 		{

@@ -144,9 +144,9 @@ namespace kairo.unity.ui
 		public void DrawAllForms()
 		{
 			Graphics g = new Graphics();
+			last_ = g;
 			foreach (FormBase f in forms_.ToArray())
 				f.Draw(g);
-			last_ = g;
 		}
 
 		public int GetFps() { return 20; }
