@@ -1,25 +1,27 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using form;
-using surface;
 namespace data
 {
+	// category.txt: id, name, flags
 	public class CategoryData
 	{
-		public CategoryData(int id, string src) { throw new NotImplementedException(); }
-		public static int FLAG_SALE;
-		public static int ID_BUILD;
-		public static int ID_ITEM;
+		public static int ID_ITEM = 0;
+		public static int ID_BUILD = 1;
+
+		public static int FLAG_SALE = 1;
+
+		int flag_;
+
+		public int id_;
+
+		public CategoryData(int id, string src)
+		{
+			DataRow r = new DataRow(src);
+			id_ = r.I(0);
+			flag_ = r.I(2);
+		}
+
+		public bool Check(int flag)
+		{
+			return (flag_ & flag) != 0;
+		}
 	}
 }

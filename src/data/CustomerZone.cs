@@ -1,25 +1,22 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using form;
-using surface;
 namespace data
 {
+	// customerZones.txt (id = row): age label
 	public class CustomerZone
 	{
-		public CustomerZone(int id, string src) { throw new NotImplementedException(); }
-		public static int[][] GENDER_SEPARATE_LIST;
-		public string age_;
+		// per age row: {male zone, female zone}
+		public static int[][] GENDER_SEPARATE_LIST = {
+			new int[] { 0, 1 },
+			new int[] { 2, 3 },
+			new int[] { 4, 5 },
+		};
+
 		public int id_;
+		public string age_;
+
+		public CustomerZone(int id, string src)
+		{
+			id_ = id;
+			age_ = new DataRow(src).S(0);
+		}
 	}
 }

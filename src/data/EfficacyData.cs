@@ -1,30 +1,44 @@
-using System;
 using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
 using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using form;
-using surface;
 namespace data
 {
+	// efficacies.txt (id = row): name, explain, state. The found state is kept in the system save.
 	public class EfficacyData
 	{
-		public EfficacyData(int id, string src) { throw new NotImplementedException(); }
-		public void Deserialize(InputStream s) { throw new NotImplementedException(); }
-		public void NewGame() { throw new NotImplementedException(); }
-		public static int RANK_MAX;
-		public static int STATE_FINDED;
-		public static int STATE_UNFINDED;
-		public string explain_;
+		public static int STATE_UNFINDED = 0;
+		public static int STATE_FINDED = 1;
+
+		// efficacy ranks a facility can reach
+		public static int RANK_MAX = 3;
+
+		int initState_;
+
 		public string name_;
+		public string explain_;
 		public int state_;
+
+		public EfficacyData(int id, string src)
+		{
+			DataRow r = new DataRow(src);
+			name_ = r.S(0);
+			explain_ = r.S(1);
+			initState_ = r.I(2);
+			NewGame();
+		}
+
+		public void NewGame()
+		{
+			state_ = initState_;
+		}
+
+		public void Serialize(OutputStream s)
+		{
+			StreamUtil.WriteByte(s, (byte)state_);
+		}
+
+		public void Deserialize(InputStream s)
+		{
+			state_ = StreamUtil.ReadByte(s);
+		}
 	}
 }

@@ -1,27 +1,32 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using form;
-using surface;
 namespace data
 {
 	public class EventData
 	{
-		public EventData(string src) { throw new NotImplementedException(); }
-		public static void LoadStringTable(string table) { throw new NotImplementedException(); }
+		// strtbl.txt, one entry a line; the script format refers to nothing in it.
+		static string[] stringTable_ = new string[0];
+
 		public int id_;
 		public int[][] termsScript_;
 		public int[][] script_;
-		public static int[][] ParseScript(string src) { throw new NotImplementedException(); }
+
+		// id<TAB>terms<TAB>script
+		public EventData(string src)
+		{
+			DataRow r = new DataRow(src);
+			id_ = r.I(0);
+			termsScript_ = r.Script(1);
+			script_ = r.Script(2);
+		}
+
+		public static void LoadStringTable(string table)
+		{
+			stringTable_ = table.Split('\n');
+		}
+
+		// `op,arg,arg;op,arg` -> {{op,arg,arg},{op,arg}}; empty -> no commands.
+		public static int[][] ParseScript(string src)
+		{
+			return DataRow.Split(src ?? "", ';');
+		}
 	}
 }

@@ -1,55 +1,121 @@
-using System;
-using java.io;
-using java.lang;
 using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using game;
-using form;
-using surface;
 namespace data
 {
+	// guideBooks.txt (id = row): name, explain, icon, trophyIcon, flags, publishInterval (months),
+	// circulation, hotels, target (points for first place), prizes (`-1,money;itemId,n;...`,
+	// money first), trophyScript, hintScript, state
 	public class GuideBookData
 	{
-		public GuideBookData(int id, string src) { throw new NotImplementedException(); }
-		public bool Check(int flag) { throw new NotImplementedException(); }
-		public void Entry() { throw new NotImplementedException(); }
-		public int[][] Publish() { throw new NotImplementedException(); }
-		public static int FLAG_SPECIAL;
-		public static int ID_CHOUNAI;
-		public static int STATE_FINDED;
-		public static int VOTEINT_CHARA;
-		public static int VOTEINT_POINT;
-		public static int VOTE_INTARY;
-		public static int VOTE_VISIT;
-		public bool acquiredTrophy_;
-		public Vector buildingVotePoints_;
-		public int circulation_;
-		public bool entry_;
-		public string explain_;
-		public int[][] hintScript_;
-		public int hotels_;
-		public int icon_;
+		public static int FLAG_SPECIAL = 1;
+
+		public static int STATE_UNFINDED = 0;
+		public static int STATE_FINDED = 1;
+
+		public static int ID_CHOUNAI = 0;
+
+		// a vote is object[]{string visit, int[]{chara, point}}
+		public static int VOTE_VISIT = 0;
+		public static int VOTE_INTARY = 1;
+		public static int VOTEINT_CHARA = 0;
+		public static int VOTEINT_POINT = 1;
+
+		string src_;
+		int flag_;
+		int target_;
+		int[][] prizes_;
+
 		public int id_;
-		public int lastRanking_;
-		public int lastScore_;
 		public string name_;
+		public string explain_;
+		public int icon_;
+		public int trophyIcon_;
+		public int publishInterval_;
+		public int circulation_;
+		public int hotels_;
+		public int[][] trophyScript_;
+		public int[][] hintScript_;
+		public int state_;
 		public bool new_;
+		public bool entry_;
+		public int reEntryCount_;
 		public int passageMonth_;
 		public int points_;
-		public int publishInterval_;
-		public int ranking_;
-		public int reEntryCount_;
 		public int score_;
-		public int state_;
-		public int trophyIcon_;
-		public int[][] trophyScript_;
+		public int lastScore_;
+		public int ranking_;
+		public int lastRanking_;
+		public bool acquiredTrophy_;
 		public Vector votes_;
+		// int[] elements
+		public Vector buildingVotePoints_;
+
+		public GuideBookData(int id, string src)
+		{
+			id_ = id;
+			src_ = src;
+			NewGame();
+		}
+
+		public void NewGame()
+		{
+			DataRow r = new DataRow(src_);
+			name_ = r.S(0);
+			explain_ = r.S(1);
+			icon_ = r.I(2);
+			trophyIcon_ = r.I(3);
+			flag_ = r.I(4);
+			publishInterval_ = r.I(5, 1);
+			circulation_ = r.I(6);
+			hotels_ = r.I(7, 1);
+			target_ = r.I(8, 1);
+			prizes_ = r.Script(9);
+			trophyScript_ = r.Script(10);
+			hintScript_ = r.Script(11);
+			state_ = r.I(12);
+			new_ = false;
+			entry_ = false;
+			reEntryCount_ = 0;
+			passageMonth_ = 0;
+			points_ = 0;
+			score_ = -1;
+			lastScore_ = -1;
+			ranking_ = -1;
+			lastRanking_ = -1;
+			acquiredTrophy_ = false;
+			votes_ = new Vector();
+			buildingVotePoints_ = new Vector();
+		}
+
+		public bool Check(int flag)
+		{
+			return (flag_ & flag) != 0;
+		}
+
+		public void Entry()
+		{
+			entry_ = true;
+			reEntryCount_++;
+			passageMonth_ = 0;
+			points_ = 0;
+		}
+
+		// Ranks the hotel by the points gathered since entry and returns the prize rows
+		// {itemId or -1 for money, amount}; row 0 is the money. Items go to the winner only.
+		public int[][] Publish()
+		{
+			lastScore_ = score_;
+			lastRanking_ = ranking_;
+			score_ = points_;
+			ranking_ = points_ <= 0 ? -1 : hotels_ - (hotels_ - 1) * System.Math.Min(points_, target_) / target_;
+			passageMonth_ = 0;
+			if (Check(FLAG_SPECIAL))
+				entry_ = false;
+			int n = ranking_ == 1 ? prizes_.Length : 1;
+			int[][] r = new int[n][];
+			r[0] = new int[] { -1, ranking_ == -1 ? 0 : prizes_[0][1] / ranking_ / 1000 * 1000 };
+			for (int i = 1; i < n; i++)
+				r[i] = prizes_[i];
+			return r;
+		}
 	}
 }
