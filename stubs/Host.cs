@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Text;
 using java.lang;
-using kairo.unity.form;
 using kairo.unity.ui;
 using form;
 using surface;
