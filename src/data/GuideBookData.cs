@@ -97,6 +97,8 @@ namespace data
 			reEntryCount_++;
 			passageMonth_ = 0;
 			points_ = 0;
+			AppData apdat = AppData.GetInstance();
+			apdat.save_.ints[AppData.SAVEI_NEXT_GUIDEBOOK_MONTH] = (apdat.save_.ints[AppData.SAVEI_MONTH] + publishInterval_) % 12;
 		}
 
 		// Ranks the hotel by the points gathered since entry and returns the prize rows

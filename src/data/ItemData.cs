@@ -3,7 +3,8 @@ namespace data
 {
 	// items.txt: id, name, explain, icon, category, flags, state, saleNum, price,
 	// purchase(num,raise), arrival(interval,max,throwInterval,difficulty), purchaseScript,
-	// useFacilities (chip ids), useEffects (per facility `/`, effects `;`, each `code,value`)
+	// useFacilities (chip ids), useEffects (per facility `/`, effects `;`, each `code,value`),
+	// timing (AppData.TIMING_* that finds it, -1 scripts only), appearTerms
 	public class ItemData
 	{
 		public static int FLAG_AUTO_ARRIVAL = 1;
@@ -41,6 +42,8 @@ namespace data
 		public int useNum_;
 		public int[][] purchaseScript_;
 		public int[][][] useEffect_;
+		public int timing_;
+		public int[][] appearTermScript_;
 
 		public ItemData(int id, string src)
 		{
@@ -68,6 +71,8 @@ namespace data
 			useEffect_ = new int[useFacilities_.Length][][];
 			for (int i = 0; i < useEffect_.Length; i++)
 				useEffect_[i] = EventData.ParseScript(i < groups.Length ? groups[i] : "");
+			timing_ = r.I(14, -1);
+			appearTermScript_ = r.Script(15);
 			new_ = false;
 			buyNum_ = 0;
 			arrivalMonth_ = 0;
