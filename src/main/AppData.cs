@@ -208,11 +208,16 @@ namespace main
 		{
 			if (bgm_ == id || resSound_ == null)
 				return;
+			if (bgm_ != -1)
+				resSound_.sound[bgm_].Stop();
 			bgm_ = id;
+			resSound_.sound[id].Play();
 		}
 
 		public void PlaySe(int id)
 		{
+			if (resSound_ != null)
+				resSound_.sound[id].Play();
 		}
 
 		public void PlayJingle(int id)
@@ -220,6 +225,7 @@ namespace main
 			if (resSound_ == null)
 				return;
 			Main.jingle_ = resSound_.sound[id];
+			resSound_.sound[id].Play();
 		}
 
 		//========================================
