@@ -206,9 +206,10 @@ namespace main
 		//========================================
 		// アイテム・投資・ガイドブック・効能
 		//========================================
-		static bool CheckAppearTerms(AppData app, int[][] terms)
+		// 条件なしなら常に見つかる
+		bool CheckAppearTerms(int[][] terms)
 		{
-			return terms.Length == 0 || app.CheckTermScript(terms);
+			return terms.Length == 0 || CheckTermScript(terms);
 		}
 
 		// timingで見つかるアイテムを一つ見つける
@@ -218,7 +219,7 @@ namespace main
 			for (int i = 0; i < itemData_.Length; i++)
 			{
 				ItemData item = itemData_[i];
-				if (item != null && item.state_ == ItemData.STATE_UNFINDED && item.timing_ == timing && CheckAppearTerms(this, item.appearTermScript_))
+				if (item != null && item.state_ == ItemData.STATE_UNFINDED && item.timing_ == timing && CheckAppearTerms(item.appearTermScript_))
 					found.AddElement(item);
 			}
 			if (found.Size() == 0)
@@ -238,7 +239,7 @@ namespace main
 			for (int i = 0; i < investData_.Length; i++)
 			{
 				InvestData invest = investData_[i];
-				if (invest.state_ == InvestData.STATE_UNFINDED && invest.update_ == timing && CheckAppearTerms(this, invest.appearTermScript_))
+				if (invest.state_ == InvestData.STATE_UNFINDED && invest.update_ == timing && CheckAppearTerms(invest.appearTermScript_))
 					found.AddElement(invest);
 			}
 			if (found.Size() == 0)
