@@ -314,12 +314,12 @@ namespace main
 
 		void SerializeTables(OutputStream os)
 		{
-			WriteInts(os, stock_);
-			WriteInts(os, haveChipModels_);
-			WriteInts(os, customerSlot_);
-			WriteInts(os, reserveCustomerNum_);
-			WriteVector(os, customerTask_);
-			WriteVector(os, lodgingLog_);
+			WriteIntAry(os, stock_);
+			WriteIntAry(os, haveChipModels_);
+			WriteIntAry(os, customerSlot_);
+			WriteIntAry(os, reserveCustomerNum_);
+			WriteIntAryVector(os, customerTask_);
+			WriteIntAryVector(os, lodgingLog_);
 			foreach (long[][] term in recordReports_)
 				foreach (long[] type in term)
 					foreach (long v in type)
@@ -329,19 +329,19 @@ namespace main
 		void DeserializeTables(InputStream @is)
 		{
 			NewGameTables();
-			ReadInts(@is, stock_);
-			ReadInts(@is, haveChipModels_);
-			ReadInts(@is, customerSlot_);
-			ReadInts(@is, reserveCustomerNum_);
-			ReadVector(@is, customerTask_, CTASK_END);
-			ReadVector(@is, lodgingLog_, LOG_ARG + 1);
+			ReadIntAry(@is, stock_);
+			ReadIntAry(@is, haveChipModels_);
+			ReadIntAry(@is, customerSlot_);
+			ReadIntAry(@is, reserveCustomerNum_);
+			ReadIntAryVector(@is, customerTask_, CTASK_END);
+			ReadIntAryVector(@is, lodgingLog_, LOG_ARG + 1);
 			foreach (long[][] term in recordReports_)
 				foreach (long[] type in term)
 					for (int i = 0; i < type.Length; i++)
 						type[i] = StreamUtil.ReadLong(@is);
 		}
 
-		static void WriteInts(OutputStream os, int[] a)
+		static void WriteIntAry(OutputStream os, int[] a)
 		{
 			StreamUtil.WriteInt(os, a.Length);
 			foreach (int v in a)
@@ -349,7 +349,7 @@ namespace main
 		}
 
 		// 保存数とデータ数が違っても読める分だけ読む
-		static void ReadInts(InputStream @is, int[] a)
+		static void ReadIntAry(InputStream @is, int[] a)
 		{
 			int n = StreamUtil.ReadInt(@is);
 			for (int i = 0; i < n; i++)
@@ -360,7 +360,7 @@ namespace main
 			}
 		}
 
-		static void WriteVector(OutputStream os, Vector v)
+		static void WriteIntAryVector(OutputStream os, Vector v)
 		{
 			StreamUtil.WriteInt(os, v.Size());
 			for (int i = 0; i < v.Size(); i++)
@@ -368,7 +368,7 @@ namespace main
 					StreamUtil.WriteInt(os, x);
 		}
 
-		static void ReadVector(InputStream @is, Vector v, int len)
+		static void ReadIntAryVector(InputStream @is, Vector v, int len)
 		{
 			for (int n = StreamUtil.ReadInt(@is); n > 0; n--)
 			{

@@ -340,11 +340,11 @@ namespace main
 
 		public void SaveGame(int slot)
 		{
-			save_.bins[SAVEB_DATA] = Pack(SerializeData);
-			save_.bins[SAVEB_SCRIPT] = Pack(SerializeScript);
-			save_.bins[SAVEB_MAP] = Pack(map_.Serialize);
-			save_.bins[SAVEB_HUMANS] = Pack(SerializeHumans);
-			save_.bins[SAVEB_GAME] = Pack(SerializeTables);
+			save_.bins[SAVEB_DATA] = PackPart(SerializeData);
+			save_.bins[SAVEB_SCRIPT] = PackPart(SerializeScript);
+			save_.bins[SAVEB_MAP] = PackPart(map_.Serialize);
+			save_.bins[SAVEB_HUMANS] = PackPart(SerializeHumans);
+			save_.bins[SAVEB_GAME] = PackPart(SerializeTables);
 			RecordStore.WriteRecord(RS_SYSTEM, SLOTS[slot][0], save_.Save());
 			sysSave_.ints[SLOTS[slot][1]] = save_.ints[SAVEI_YEAR] * 100 * 100 + save_.ints[SAVEI_MONTH] * 100 + save_.ints[SAVEI_WEEK];
 			sysSave_.strs[SLOTS[slot][2]] = save_.strs[SAVES_NAME];
@@ -384,7 +384,7 @@ namespace main
 			SaveSystem();
 		}
 
-		static byte[] Pack(Action<OutputStream> serialize)
+		static byte[] PackPart(Action<OutputStream> serialize)
 		{
 			ByteArrayOutputStream os = new ByteArrayOutputStream();
 			serialize(os);
