@@ -327,14 +327,9 @@ namespace main
 			NewGameHumans();
 		}
 
+		// オートセーブ: 古い方のオートセーブへ
 		public void SaveGame(bool auto)
 		{
-			if (!auto)
-			{
-				SaveGame(0);
-				return;
-			}
-			// 古い方のオートセーブへ
 			SaveGame(sysSave_.ints[SYSSAVEI_AUTO2_DATE] < sysSave_.ints[SYSSAVEI_AUTO1_DATE] ? SLOT_AUTO2 : SLOT_AUTO1);
 		}
 
