@@ -1,3 +1,4 @@
+using main;
 using java.util;
 namespace data
 {
