@@ -60,7 +60,7 @@ public class DataTests
 		a.itemData_[0].saleNum_ = 1;
 		a.investData_[0].developTime_ = 1234;
 		GuideBookData g = a.guideBookData_[0];
-		g.Entry();
+		g.entry_ = true;
 		g.points_ = 60;
 		g.votes_.AddElement(new object[] { "1月", new[] { 0, 60 } });
 		ByteArrayOutputStream os = new ByteArrayOutputStream();
