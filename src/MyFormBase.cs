@@ -146,19 +146,18 @@ namespace form
 			AppData.SetBox(ret, ret[WNDRET_LEFT] + a, ret[WNDRET_TOP] + AppData.WINDOW_TITLE_H + b, ret[WNDRET_RIGHT] - a, ret[WNDRET_BOTTOM] - c);
 			if ((flag & WNDFLAG_BOX) != 0)
 				apdat_.DrawBox(g, ret[WNDRET_BOX_LEFT], ret[WNDRET_BOX_TOP], ret[WNDRET_BOX_RIGHT], ret[WNDRET_BOX_BOTTOM]);
-			Seb arw = apdat_.resCom_.seb[AppData.RESCOM_SEB_BARW];
-			int y = ret[WNDRET_TOP] + 9;
 			if ((flag & WNDFLAG_LEFT_ARW) != 0)
-			{
-				arw.DrawFrame(g, ret[WNDRET_LEFT] + 12, y, apdat_.resCom_.img, 3);
-				GameView.AddTouch(g, 1, ret[WNDRET_LEFT] + 12, y, arw, 3, GameView.KEYID_LEFT);
-			}
+				DrawPageArrow(g, ret[WNDRET_LEFT] + 12, ret[WNDRET_TOP] + 9, 3, GameView.KEYID_LEFT);
 			if ((flag & WNDFLAG_RIGHT_ARW) != 0)
-			{
-				arw.DrawFrame(g, ret[WNDRET_RIGHT] - 12, y, apdat_.resCom_.img, 1);
-				GameView.AddTouch(g, 1, ret[WNDRET_RIGHT] - 12, y, arw, 1, GameView.KEYID_RIGHT);
-			}
+				DrawPageArrow(g, ret[WNDRET_RIGHT] - 12, ret[WNDRET_TOP] + 9, 1, GameView.KEYID_RIGHT);
 			return ret;
+		}
+
+		void DrawPageArrow(Graphics g, int x, int y, int frame, int key)
+		{
+			Seb arw = apdat_.resCom_.seb[AppData.RESCOM_SEB_BARW];
+			arw.DrawFrame(g, x, y, apdat_.resCom_.img, frame);
+			GameView.AddTouch(g, 1, x, y, arw, frame, key);
 		}
 
 		public int[] DrawWindow(Graphics g, int w, int h, string title, int a, int b, int c, int flag)
