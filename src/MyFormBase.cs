@@ -101,10 +101,11 @@ namespace form
 			return text;
 		}
 
-		// spec "size[,..]": the font of that size.
+		// spec "size[,..]": the font of that size; size -1 is the default size (12).
 		public static Font LF(string spec)
 		{
-			return new Font(int.Parse(spec.Split(',')[0]));
+			int size = int.Parse(spec.Split(',')[0]);
+			return new Font(size < 0 ? 12 : size);
 		}
 
 		public static bool Jp()
