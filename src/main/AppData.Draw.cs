@@ -39,7 +39,6 @@ namespace main
 		public static int RES_EVENT = 9;
 		// System-save indices of the settings (BGM and SE volume 0..6, currency 0 yen / 1 dollar), after h4's
 		// SYSSAVEI_*; they belong there, with defaults 6, 6, 0 in defSysSaveI_.
-		public const int SYSSAVEI_BGM_VOLUME = 10, SYSSAVEI_SE_VOLUME = 11, SYSSAVEI_CURRENCY = 12;
 
 		// Draw list: an entry's type is a bit position in the DrawZSortObjects mask.
 		public static int GOBJTYPE_FUKIDASHI = 0, GOBJTYPE_BODY = 1, GOBJTYPE_BUILD = 2, GOBJTYPE_BUILDTAIL = 3, GOBJTYPE_EFFECTSEB0 = 4,

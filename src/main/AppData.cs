@@ -55,12 +55,13 @@ namespace main
 		//========================================
 		public const int SYSSAVEI_VER = 0, SYSSAVEI_REGIST_WAIT = 1, SYSSAVEI_SAVE1_DATE = 2, SYSSAVEI_SAVE2_DATE = 3,
 			SYSSAVEI_AUTO1_DATE = 4, SYSSAVEI_AUTO2_DATE = 5, SYSSAVEI_OPEN_HIGHSPEED = 6, SYSSAVEI_SCREEN_ORIENTATION = 7,
-			SYSSAVEI_VIPROOM = 8, SYSSAVEI_HIGH_SCORE = 9;
+			SYSSAVEI_VIPROOM = 8, SYSSAVEI_HIGH_SCORE = 9,
+			SYSSAVEI_BGM_VOLUME = 10, SYSSAVEI_SE_VOLUME = 11, SYSSAVEI_CURRENCY = 12;
 		public const int SYSSAVES_SAVE1_NAME = 0, SYSSAVES_SAVE1_MONEY = 1, SYSSAVES_SAVE2_NAME = 2, SYSSAVES_SAVE2_MONEY = 3,
 			SYSSAVES_AUTO1_NAME = 4, SYSSAVES_AUTO1_MONEY = 5, SYSSAVES_AUTO2_NAME = 6, SYSSAVES_AUTO2_MONEY = 7;
 		public const int SYSSAVEB_CHARAS = 0, SYSSAVEB_COMBINATIONS = 1, SYSSAVEB_EFFICACIES = 2;
 		static string[] defSysSaveP_ = { "system" };
-		static int[] defSysSaveI_ = { APPLI_VERSION, REGIST_WAIT, -1, -1, -1, -1, 0, -1, 0, 0 };
+		static int[] defSysSaveI_ = { APPLI_VERSION, REGIST_WAIT, -1, -1, -1, -1, 0, -1, 0, 0, 6, 6, 0 };
 		static long[] defSysSaveL_ = { };
 		static string[] defSysSaveS_ = { "", "", "", "", "", "", "", "" };
 		static byte[][] defSysSaveB_ = { new byte[0], new byte[0], new byte[0] };
