@@ -45,9 +45,9 @@ namespace game
 		const int QUEUE_PATIENCE = 120;
 		const int REST_FRAMES = 60;
 		const int VISITOR_RECORD_MAX = 30;
+		const int VOTE_MAX = 10;
 		const int HEAD_HEIGHT = 16;
 		const float SPEED = 3f;
-		const int GOBJTYPE_BODY = 1, GOBJTYPE_HEAD = 7;
 		static readonly int[][] DIRS = { new int[] { 1, 0 }, new int[] { -1, 0 }, new int[] { 0, 1 }, new int[] { 0, -1 } };
 
 		public int type_;
@@ -259,7 +259,7 @@ namespace game
 				int k = Character.modelToInterestTable_[m.id_];
 				if (k < 0 || interests_[k] != 0 || !m.Check(ChipModel.FLAG_VISIT) || m.type_ == ChipModel.TYPE_GUEST_ROOM) continue;
 				if (lodgingDaysMax_ == 0 && m.Check(ChipModel.FLAG_LODGING_CUSTOMER)) continue;
-				if (m.type_ == ChipModel.TYPE_BATHHOUSE && m.data_[ChipModel.DATA_BATHHOUSE_GENDER] != GetCharacter().gender_) continue;
+				if (!GenderFits(m)) continue;
 				if (money_ - keep < b.GetTotalEarnings()) continue;
 				cands.Add(b);
 			}
@@ -338,8 +338,11 @@ namespace game
 			if (rec.Size() > VISITOR_RECORD_MAX) rec.RemoveElementAt(VISITOR_RECORD_MAX);
 			actionRecord_.AddElement(new object[] { apdat_.map_.mapchips_[b.yi_][b.xi_].GetModelAndBuildingName(), new int[] { charge, sat } });
 			Character c = GetCharacter();
-			int max = Math.Max(c.GetEstimationMax(), 1);
-			for (c.estimation_ += sat; c.estimation_ >= max; c.estimation_ -= max) c.popularity_++;
+			// 満足できる施設（満足度が客の要求以上）ごとにゲージが一つ進み、満杯で人気が上がる
+			if (sat >= c.claimLevel_ && ++c.estimation_ >= c.GetEstimationMax()) {
+				c.estimation_ = 0;
+				c.popularity_++;
+			}
 			addSatisfactionFrame_ = 30;
 		}
 
@@ -457,8 +460,26 @@ namespace game
 				}
 				if (home_ != null && home_.inviteInvestId_ == inviteInvest_) home_.inviteInvestId_ = -1;
 			}
+			Vote();
 			Say(AppData.FUKIDASHI_MATA_KOYOU);
 			LeaveHome();
+		}
+
+		// エントリー中のガイドブックへ、滞在の満足度の合計を投票する
+		void Vote()
+		{
+			int sat = 0;
+			for (int i = 0; i < actionRecord_.Size(); i++) sat += Math.Max(((int[])((object[])actionRecord_.ElementAt(i))[ACTREC_INTARY])[ACTRECINT_SATISFACTION], 0);
+			int point = Math.Max(sat / 10, 1);
+			string visit = (apdat_.save_.ints[AppData.SAVEI_MONTH] + 1) + "月" + (apdat_.save_.ints[AppData.SAVEI_WEEK] + 1) + "週";
+			foreach (GuideBookData gb in apdat_.guideBookData_) {
+				if (!gb.entry_) continue;
+				gb.points_ += point;
+				int k = 0;
+				while (k < gb.votes_.Size() && ((int[])((object[])gb.votes_.ElementAt(k))[GuideBookData.VOTE_INTARY])[GuideBookData.VOTEINT_POINT] >= point) k++;
+				gb.votes_.InsertElementAt(new object[] { visit, new int[] { characterIndex_, point } }, k);
+				if (gb.votes_.Size() > VOTE_MAX) gb.votes_.RemoveElementAt(VOTE_MAX);
+			}
 		}
 
 		void GiveUp()
@@ -674,6 +695,18 @@ namespace game
 			return false;
 		}
 
+		// 男女別の浴場（脱衣所の部品の性別）が客の性別と合うか
+		bool GenderFits(ChipModel m)
+		{
+			foreach (int[] row in m.structureTest_) {
+				foreach (int id in row) {
+					ChipModel part = apdat_.chipModels_[id];
+					if (part.type_ == ChipModel.TYPE_BATHHOUSE && part.data_[ChipModel.DATA_BATHHOUSE_GENDER] != GetCharacter().gender_) return false;
+				}
+			}
+			return true;
+		}
+
 		static bool HasPart(ChipModel m, int id)
 		{
 			foreach (int[] row in m.structureTest_) {
@@ -727,8 +760,8 @@ namespace game
 			int frame = walk ? frame_ / 4 % apdat_.resBody_.seb[body].GetMaxFrame() : 0;
 			int head = apdat_.bodyHeadHeight_[body];
 			int depth = (int)y_ + 1;
-			SetPaint(0, GOBJTYPE_BODY, depth, body, frame, drawX_ + cx, drawY_ + cy);
-			SetPaint(1, GOBJTYPE_HEAD, depth, characterIndex_, dir_, drawX_ + cx, drawY_ + cy - head);
+			SetPaint(0, AppData.GOBJTYPE_BODY, depth, body, frame, drawX_ + cx, drawY_ + cy);
+			SetPaint(1, AppData.GOBJTYPE_HEAD, depth, characterIndex_ % apdat_.resHead_.seb.Length, 0, drawX_ + cx, drawY_ + cy - head);
 			paintNum_ = 2;
 			headCenterX_ = drawX_;
 			headTopY_ = drawY_ - head - HEAD_HEIGHT;
