@@ -360,7 +360,8 @@ namespace game
 				if (apdat_.GetQueueHuman(queueXi_, queueYi_, type_, 0) != this) return;
 				serving_ = true;
 				wait_ = SERVE_FRAMES;
-				if (b.humans_.Size() > 0 && ((Human)b.humans_.FirstElement()).type_ == TYPE_STAFF) ((Human)b.humans_.FirstElement()).frame_ = 0;
+				Human staff = StaffFor(b, queueType_ == QUEUETYPE_LOBBY_IN ? AppData.CHIP_LOBBY_INCOUNTER : AppData.CHIP_LOBBY_OUTCOUNTER);
+				if (staff != null) staff.frame_ = 0;
 				return;
 			}
 			if (wait_ > 0) return;
@@ -372,6 +373,23 @@ namespace game
 				CheckOut();
 				Exit();
 			}
+		}
+
+		// 玄関に一番近い、そのカウンターの係員
+		Human StaffFor(Building entrance, int counter)
+		{
+			Human best = null;
+			int bestDist = int.MaxValue;
+			for (int i = 0; i < apdat_.humans_.Size(); i++) {
+				Human h = (Human)apdat_.humans_.ElementAt(i);
+				if (h.type_ != TYPE_STAFF || h.removed_ || !HasPart(h.home_.GetModel(), counter)) continue;
+				int d = Math.Abs(h.home_.xi_ - entrance.xi_) + Math.Abs(h.home_.yi_ - entrance.yi_);
+				if (d < bestDist) {
+					bestDist = d;
+					best = h;
+				}
+			}
+			return best;
 		}
 
 		void CheckIn()
