@@ -147,10 +147,11 @@ namespace game
 			frame_ = 0;
 		}
 
-		// second: displayed time of day; bedtimes after midnight are stored above 86400.
+		// second: displayed time of day; bedtimes after midnight are stored above 86400, and the
+		// hours before waking belong to the night before.
 		public bool CheckSleepTime(int second)
 		{
-			return (second < 12 * 3600 ? second + 86400 : second) >= bedtime_;
+			return (second < wakeupTime_ ? second + 86400 : second) >= bedtime_;
 		}
 
 		public bool VisitorEventCheck(int mask)
