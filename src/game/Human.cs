@@ -86,6 +86,8 @@ namespace game
 		internal int queueType_ = -1;
 		internal int queueXi_, queueYi_;
 		internal int queueNo_;
+		// 係員の持ち場（カウンターの建物）
+		internal Building work_;
 		AppData apdat_;
 		List<int[]> path_ = new List<int[]>();
 		List<int[]> cmds_ = new List<int[]>();
@@ -383,8 +385,8 @@ namespace game
 			int bestDist = int.MaxValue;
 			for (int i = 0; i < apdat_.humans_.Size(); i++) {
 				Human h = (Human)apdat_.humans_.ElementAt(i);
-				if (h.type_ != TYPE_STAFF || h.removed_ || !HasPart(h.home_.GetModel(), counter)) continue;
-				int d = Math.Abs(h.home_.xi_ - entrance.xi_) + Math.Abs(h.home_.yi_ - entrance.yi_);
+				if (h.type_ != TYPE_STAFF || h.removed_ || !HasPart(h.work_.GetModel(), counter)) continue;
+				int d = Math.Abs(h.work_.xi_ - entrance.xi_) + Math.Abs(h.work_.yi_ - entrance.yi_);
 				if (d < bestDist) {
 					bestDist = d;
 					best = h;

@@ -49,7 +49,7 @@ namespace main
 		{
 			for (int i = humans_.Size() - 1; i >= 0; i--) {
 				Human h = (Human)humans_.ElementAt(i);
-				if (h.type_ == Human.TYPE_STAFF && map_.buildings_.IndexOf(h.home_) == -1) h.removed_ = true;
+				if (h.type_ == Human.TYPE_STAFF && map_.buildings_.IndexOf(h.work_) == -1) h.removed_ = true;
 				if (!h.removed_) continue;
 				h.LeaveQueue();
 				if (h.type_ == Human.TYPE_CUSTOMER) h.LeaveHome();
@@ -70,7 +70,7 @@ namespace main
 				int[] c = GetCellCenter(cell[0], cell[1]);
 				s.x_ = c[0];
 				s.y_ = c[1];
-				s.home_ = b;
+				s.work_ = b;
 				b.humans_.InsertElementAt(s, 0);
 				humans_.AddElement(s);
 			}
