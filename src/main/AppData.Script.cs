@@ -373,7 +373,7 @@ namespace main
 				StreamUtil.WriteInt(os, e.hour_);
 				StreamUtil.WriteInt(os, e.rideChara_);
 				StreamUtil.WriteString(os, e.args_);
-				WriteInts(os, e.argi_);
+				WriteArgi(os, e.argi_);
 			}
 			StreamUtil.WriteInt(os, popupScriptBuffer_.Size());
 			for (int i = 0; i < popupScriptBuffer_.Size(); i++) {
@@ -407,7 +407,7 @@ namespace main
 				int delayId = StreamUtil.ReadInt(@is), line = StreamUtil.ReadInt(@is), wait = StreamUtil.ReadInt(@is);
 				int hour = StreamUtil.ReadInt(@is), ride = StreamUtil.ReadInt(@is);
 				string args = StreamUtil.ReadString(@is);
-				delayEvents_.AddElement(new DelayEvent(delayId, line, wait, hour, ride, args, ReadInts(@is)));
+				delayEvents_.AddElement(new DelayEvent(delayId, line, wait, hour, ride, args, ReadArgi(@is)));
 			}
 			n = StreamUtil.ReadInt(@is);
 			for (int i = 0; i < n; i++) {
@@ -417,27 +417,17 @@ namespace main
 			}
 		}
 
-		static void WriteInts(OutputStream os, int[] a)
+		static void WriteArgi(OutputStream os, int[] argi)
 		{
-			StreamUtil.WriteInt(os, a == null ? -1 : a.Length);
-			if (a != null) {
-				foreach (int v in a) {
-					StreamUtil.WriteInt(os, v);
-				}
+			StreamUtil.WriteByte(os, (byte)(argi == null ? 0 : 1));
+			if (argi != null) {
+				WriteInts(os, argi);
 			}
 		}
 
-		static int[] ReadInts(InputStream @is)
+		static int[] ReadArgi(InputStream @is)
 		{
-			int n = StreamUtil.ReadInt(@is);
-			if (n < 0) {
-				return null;
-			}
-			int[] a = new int[n];
-			for (int i = 0; i < n; i++) {
-				a[i] = StreamUtil.ReadInt(@is);
-			}
-			return a;
+			return StreamUtil.ReadByte(@is) == 0 ? null : ReadInts(@is);
 		}
 	}
 }
