@@ -15,11 +15,11 @@ public class ScriptTests
 	// A booted game on its first frame, before any event has run.
 	static AppData NewGame()
 	{
+		System.Environment.SetEnvironmentVariable("GAME_SAVE_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "h5script" + System.Guid.NewGuid().ToString("N")));
 		host_ = Host.Start();
-		for (int i = 0; i < 300 && AppData.GetInstance().eventData_ == null; i++) {
+		for (int i = 0; i < 600 && !(Top() is TitleForm); i++) {
 			host_.Frames(1);
 		}
-		host_.Frames(5);
 		AppData a = AppData.GetInstance();
 		a.NewGame();
 		FormManager.GetInstance().ChangeCurrentForm(a.frmGame_);
