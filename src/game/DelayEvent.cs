@@ -1,30 +1,25 @@
-using System;
-using java.io;
-using java.lang;
-using java.util;
-using kairo.common.cfg;
-using kairo.unity.form;
-using kairo.unity.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.graphics;
-using main;
-using data;
-using form;
-using surface;
 namespace game
 {
 	public class DelayEvent
 	{
-		public DelayEvent() { }
-		public DelayEvent(int delayId, int line, int wait, int hour, int rideChara, string args, int[] argi) { throw new NotImplementedException(); }
-		public int[] argi_;
-		public string args_;
 		public int delayId_;
-		public int hour_;
 		public int line_;
-		public int rideChara_;
 		public int wait_;
+		public int hour_ = -1;
+		public int rideChara_ = -1;
+		public string args_;
+		public int[] argi_;
+
+		public DelayEvent() { }
+
+		public DelayEvent(int delayId, int line, int wait, int hour, int rideChara, string args, int[] argi) {
+			delayId_ = delayId;
+			line_ = line;
+			wait_ = wait;
+			hour_ = hour;
+			rideChara_ = rideChara;
+			args_ = args;
+			argi_ = argi;
+		}
 	}
 }

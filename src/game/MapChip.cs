@@ -42,9 +42,9 @@ namespace game {
 
 		//Initialize
 		private void Init(int xi, int yi) {
-			// The static app data and model table are fetched once, by the first chip built, and
-			// shared by every later chip.
-			if (apdat_ == null) {
+			// The static app data and model table are fetched by the first chip built for the
+			// current app data, and shared by every later chip.
+			if (apdat_ != main.AppData.GetInstance()) {
 				apdat_ = main.AppData.GetInstance();
 				chipModels_ = apdat_.chipModels_;
 			}
