@@ -1,18 +1,20 @@
 using data;
 using game;
 using host;
+using form;
 using java.io;
+using kairo.unity.ui;
 using main;
 using Xunit;
 
 public class MapTests
 {
-	// A new game's first map, after boot has loaded the data.
+	// A new game's first map, after boot has loaded the data (into a fresh save folder).
 	static AppData NewGame()
 	{
+		System.Environment.SetEnvironmentVariable("GAME_SAVE_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "h6map" + System.Guid.NewGuid().ToString("N")));
 		Host host = Host.Start();
-		for (int i = 0; i < 300 && AppData.GetInstance().eventData_ == null; i++) host.Frames(1);
-		host.Frames(5);
+		for (int i = 0; i < 600 && FormManager.GetInstance().GetTopForm() is BootForm; i++) host.Frames(1);
 		AppData a = AppData.GetInstance();
 		a.NewGame();
 		return a;
