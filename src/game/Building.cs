@@ -151,7 +151,7 @@ namespace game
 		}
 
 		//Name shown in lists: the model name and the number unless renamed.
-		public string GetDisplayName() {
+		internal string GetDisplayName() {
 			return isNameChange_ ? name_ : model_.name_ + " " + name_;
 		}
 
@@ -173,17 +173,7 @@ namespace game
 			if (fukidashiNo_ != -1 && ++fukidashiTime_ >= fukidashiTimeMax_) {
 				fukidashiNo_ = -1;
 			}
-			if (sleeping_) {
-				sleepingCount_++;
-				bool any = false;
-				for (int i = 0; i < humans_.Size(); i++) {
-					if (((Human)humans_.ElementAt(i)).state_ == Human.STATE_SLEEP) any = true;
-				}
-				if (!any) {
-					sleeping_ = false;
-					sleepingCount_ = 0;
-				}
-			}
+			sleepingCount_ = sleeping_ ? sleepingCount_ + 1 : 0;
 			return end;
 		}
 
