@@ -135,11 +135,11 @@ namespace form
                 edPoints_[POINT_MONEY] /= 500;
 
                 // 小計値 
-                for (int i = 0; i < POINT_PAGE[0] - 2; i++)
+                for (int i = 0; i < POINT_PAGE[0] - 1; i++)
                     points[POINT_TOTAL1] += edPoints_[i];
                 edPoints_[POINT_TOTAL1] = points[POINT_TOTAL1];
-                // The second subtotal also sums from index 0, not from the end of page one.
-                for (int i = 0; i < POINT_PAGE[1] - 2; i++)
+                // The total is the subtotal plus the page-two lines.
+                for (int i = POINT_PAGE[0] - 1; i < POINT_PAGE[1] - 1; i++)
                     points[POINT_TOTAL2] += edPoints_[i];
                 edPoints_[POINT_TOTAL2] = points[POINT_TOTAL2];
 
@@ -381,9 +381,9 @@ namespace form
                 list1_ = apdat_.IntegerVectorToIntAry(vct);
                 // 所持金の少ない順に並び替え
                 list2_ = new int[list1_.Length];
-                // Sorting starts at index 1 so the -1 entry inserted at the front stays first. It
-                // would otherwise be used as an index into characters_.
-                for (int i = 1; i < list1_.Length - 1; i++)
+                // Sorting skips the -1 entry inserted at the front when chara_ is set, so it stays
+                // first. It would otherwise be used as an index into characters_.
+                for (int i = chara_ != null ? 1 : 0; i < list1_.Length - 1; i++)
                 {
                     for (int j = list1_.Length - 1; j > i; j--)
                     {

@@ -686,6 +686,15 @@ namespace form
 			}
 			else if (type_ == TYPE_ENDING)
 			{
+				apdat_.DrawWindow(g, 200, 170, 0, "エンディング");
+				apdat_.DrawBox(g, 26, 54, 212, 199);
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54));
+				g.DrawString(MyFormBase.LT("<0>の経営", apdat_.save_.strs[main.AppData.SAVES_NAME]), 120, 80, 2);
+				g.DrawString("おつかれさまでした", 120, 100, 2);
+				g.DrawString("温泉郷は今日も湯けむりに", 120, 130, 2);
+				g.DrawString("つつまれています", 120, 150, 2);
+				apdat_.resCom_.seb[main.AppData.RESCOM_SEB_PUSH].Draw(g, 203, 201, apdat_.resCom_.img);
+				surface.GameView.AddTouch(2);
 			}
 			else if (type_ == TYPE_BUILD)
 			{

@@ -42,7 +42,7 @@ namespace form {
                 } else if (type_ == TYPE_NEW_CUSTOMER) {
                     if (arg1_ == 1) {
                         for (int i=0; i<list1_.Length; i++) {
-                            apdat_.DrawHuman(g, 140 + (i * 20), ybase + 81, AppData.RESBODY_WALK_R, loopCounter_ % apdat_.resBody_.seb[AppData.RESBODY_WALK_D].GetMaxFrame(), Human.TYPE_CUSTOMER, apdat_.characters_[list1_[i]]);
+                            apdat_.DrawHuman(g, 140 + (i * 20), ybase + 81, AppData.RESBODY_WALK_R, loopCounter_ % apdat_.resBody_.seb[AppData.RESBODY_WALK_R].GetMaxFrame(), Human.TYPE_CUSTOMER, apdat_.characters_[list1_[i]]);
                         }
                         apdat_.DrawFukidashi(g, 140, ybase + 81 - 30, AppData.FUKIDASHI_MATA_KOYOU, loopCounter_, 0);
                     } else {
@@ -471,7 +471,7 @@ namespace form {
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                     g.DrawString("合計", xbase, ybase);
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    g.DrawString(LT("<0>種類", list1_.Length-1), xbase + 65, ybase, Graphics.TEXTALIGN_RIGHT);
+                    g.DrawString(LT("<0>種類", list1_.Length - (chara_ != null ? 1 : 0)), xbase + 65, ybase, Graphics.TEXTALIGN_RIGHT);
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                     g.DrawString("所持金", ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
                 } else {

@@ -597,7 +597,7 @@ namespace form
 								guideBook_.name_ + "\t" + YEN( "円", (long) getPrize ), new int[] { getPrize } );
 							// 投票結果.
 							apdat_.ExecEvent( main.AppData.EVENT_GUIDEBOOK_RESULT,
-								guideBook_.name_ + guideBook_.name_, null );
+								guideBook_.name_ + "\t" + guideBook_.ranking_, null );
 						}
 						// 特別企画以外.
 						if( guideBook_.Check( GuideBookData.FLAG_SPECIAL ) == false ) {
