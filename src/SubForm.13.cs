@@ -88,8 +88,9 @@ namespace form
 			ChipModel m = datum != null && datum[0] != -1 ? apdat_.chipModels_[datum[1]] : null;
 			if (m != null)
 				m.new_ = false;
-			int left = m != null && m.Check(ChipModel.FLAG_SELECT) ? AppData.SOFT_SYOUSAI : configData_[type_][0];
-			SetSoftLabel(AppData.softLabels_[left], AppData.softLabels_[configData_[type_][1]], null, null);
+			string left = AppData.softLabels_[m != null && m.Check(ChipModel.FLAG_SELECT) ? AppData.SOFT_SYOUSAI : configData_[type_][0]];
+			if (softLeft_ != left)
+				SetSoftLabel(left, AppData.softLabels_[configData_[type_][1]], null, null);
 			if (datum != null && canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT))
 			{
 				if (m == null)
