@@ -127,9 +127,9 @@ namespace form
 			int date = apdat_.sysSave_.ints[s[0]];
 			if (date == -1)
 				return SLOT_NAMES[slot] + "  " + LT("データなし");
-			// The date is year * 10000 + month * 100 + week, month and week from zero.
+			// The date is year * 10000 + month * 100 + week, each from zero.
 			return SLOT_NAMES[slot] + "  " + apdat_.sysSave_.strs[s[1]] + "\n"
-				+ LT("<0>年<1>月<2>週", (date / 10000) + "\t" + (date / 100 % 100 + 1) + "\t" + (date % 100 + 1))
+				+ LT("<0>年<1>月<2>週", (date / 10000 + 1) + "\t" + (date / 100 % 100 + 1) + "\t" + (date % 100 + 1))
 				+ "  " + YEN("円", long.Parse(apdat_.sysSave_.strs[s[2]]));
 		}
 

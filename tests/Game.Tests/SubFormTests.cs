@@ -74,7 +74,7 @@ public class SubFormTests
 	}
 
 	[Fact]
-	public void ClearPointTotalIsTheSumOfItsLinesAndBestIsKept()
+	public void ClearPointTotalIsTheSumOfItsLinesBestIsKeptThenEndingToTitle()
 	{
 		Host h = ToTitle();
 		AppData app = AppData.GetInstance();
@@ -95,6 +95,10 @@ public class SubFormTests
 		long total = Points(pageB, @"合計 ([-\d,]+)P");
 		Assert.Equal(sub + Points(pageB, @"= \+ ([-\d,]+)P"), total);
 		Assert.Equal(total, app.sysSave_.ints[AppData.SYSSAVEI_HIGH_SCORE]);
+		h.Command("key input");
+		Assert.Equal(SubForm.TYPE_ENDING, ((SubForm)Top()).type_);
+		h.Command("key input");
+		Assert.IsType<TitleForm>(FormManager.GetInstance().GetForm(0));
 
 		// A lower total leaves the best one.
 		app.sysSave_.ints[AppData.SYSSAVEI_HIGH_SCORE] = (int)total + 1;
