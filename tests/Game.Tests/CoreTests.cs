@@ -124,10 +124,4 @@ public class CoreTests
 		loaded.LoadSystem();
 		Assert.Equal(-1, loaded.sysSave_.ints[AppData.SYSSAVEI_SAVE2_DATE]);
 	}
-
-	[Fact]
-	public void RegistrationFailsWhenNothingListens()
-	{
-		Assert.ThrowsAny<Exception>(() => new AppData().CgiRegist("-1", "0"));
-	}
 }

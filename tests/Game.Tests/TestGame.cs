@@ -1,0 +1,69 @@
+using form;
+using host;
+using kairo.unity.form;
+using kairo.unity.ui;
+using main;
+
+// Starts the game the way the host does, in a fresh save folder unless one is given.
+static class TestGame
+{
+	public static Host host_;
+
+	public static string NewSaveDir()
+	{
+		return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "onsen" + System.Guid.NewGuid().ToString("N"));
+	}
+
+	public static Host Boot(string saveDir = null)
+	{
+		System.Environment.SetEnvironmentVariable("GAME_SAVE_DIR", saveDir ?? NewSaveDir());
+		host_ = Host.Start();
+		for (int i = 0; i < 600 && !host_.Ended && !(Top() is SubForm); i++)
+			host_.Frames(1);
+		host_.Frames(5);
+		return host_;
+	}
+
+	// Boots and returns what the frames printed (the native error dialog prints its text).
+	public static string BootPrinting(string saveDir = null)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		System.Console.SetOut(printed);
+		try
+		{
+			Boot(saveDir);
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
+
+	// A new game started from the title's menu (最初から), on its first game frame.
+	public static AppData NewGame(string saveDir = null)
+	{
+		Boot(saveDir);
+		Keys("down", "input");
+		return AppData.GetInstance();
+	}
+
+	public static FormBase Top()
+	{
+		return FormManager.GetInstance().GetTopForm();
+	}
+
+	public static void Keys(params string[] keys)
+	{
+		foreach (string k in keys)
+			host_.Command("key " + k);
+	}
+
+	// Confirms the talks and notices above the game form until the game form is on top.
+	public static void CloseTalks()
+	{
+		for (int i = 0; i < 40 && Top() != AppData.GetInstance().frmGame_; i++)
+			Keys("input");
+	}
+}
