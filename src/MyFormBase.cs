@@ -32,6 +32,8 @@ namespace form
 		public GamePad pad_;
 		public GameView view_;
 		public string softLeft_, softRight_;
+		// The labels the soft keys showed when this form was last drawn: a press means what it showed.
+		public string shownSoftLeft_, shownSoftRight_;
 
 		public MyFormBase(int formId) : base(formId)
 		{
@@ -47,6 +49,8 @@ namespace form
 		public override void Draw(Graphics g)
 		{
 			view_.ClearTouchComponent();
+			shownSoftLeft_ = softLeft_;
+			shownSoftRight_ = softRight_;
 		}
 
 		// True lets the touched component's own action run (GameView).

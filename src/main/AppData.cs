@@ -188,8 +188,8 @@ namespace main
 			if (label == SOFT_NONE || top == null)
 				return false;
 			Canvas canvas = Canvas.GetInstance();
-			return (top.softLeft_ == softLabels_[label] && canvas.CheckKeyPulse(Canvas.KEY_SOFT1))
-				|| (top.softRight_ == softLabels_[label] && canvas.CheckKeyPulse(Canvas.KEY_SOFT2));
+			return (top.shownSoftLeft_ == softLabels_[label] && canvas.CheckKeyPulse(Canvas.KEY_SOFT1))
+				|| (top.shownSoftRight_ == softLabels_[label] && canvas.CheckKeyPulse(Canvas.KEY_SOFT2));
 		}
 
 		public bool IsPushSoftLabel(int label, int key)

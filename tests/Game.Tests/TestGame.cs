@@ -66,4 +66,23 @@ static class TestGame
 		for (int i = 0; i < 40 && Top() != AppData.GetInstance().frmGame_; i++)
 			Keys("input");
 	}
+
+	// Puts the game's cursor on a cell.
+	public static void PointAt(int xi, int yi)
+	{
+		AppData a = AppData.GetInstance();
+		int[] c = a.GetCellCenter(xi, yi);
+		a.frmGame_.SetCursor(c[0], c[1]);
+	}
+
+	// A lot cell where the model can be built, as the build mode would allow it.
+	public static int[] Buildable(int model)
+	{
+		game.Map m = AppData.GetInstance().map_;
+		for (int y = m.lotTop_; y < m.lotBottom_; y++)
+			for (int x = m.lotLeft_; x < m.lotRight_; x++)
+				if (AppData.GetInstance().frmGame_.IsBuildPossible(model, x, y))
+					return new[] { x, y };
+		return null;
+	}
 }
