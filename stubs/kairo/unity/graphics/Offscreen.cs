@@ -12,6 +12,8 @@ namespace kairo.unity.graphics
 		private readonly LayoutCallback layout_;
 		private readonly Image image_;
 		private Graphics statics_ = new Graphics(), last_;
+		private int staticsX_, staticsY_;
+		private float staticsScaleX_ = 1, staticsScaleY_ = 1;
 
 		private Offscreen(RenderCallback render, RenderCallback renderStatics, LayoutCallback layout)
 		{
@@ -37,18 +39,27 @@ namespace kairo.unity.graphics
 			statics_ = g;
 		}
 
-		public void SetStaticsTransform(int x, int y, int z, float sx, float sy) { }
+		/// <summary>Where the static layer (recorded in its own coordinates) lies on the offscreen image.</summary>
+		public void SetStaticsTransform(int x, int y, int z, float sx, float sy)
+		{
+			staticsX_ = x;
+			staticsY_ = y;
+			staticsScaleX_ = sx;
+			staticsScaleY_ = sy;
+		}
 
-		/// <summary>Called when a Graphics draws this offscreen's image.</summary>
-		public void DrawInto(Graphics target)
+		/// <summary>Called when a Graphics draws this offscreen's image: the image's (sx, sy) lands at (dx, dy)
+		/// scaled, clipped to the w x h destination.</summary>
+		public void DrawInto(Graphics target, int dx, int dy, float scaleX, float scaleY, int sx, int sy, int w, int h)
 		{
 			layout_(out _, out _, out _, out _);
 			Graphics g = new Graphics();
 			if (render_(g, this))
 				last_ = g;
-			target.Append(statics_);
+			target.Append(statics_, dx + (staticsX_ - sx) * scaleX, dy + (staticsY_ - sy) * scaleY,
+				scaleX * staticsScaleX_, scaleY * staticsScaleY_, dx, dy, w, h);
 			if (last_ != null)
-				target.Append(last_);
+				target.Append(last_, dx - sx * scaleX, dy - sy * scaleY, scaleX, scaleY, dx, dy, w, h);
 		}
 	}
 }

@@ -89,14 +89,24 @@ namespace kairo.unity.ui
 		public void DrawScaledImage(Image img, int dx, int dy, int dw, int dh, int sx, int sy, int sw, int sh)
 		{
 			if (img.offscreen_ != null)
-				img.offscreen_.DrawInto(this);
+				img.offscreen_.DrawInto(this, dx + ox_, dy + oy_, (float)dw / sw, (float)dh / sh, sx, sy, dw, dh);
 			Add("image", dx, dy, dw, dh, img.name_ + " " + dw + "x" + dh);
 		}
 		/// <summary>Records one sprite of a sprite set (Seb draws through this).</summary>
 		public void DrawSprite(string record, int seb, int frame, int x, int y) { Add("sprite", x, y, 1, 1, record + " seb " + seb + " frame " + frame); }
 
 		/// <summary>Adds what another recording holds (an offscreen's layers).</summary>
-		public void Append(Graphics g) { items_.AddRange(g.items_); }
+		/// <summary>Adds what another recording holds (an offscreen's layers): a point p of it lands at
+		/// (ox, oy) + p * scale, and only what falls inside the w x h area at (clipX, clipY) is kept.</summary>
+		public void Append(Graphics g, float ox, float oy, float scaleX, float scaleY, int clipX, int clipY, int w, int h)
+		{
+			foreach (Item i in g.items_)
+			{
+				int x = (int)(ox + i.x * scaleX), y = (int)(oy + i.y * scaleY);
+				if (x >= clipX && y >= clipY && x < clipX + w && y < clipY + h)
+					items_.Add(new Item { kind = i.kind, x = x, y = y, text = i.text });
+			}
+		}
 
 		/// <summary>The strings top to bottom ("x,y text"); with all, then "--" and the other lines in draw order.</summary>
 		public string Dump(bool all)
