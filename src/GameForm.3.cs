@@ -903,8 +903,8 @@ namespace form {
                                 cursor = this.GetCurCellLocation();
                                 // The road removal works in two presses. The first press, on a
                                 // continuous chip, records the model and the start cell. The
-                                // second removes every chip of that model along the route. The
-                                // route cost is checked, but this branch takes no money.
+                                // second removes every chip of that model along the route and
+                                // takes the route cost.
                                 if (this.buildRoadStartX_ != -1) {
                                     int price;
                                     price = this.GetDestructRoadPrice(this.destructRoadModel_);
@@ -912,6 +912,8 @@ namespace form {
                                         notEnough = true;
                                     } else {
                                         this.BuildBefore();
+                                        this.apdat_.SubMoney(price);
+                                        this.apdat_.AddReport(AppData.REPORTTYPE_OUT, AppData.REPORT_BUILD, price);
                                         this.apdat_.map_.update_ = false;
                                         java.util.Vector buildList;
                                         buildList = this.GetBuildRoadList();
