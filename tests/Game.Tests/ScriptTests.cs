@@ -115,4 +115,44 @@ public class ScriptTests
 		Assert.Equal(new object[] { 50, 3, "x\ty", 7 }, new object[] { e.wait_, e.rideChara_, e.args_, e.argi_[0] });
 		Assert.Equal(other, a.GetDelayScript(((DelayEvent)a.delayEvents_.ElementAt(1)).delayId_));
 	}
+
+	// Displayed 17:00 on the first month: the first evening's talk (event 31) is due.
+	static void Evening(AppData a)
+	{
+		a.save_.ints[AppData.SAVEI_WEEK] = 2;
+		a.save_.ints[AppData.SAVEI_TIME] = 72000;
+		host_.Frames(2);
+	}
+
+	[Fact]
+	public void AnEventWhoseTermsHoldRunsOnceAndNotAgainAfterASaveAndLoad()
+	{
+		AppData a = NewGame();
+		CloseForms(a);
+		Evening(a);
+		Assert.True(a.CheckAlreadyEvent(31));
+		Assert.Equal(1, CloseForms(a));
+		a.SaveGame(0);
+		Assert.True(a.LoadGame(0));
+		FormManager.GetInstance().ChangeCurrentForm(a.frmGame_);
+		Evening(a);
+		Assert.Same(a.frmGame_, Top());
+	}
+
+	[Fact]
+	public void ADelayedScriptWaitsForItsHour()
+	{
+		AppData a = NewGame();
+		CloseForms(a);
+		long money = a.save_.lngs[AppData.SAVEL_MONEY];
+		a.ExecuteScript(EventData.ParseScript("5,1,20;3,1000"), true, null, null, 0);
+		host_.Frames(3);
+		Assert.Equal(money, a.save_.lngs[AppData.SAVEL_MONEY]);
+		a.save_.ints[AppData.SAVEI_WEEK] = 3;
+		a.save_.ints[AppData.SAVEI_TIME] = 20 * 3600 * AppData.ONE_DAY_WEEK - 3 * 86400 - AppData.FRAME_TIME;
+		host_.Frames(3);
+		CloseForms(a);
+		host_.Frames(3);
+		Assert.Equal(money + 1000, a.save_.lngs[AppData.SAVEL_MONEY]);
+	}
 }
