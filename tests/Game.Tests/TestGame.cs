@@ -67,6 +67,13 @@ static class TestGame
 			Keys("input");
 	}
 
+	// Confirms the talks and notices on top (a first visit of a screen may show one).
+	public static void Talks()
+	{
+		for (int i = 0; i < 20 && Top() is SubForm s && (s.type_ == SubForm.TYPE_TALK || s.type_ == SubForm.TYPE_EVENT || s.type_ == SubForm.TYPE_NEWS); i++)
+			Keys("input");
+	}
+
 	// Puts the game's cursor on a cell.
 	public static void PointAt(int xi, int yi)
 	{
