@@ -49,7 +49,7 @@ namespace main
 		public void SetOrientation(int orientation) { orientation_ = orientation; }
 		public void ResetOrientation() { orientation_ = -1; }
 
-		public string GetPackageName() { return "jp.example.onsen.lite"; }
+		public string GetPackageName() { return "jp.example.onsenl"; }
 
 		/// <summary>Runs action on the frame thread: now when called there, else at the next frame
 		/// (blocking until it ran when wait is set; an exception it throws is rethrown to the waiter).</summary>
