@@ -814,24 +814,24 @@ namespace game
 			int[] v = { type_, characterIndex_, (int)x_, (int)y_, state_, flag_, visitTime_, frame_, money_, lodgingDaysMax_, lodgingDays_, returnTime_, bedtime_, wakeupTime_, inviteInvest_,
 				queueType_, queueXi_, queueYi_, queueNo_, wait_, dir_, inside_ ? 1 : 0, failed_ ? 1 : 0, serving_ ? 1 : 0,
 				buildings.IndexOf(home_), buildings.IndexOf(reserve_), buildings.IndexOf(visit_), buildings.IndexOf(goto_), buildings.IndexOf(at_), humans.IndexOf(groupParent_) };
-			WriteInts(os, v);
-			WriteInts(os, interests_);
+			AppData.WriteInts(os, v);
+			AppData.WriteInts(os, interests_);
 			StreamUtil.WriteInt(os, actionRecord_.Size());
 			for (int i = 0; i < actionRecord_.Size(); i++) {
 				object[] r = (object[])actionRecord_.ElementAt(i);
 				StreamUtil.WriteString(os, (string)r[ACTREC_NAME]);
-				WriteInts(os, (int[])r[ACTREC_INTARY]);
+				AppData.WriteInts(os, (int[])r[ACTREC_INTARY]);
 			}
 			StreamUtil.WriteInt(os, path_.Count + cmds_.Count);
 			StreamUtil.WriteInt(os, path_.Count);
-			foreach (int[] p in path_) WriteInts(os, p);
-			foreach (int[] c in cmds_) WriteInts(os, c);
+			foreach (int[] p in path_) AppData.WriteInts(os, p);
+			foreach (int[] c in cmds_) AppData.WriteInts(os, c);
 		}
 
 		// 読み込み。建物・グループの参照は AppData.DeserializeHumans が繋ぐ
 		internal static Human Deserialize(InputStream @is, Vector buildings, out int group)
 		{
-			int[] v = ReadInts(@is);
+			int[] v = AppData.ReadInts(@is);
 			Human h = new Human(v[0], v[1]);
 			h.x_ = v[2];
 			h.y_ = v[3];
@@ -861,29 +861,16 @@ namespace game
 			h.goto_ = BuildingOf(buildings, v[27]);
 			h.at_ = BuildingOf(buildings, v[28]);
 			group = v[29];
-			h.interests_ = ReadInts(@is);
-			for (int n = StreamUtil.ReadInt(@is); n > 0; n--) h.actionRecord_.AddElement(new object[] { StreamUtil.ReadString(@is), ReadInts(@is) });
+			h.interests_ = AppData.ReadInts(@is);
+			for (int n = StreamUtil.ReadInt(@is); n > 0; n--) h.actionRecord_.AddElement(new object[] { StreamUtil.ReadString(@is), AppData.ReadInts(@is) });
 			int total = StreamUtil.ReadInt(@is), np = StreamUtil.ReadInt(@is);
-			for (int i = 0; i < total; i++) (i < np ? h.path_ : h.cmds_).Add(ReadInts(@is));
+			for (int i = 0; i < total; i++) (i < np ? h.path_ : h.cmds_).Add(AppData.ReadInts(@is));
 			return h;
 		}
 
 		static Building BuildingOf(Vector buildings, int i)
 		{
 			return i < 0 || i >= buildings.Size() ? null : (Building)buildings.ElementAt(i);
-		}
-
-		static void WriteInts(OutputStream os, int[] v)
-		{
-			StreamUtil.WriteInt(os, v.Length);
-			foreach (int i in v) StreamUtil.WriteInt(os, i);
-		}
-
-		static int[] ReadInts(InputStream @is)
-		{
-			int[] v = new int[StreamUtil.ReadInt(@is)];
-			for (int i = 0; i < v.Length; i++) v[i] = StreamUtil.ReadInt(@is);
-			return v;
 		}
 	}
 }

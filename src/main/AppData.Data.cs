@@ -235,14 +235,14 @@ namespace main
 			}
 		}
 
-		static void WriteInts(OutputStream os, params int[] v)
+		public static void WriteInts(OutputStream os, params int[] v)
 		{
 			StreamUtil.WriteInt(os, v.Length);
 			foreach (int i in v)
 				StreamUtil.WriteInt(os, i);
 		}
 
-		static int[] ReadInts(InputStream @is)
+		public static int[] ReadInts(InputStream @is)
 		{
 			int[] v = new int[StreamUtil.ReadInt(@is)];
 			for (int i = 0; i < v.Length; i++)

@@ -314,10 +314,10 @@ namespace main
 
 		void SerializeTables(OutputStream os)
 		{
-			WriteIntAry(os, stock_);
-			WriteIntAry(os, haveChipModels_);
-			WriteIntAry(os, customerSlot_);
-			WriteIntAry(os, reserveCustomerNum_);
+			WriteInts(os, stock_);
+			WriteInts(os, haveChipModels_);
+			WriteInts(os, customerSlot_);
+			WriteInts(os, reserveCustomerNum_);
 			WriteIntAryVector(os, customerTask_);
 			WriteIntAryVector(os, lodgingLog_);
 			foreach (long[][] term in recordReports_)
@@ -341,23 +341,11 @@ namespace main
 						type[i] = StreamUtil.ReadLong(@is);
 		}
 
-		static void WriteIntAry(OutputStream os, int[] a)
-		{
-			StreamUtil.WriteInt(os, a.Length);
-			foreach (int v in a)
-				StreamUtil.WriteInt(os, v);
-		}
-
 		// 保存数とデータ数が違っても読める分だけ読む
 		static void ReadIntAry(InputStream @is, int[] a)
 		{
-			int n = StreamUtil.ReadInt(@is);
-			for (int i = 0; i < n; i++)
-			{
-				int v = StreamUtil.ReadInt(@is);
-				if (i < a.Length)
-					a[i] = v;
-			}
+			int[] v = ReadInts(@is);
+			System.Array.Copy(v, a, System.Math.Min(v.Length, a.Length));
 		}
 
 		static void WriteIntAryVector(OutputStream os, Vector v)
