@@ -7,15 +7,7 @@ using Xunit;
 
 public class HumanTests
 {
-	static AppData NewGame()
-	{
-		System.Environment.SetEnvironmentVariable("GAME_SAVE_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "h7hum" + System.Guid.NewGuid().ToString("N")));
-		Host host = Host.Start();
-		for (int i = 0; i < 600 && FormManager.GetInstance().GetTopForm() is form.BootForm; i++) host.Frames(1);
-		AppData a = AppData.GetInstance();
-		a.NewGame();
-		return a;
-	}
+	static AppData NewGame() { return TestGame.DirectNewGame(); }
 
 	// The game's loops: every Control, then every Update, over a count taken first.
 	static void Step(AppData a, int frames)

@@ -9,16 +9,7 @@ using Xunit;
 
 public class MapTests
 {
-	// A new game's first map, after boot has loaded the data (into a fresh save folder).
-	static AppData NewGame()
-	{
-		System.Environment.SetEnvironmentVariable("GAME_SAVE_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "h6map" + System.Guid.NewGuid().ToString("N")));
-		Host host = Host.Start();
-		for (int i = 0; i < 600 && FormManager.GetInstance().GetTopForm() is BootForm; i++) host.Frames(1);
-		AppData a = AppData.GetInstance();
-		a.NewGame();
-		return a;
-	}
+	static AppData NewGame() { return TestGame.DirectNewGame(); }
 
 	static Building Entrance(Map m) { return m.GetTypeMapChips(ChipModel.TYPE_ENTRANCE)[0]; }
 

@@ -12,22 +12,15 @@ public class ScriptTests
 {
 	static Host host_;
 
-	// A booted game on its first frame, before any event has run.
+	// A new game on its first frames, with the opening talk on top.
 	static AppData NewGame()
 	{
-		System.Environment.SetEnvironmentVariable("GAME_SAVE_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "h5script" + System.Guid.NewGuid().ToString("N")));
-		host_ = Host.Start();
-		for (int i = 0; i < 600 && !(Top() is TitleForm); i++) {
-			host_.Frames(1);
-		}
-		AppData a = AppData.GetInstance();
-		a.NewGame();
-		FormManager.GetInstance().ChangeCurrentForm(a.frmGame_);
-		host_.Frames(1);
+		AppData a = TestGame.NewGame();
+		host_ = TestGame.host_;
 		return a;
 	}
 
-	static FormBase Top() { return FormManager.GetInstance().GetTopForm(); }
+	static FormBase Top() { return TestGame.Top(); }
 
 	// Closes the forms above the game form one by one (each close may resume a script).
 	static int CloseForms(AppData a)

@@ -11,18 +11,13 @@ using Xunit;
 
 public class SubFormTests
 {
-	static FormBase Top() { return FormManager.GetInstance().GetTopForm(); }
+	static FormBase Top() { return TestGame.Top(); }
 
 	// A fresh process state booted to the title, with its save menu on top.
 	static Host ToTitle()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "subform-" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir + "/");
-		Host h = Host.Start();
-		DateTime end = DateTime.Now.AddSeconds(20);
-		while (!(Top() is SubForm s && s.type_ == SubForm.TYPE_SAVE_MENU) && DateTime.Now < end)
-			h.Frames(1);
-		Assert.IsType<TitleForm>(FormManager.GetInstance().GetForm(0));
+		Host h = TestGame.Boot();
+		Assert.Equal(SubForm.TYPE_SAVE_MENU, ((SubForm)Top()).type_);
 		return h;
 	}
 

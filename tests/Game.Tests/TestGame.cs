@@ -41,6 +41,14 @@ static class TestGame
 		return printed.ToString();
 	}
 
+	// Boots, then makes a new game directly (the form stack stays on the title).
+	public static AppData DirectNewGame()
+	{
+		Boot();
+		AppData.GetInstance().NewGame();
+		return AppData.GetInstance();
+	}
+
 	// A new game started from the title's menu (最初から), on its first game frame.
 	public static AppData NewGame(string saveDir = null)
 	{
