@@ -95,4 +95,27 @@ public class InfoTests
 		int[] cell = a.GetCellLocation(a.save_.ints[AppData.SAVEI_CURSOR_X], a.save_.ints[AppData.SAVEI_CURSOR_Y]);
 		Assert.Equal(new[] { first.xi_, first.yi_ }, cell);
 	}
+
+	[Fact]
+	public void TheHotelInfoShowsItsMainReportAndLogPages()
+	{
+		AppData a = TestGame.NewGame();
+		TestGame.CloseTalks();
+		a.AddReport(AppData.REPORTTYPE_IN, AppData.REPORT_LODGING, 12000);
+		a.AddLodgingLog(4, AppData.LOGTYPE_CHECKOUT, 8000);
+		TestGame.Keys("soft2", "down", "down", "input", "down", "input");
+		TestGame.Talks();
+		Assert.Equal(SubForm.TYPE_HOTEL_INFO, Top().type_);
+		Assert.Contains("旅館情報 1/3", TestGame.host_.Screen());
+		TestGame.Keys("right");
+		string report = TestGame.host_.Screen();
+		Assert.Contains("旅館情報 2/3", report);
+		Assert.Contains("合計", report);
+		Assert.Contains("\\12,000", report);
+		TestGame.Keys("right");
+		string log = TestGame.host_.Screen();
+		Assert.Contains("旅館情報 3/3", log);
+		Assert.Contains("8,000円", log);
+		Assert.Empty(TestGame.host_.errors_);
+	}
 }
