@@ -75,8 +75,10 @@ namespace kairo.unity.ui
 		public void DrawString(string s, float x, float y, int anchor) { DrawString(null, s, (int)x, (int)y, anchor); }
 		public void DrawString(string s, float x, float y) { DrawString(null, s, (int)x, (int)y, 0); }
 		public void DrawString(int value, int x, int y, int anchor) { DrawString(null, value.ToString(), x, y, anchor); }
-		public void DrawString2(Font f, string s, int x, int y) { DrawString(f, s, x, y, 0); }
-		public void DrawString2(string s, int x, int y, int anchor) { DrawString(null, s, x, y, anchor); }
+		/// <summary>DrawString2 takes <co=RRGGBB>..</co> colour tags in the text; the recording drops them.</summary>
+		public void DrawString2(Font f, string s, int x, int y) { DrawString(f, NoColourTags(s), x, y, 0); }
+		public void DrawString2(string s, int x, int y, int anchor) { DrawString(null, NoColourTags(s), x, y, anchor); }
+		private static string NoColourTags(string s) { return System.Text.RegularExpressions.Regex.Replace(s, "<co=[0-9A-Fa-f]{6}>|</co>", ""); }
 		public void DrawStringBold(string s, int x, int y, int edgeColor, int anchor) { DrawString(null, s, x, y, anchor); }
 
 		public void FillRect(int x, int y, int w, int h) { Add("fill", x, y, w, h, w + "x" + h + " " + Color()); }
