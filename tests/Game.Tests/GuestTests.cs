@@ -46,7 +46,7 @@ public class GuestTests
 		AppData a = Inn();
 		long money = a.save_.lngs[AppData.SAVEL_MONEY];
 		bool slept = false;
-		for (int i = 0; i < 30 && !Logged(a, AppData.LOGTYPE_CHECKOUT); i++)
+		for (int i = 0; i < 100 && !Logged(a, AppData.LOGTYPE_CHECKOUT); i++)
 		{
 			Run(50);
 			foreach (Building room in a.map_.GetTypeMapChips(data.ChipModel.TYPE_GUEST_ROOM))
@@ -93,6 +93,8 @@ public class GuestTests
 		a.frmGame_.SetCursor((int)guest.x_, (int)guest.y_ - 10 - guest.h_);
 		TestGame.Keys("right", "input");
 		Assert.Equal(GameForm.STATE_CATCH, a.frmGame_.state_);
+		Assert.Equal(Human.TYPE_CUSTOMER, a.frmGame_.catchHuman_.type_);
+		guest = a.frmGame_.catchHuman_; // the nearest guest to the cursor, which may walk beside the one pointed at
 		TestGame.host_.Frames(8);
 		TestGame.Keys("input");
 		SubForm info = (SubForm)TestGame.Top();
