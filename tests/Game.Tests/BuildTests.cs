@@ -22,18 +22,6 @@ public class BuildTests
 		return TestGame.host_.Screen();
 	}
 
-	// Builds the model at a cell the build mode allows and lets its construction finish.
-	static int[] Build(AppData a, int model)
-	{
-		a.frmGame_.BuildMode(model);
-		int[] c = TestGame.Buildable(model);
-		TestGame.PointAt(c[0], c[1]);
-		TestGame.Keys("input", "soft2");
-		TestGame.host_.Frames(80);
-		TestGame.CloseTalks();
-		return c;
-	}
-
 	[Fact]
 	public void BuildingAModelTakesItsPriceThenTheChipIsUnderConstructionThenBuilt()
 	{
@@ -101,7 +89,7 @@ public class BuildTests
 	public void DemolishingRestoresTheChipUnderIt()
 	{
 		AppData a = Game();
-		int[] c = Build(a, AppData.CHIP_ROOM00);
+		int[] c = TestGame.Build(a, AppData.CHIP_ROOM00);
 		a.frmGame_.DestructMode();
 		TestGame.PointAt(c[0], c[1]);
 		TestGame.Keys("input");
@@ -114,7 +102,7 @@ public class BuildTests
 	public void UsingAnItemOnAFacilityRaisesItsValues()
 	{
 		AppData a = Game();
-		int[] c = Build(a, AppData.CHIP_BATH_MALE);
+		int[] c = TestGame.Build(a, AppData.CHIP_BATH_MALE);
 		Building bath = Chip(a, c).GetBuilding();
 		int satisfaction = bath.GetTotalSatisfaction();
 		a.stock_[0] = 1;

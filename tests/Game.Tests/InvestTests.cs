@@ -65,12 +65,7 @@ public class InvestTests
 	{
 		AppData a = TestGame.NewGame();
 		TestGame.CloseTalks();
-		a.frmGame_.BuildMode(AppData.CHIP_ROOM00);
-		int[] room = TestGame.Buildable(AppData.CHIP_ROOM00);
-		TestGame.PointAt(room[0], room[1]);
-		TestGame.Keys("input", "soft2");
-		TestGame.host_.Frames(80);
-		TestGame.CloseTalks();
+		int[] room = TestGame.Build(a, AppData.CHIP_ROOM00);
 		InvestData plan = a.investData_[2];
 		Choose(InvestList(a), plan);
 		TestGame.Keys("input", "input");

@@ -23,12 +23,7 @@ public class SaveTests
 		string dir = TestGame.NewSaveDir();
 		AppData a = TestGame.NewGame(dir);
 		TestGame.CloseTalks();
-		a.frmGame_.BuildMode(AppData.CHIP_ROOM00);
-		int[] cell = TestGame.Buildable(AppData.CHIP_ROOM00);
-		TestGame.PointAt(cell[0], cell[1]);
-		TestGame.Keys("input", "soft2");
-		TestGame.host_.Frames(100);
-		TestGame.CloseTalks();
+		TestGame.Build(a, AppData.CHIP_ROOM00);
 		string before = Snapshot(a);
 		TestGame.Keys("soft1", "input", "input");
 		Assert.Equal("つばき旅館", a.sysSave_.strs[AppData.SYSSAVES_SAVE1_NAME]);

@@ -90,6 +90,18 @@ static class TestGame
 		a.frmGame_.SetCursor(c[0], c[1]);
 	}
 
+	// Builds the model at a cell the build mode allows and lets its construction finish.
+	public static int[] Build(AppData a, int model)
+	{
+		a.frmGame_.BuildMode(model);
+		int[] c = Buildable(model);
+		PointAt(c[0], c[1]);
+		Keys("input", "soft2");
+		host_.Frames(80);
+		CloseTalks();
+		return c;
+	}
+
 	// A lot cell where the model can be built, as the build mode would allow it.
 	public static int[] Buildable(int model)
 	{
