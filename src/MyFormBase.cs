@@ -125,10 +125,10 @@ namespace form
 			if (ad != null && ad.sysSave_ != null && ad.sysSave_.ints[AppData.SYSSAVEI_CURRENCY] == 1)
 			{
 				long v = System.Math.Abs(value);
-				string d = (v / 100).ToString("N0", CultureInfo.InvariantCulture) + (v % 100 != 0 ? "." + (v % 100).ToString("00") : "");
+				string d = AppData.CommaSeparate(v / 100) + (v % 100 != 0 ? "." + (v % 100).ToString("00") : "");
 				return (value < 0 ? "-" : "") + (unit.Length > 0 ? "$" : "") + d;
 			}
-			string n = value.ToString("N0", CultureInfo.InvariantCulture);
+			string n = AppData.CommaSeparate(value);
 			return unit == "\\" ? unit + n : n + unit;
 		}
 

@@ -9,7 +9,6 @@ namespace form
 
 		private bool UpdateMenu()
 		{
-			dialog_ = null;
 			if (type_ == TYPE_MAIN_MENU && apdat_.IsPushSoftLabel(AppData.SOFT_SAVE))
 				return Push(new SubForm(TYPE_SAVE));
 			int[] item = FrameMenu();
@@ -110,27 +109,16 @@ namespace form
 			return true;
 		}
 
-		static int[] SlotSummary(int slot)
-		{
-			if (slot == 0)
-				return new int[] { AppData.SYSSAVEI_SAVE1_DATE, AppData.SYSSAVES_SAVE1_NAME, AppData.SYSSAVES_SAVE1_MONEY };
-			if (slot == 1)
-				return new int[] { AppData.SYSSAVEI_SAVE2_DATE, AppData.SYSSAVES_SAVE2_NAME, AppData.SYSSAVES_SAVE2_MONEY };
-			if (slot == 2)
-				return new int[] { AppData.SYSSAVEI_AUTO1_DATE, AppData.SYSSAVES_AUTO1_NAME, AppData.SYSSAVES_AUTO1_MONEY };
-			return new int[] { AppData.SYSSAVEI_AUTO2_DATE, AppData.SYSSAVES_AUTO2_NAME, AppData.SYSSAVES_AUTO2_MONEY };
-		}
-
 		string SlotText(int slot)
 		{
-			int[] s = SlotSummary(slot);
-			int date = apdat_.sysSave_.ints[s[0]];
+			int[] s = AppData.SLOTS[slot];
+			int date = apdat_.sysSave_.ints[s[1]];
 			if (date == -1)
 				return SLOT_NAMES[slot] + "  " + LT("データなし");
 			// The date is year * 10000 + month * 100 + week, each from zero.
-			return SLOT_NAMES[slot] + "  " + apdat_.sysSave_.strs[s[1]] + "\n"
+			return SLOT_NAMES[slot] + "  " + apdat_.sysSave_.strs[s[2]] + "\n"
 				+ LT("<0>年<1>月<2>週", (date / 10000 + 1) + "\t" + (date / 100 % 100 + 1) + "\t" + (date % 100 + 1))
-				+ "  " + YEN("円", long.Parse(apdat_.sysSave_.strs[s[2]]));
+				+ "  " + YEN("円", long.Parse(apdat_.sysSave_.strs[s[3]]));
 		}
 
 		/// <summary>
@@ -146,7 +134,7 @@ namespace form
 				java.util.Vector v = new java.util.Vector();
 				for (int i = 0; i < (arg1_ == 0 ? 2 : 4); i++)
 				{
-					if (arg1_ == 0 || apdat_.sysSave_.ints[SlotSummary(i)[0]] != -1)
+					if (arg1_ == 0 || apdat_.sysSave_.ints[AppData.SLOTS[i][1]] != -1)
 						v.AddElement(new java.lang.JInteger(i));
 				}
 				list1_ = apdat_.IntegerVectorToIntAry(v);

@@ -67,7 +67,7 @@ namespace main
 		static byte[][] defSysSaveB_ = { new byte[0], new byte[0], new byte[0] };
 
 		// スロット(0..3 = SAVE1, SAVE2, AUTO1, AUTO2)ごとの {レコード, 日付, 名前, 所持金}
-		static int[][] SLOTS = {
+		internal static int[][] SLOTS = {
 			new int[] { RSSYS_SAVE1, SYSSAVEI_SAVE1_DATE, SYSSAVES_SAVE1_NAME, SYSSAVES_SAVE1_MONEY },
 			new int[] { RSSYS_SAVE2, SYSSAVEI_SAVE2_DATE, SYSSAVES_SAVE2_NAME, SYSSAVES_SAVE2_MONEY },
 			new int[] { RSSYS_AUTO1, SYSSAVEI_AUTO1_DATE, SYSSAVES_AUTO1_NAME, SYSSAVES_AUTO1_MONEY },
