@@ -213,7 +213,7 @@ namespace form
 		/// <summary>
 		/// Moves a setting one step as the config draw shows it: volumes 0..CONFIG_VALUE_MAX,
 		/// the others over their shown choices (reversed ones stored swapped, orientation -1 for
-		/// auto). The locked 高速 choice is skipped.
+		/// auto). SetTouchValue keeps the volume in range and refuses the locked 高速 choice.
 		/// </summary>
 		private void StepConfig(int i, int d)
 		{
@@ -221,13 +221,11 @@ namespace form
 			int v = GetTouchValue(type);
 			if (CONFIG_VALUE_NAMES[i].Length == 0)
 			{
-				SetTouchValue(type, AppData.Clamp(v + d, 0, CONFIG_VALUE_MAX[i]));
+				SetTouchValue(type, v + d);
 				return;
 			}
 			int j = i == CONFIG_ORIENTATION ? (v == -1 ? 0 : 1) : CONFIG_VALUE_REVERSE[i] ? (v + 1) % 2 : v;
 			j = AppData.Clamp(j + d, 0, CONFIG_VALUE_NAMES[i].Length - 1);
-			if (i == CONFIG_SPEED && j == 0 && apdat_.sysSave_.ints[AppData.SYSSAVEI_OPEN_HIGHSPEED] == 0)
-				return;
 			if (i == CONFIG_ORIENTATION)
 				v = j == 0 ? -1 : app_.GetOrientation();
 			else
@@ -257,6 +255,17 @@ namespace form
 			{
 				select_ = 0;
 				scrollValue_ = 0;
+				if (buildInfoPages_[page_] == BUILDINFOPAGE_ITEM)
+				{
+					// The item page lists the items used on this model so far (items are used from the first page).
+					Vector used = new Vector();
+					for (int i = 0; i < chipModel_.itemUseNum_.Length; i++)
+					{
+						if (chipModel_.itemUseNum_[i] > 0)
+							used.AddElement(new JInteger(i));
+					}
+					list1_ = apdat_.IntegerVectorToIntAry(used);
+				}
 			}
 			int page = buildInfoPages_[page_];
 			if (page == BUILDINFOPAGE_EFFICACY)
@@ -266,17 +275,7 @@ namespace form
 			else if (page == BUILDINFOPAGE_RECORD)
 				ScrollBy(ary1_.Size(), SHOW_BUILD_RECORD_H);
 			else if (page == BUILDINFOPAGE_ITEM)
-			{
-				// The item page lists the items used on this model so far.
-				Vector used = new Vector();
-				for (int i = 0; i < chipModel_.itemUseNum_.Length; i++)
-				{
-					if (chipModel_.itemUseNum_[i] > 0)
-						used.AddElement(new JInteger(i));
-				}
-				list1_ = apdat_.IntegerVectorToIntAry(used);
 				ScrollBy(list1_.Length, SHOW_BUILD_ITEM_H);
-			}
 			else if (mapchip_ != null && visit && canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT))
 			{
 				Vector usable = new Vector();
