@@ -277,8 +277,8 @@ namespace game
 			}
 			while (head < tail) {
 				int p = queue[head++];
-				for (int i = 0; i < Map.DIRECT.Length; i++) {
-					int x = p % w + Map.DIRECT[i][0], y = p / w + Map.DIRECT[i][1];
+				for (int i = 0; i < AppData.DIRECT1.Length; i++) {
+					int x = p % w + AppData.DIRECT1[i][0], y = p / w + AppData.DIRECT1[i][1];
 					if (!map.CheckDataRange(x, y) || dist[y * w + x] != -1) continue;
 					if (!map.mapchips_[y][x].Check(ChipModel.FLAG_WALK)) continue;
 					dist[y * w + x] = dist[p] + 1;
@@ -304,8 +304,8 @@ namespace game
 				int[] r = GetAroundRect(rooms[k].model_, rooms[k].xi_, rooms[k].yi_, 0);
 				for (int y = r[1]; y < r[1] + r[3]; y++) {
 					for (int x = r[0]; x < r[0] + r[2]; x++) {
-						for (int i = 0; i < Map.DIRECT.Length; i++) {
-							int nx = x + Map.DIRECT[i][0], ny = y + Map.DIRECT[i][1];
+						for (int i = 0; i < AppData.DIRECT1.Length; i++) {
+							int nx = x + AppData.DIRECT1[i][0], ny = y + AppData.DIRECT1[i][1];
 							if (!map.CheckDataRange(nx, ny)) continue;
 							int d = dist[ny * w + nx];
 							if (d >= 0 && (best == -1 || d + 1 < best)) best = d + 1;

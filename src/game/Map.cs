@@ -13,8 +13,6 @@ namespace game
 		public static int SIZE_H = 32;
 		//Walking direction of each appear area: 0 the sidewalk below the lot, 1 the one right of it.
 		public static int[][] SIDEWALK_DIRECT = { new int[] { 1, 0 }, new int[] { 0, 1 } };
-		//Up, right, down, left.
-		internal static int[][] DIRECT = { new int[] { 0, -1 }, new int[] { 1, 0 }, new int[] { 0, 1 }, new int[] { -1, 0 } };
 		//The first map: its size, the lot's top-left cell and size.
 		private const int MAP_W = 40, MAP_H = 40, LOT_X = 22, LOT_Y = 22, LOT_W = 12, LOT_H = 12;
 		//Cells shown around the lot (left/top, right/bottom).
@@ -58,7 +56,6 @@ namespace game
 			loading_ = true;
 			update_ = true;
 			buildings_ = new Vector();
-			combinations_ = new int[apdat_.combinationData_.Length];
 			mapchips_ = new MapChip[MAP_H][];
 			for (int y = 0; y < MAP_H; y++) {
 				mapchips_[y] = new MapChip[MAP_W];
@@ -131,8 +128,7 @@ namespace game
 			UpdateMood(false);
 			UpdateAffinity(false);
 			UpdateRoomPopularity(false);
-			UpdateEntranceLink(true);
-			UpdateEntranceLinkFlush();
+			UpdateEntranceLink(false);
 		}
 
 		//Places a model anchored at its bottom-right cell (xi, yi). Facilities, selectable models,
@@ -255,8 +251,8 @@ namespace game
 			ChipModel m = mapchips_[yi][xi].GetModel();
 			if (m == null) return -1;
 			int code = 0;
-			for (int i = 0; i < DIRECT.Length; i++) {
-				int x = xi + DIRECT[i][0], y = yi + DIRECT[i][1];
+			for (int i = 0; i < AppData.DIRECT1.Length; i++) {
+				int x = xi + AppData.DIRECT1[i][0], y = yi + AppData.DIRECT1[i][1];
 				if (!CheckDataRange(x, y)) continue;
 				ChipModel n = mapchips_[y][x].GetModel();
 				if (n != null && n.Check(ChipModel.FLAG_MERGE) && MergeFamily(n) == MergeFamily(m)) code |= 1 << i;
