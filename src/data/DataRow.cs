@@ -42,6 +42,13 @@ namespace data
 			return EventData.ParseScript(S(i));
 		}
 
+		// The list lengthened with zeros to at least n entries.
+		public static int[] Pad(int[] a, int n)
+		{
+			System.Array.Resize(ref a, System.Math.Max(a.Length, n));
+			return a;
+		}
+
 		public static int[] Ints(string s)
 		{
 			if (s.Trim().Length == 0)

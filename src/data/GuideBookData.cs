@@ -96,8 +96,14 @@ namespace data
 		{
 			entry_ = true;
 			reEntryCount_++;
-			passageMonth_ = 0;
 			points_ = 0;
+			RestartInterval();
+		}
+
+		// The next issue comes publishInterval_ months from now.
+		public void RestartInterval()
+		{
+			passageMonth_ = 0;
 			AppData apdat = AppData.GetInstance();
 			apdat.save_.ints[AppData.SAVEI_NEXT_GUIDEBOOK_MONTH] = (apdat.save_.ints[AppData.SAVEI_MONTH] + publishInterval_) % 12;
 		}

@@ -63,8 +63,8 @@ namespace data
 			state_ = r.I(6);
 			saleNum_ = r.I(7, -1);
 			price_ = r.I(8);
-			purchaseData_ = Pad(r.L(9), 2);
-			arrivalData_ = Pad(r.L(10), 4);
+			purchaseData_ = DataRow.Pad(r.L(9), 2);
+			arrivalData_ = DataRow.Pad(r.L(10), 4);
 			purchaseScript_ = r.Script(11);
 			useFacilities_ = r.L(12);
 			string[] groups = r.S(13).Split('/');
@@ -77,12 +77,6 @@ namespace data
 			buyNum_ = 0;
 			arrivalMonth_ = 0;
 			useNum_ = 0;
-		}
-
-		static int[] Pad(int[] a, int n)
-		{
-			System.Array.Resize(ref a, System.Math.Max(a.Length, n));
-			return a;
 		}
 
 		public bool Check(int flag)

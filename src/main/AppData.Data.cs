@@ -105,8 +105,8 @@ namespace main
 				if (m == null)
 					continue;
 				m.NewGame();
-				System.Array.Resize(ref m.customerZoneAffinity_, System.Math.Max(m.customerZoneAffinity_.Length, customerZone_.Length));
-				System.Array.Resize(ref m.efficacies_, System.Math.Max(m.efficacies_.Length, efficacyData_.Length));
+				m.customerZoneAffinity_ = DataRow.Pad(m.customerZoneAffinity_, customerZone_.Length);
+				m.efficacies_ = DataRow.Pad(m.efficacies_, efficacyData_.Length);
 				m.itemUseNum_ = new sbyte[itemData_.Length];
 			}
 			foreach (Character c in characters_)

@@ -289,8 +289,7 @@ namespace main
 		public void PublishGuideBook(int index)
 		{
 			GuideBookData guideBook = guideBookData_[index];
-			guideBook.passageMonth_ = 0;
-			save_.ints[SAVEI_NEXT_GUIDEBOOK_MONTH] = (save_.ints[SAVEI_MONTH] + guideBook.publishInterval_) % 12;
+			guideBook.RestartInterval();
 			SubForm f = new SubForm(SubForm.TYPE_GUIDE_BOOK);
 			f.guideBook_ = guideBook;
 			frmGame_.Push(f);
