@@ -195,8 +195,7 @@ namespace main
 			int t = o.type_;
 			if (t == GOBJTYPE_BUILD || t == GOBJTYPE_BUILDTAIL || t == GOBJTYPE_LIGHT)
 			{
-				ResourceManager res = o.seb_ < 100 ? resChip_ : resChipSeason_;
-				res.DrawSeb(g, o.x_, o.y_, o.seb_ % 100, o.frame_);
+				DrawChipSeb(g, o.x_, o.y_, o.seb_, o.frame_);
 			}
 			else if (t == GOBJTYPE_EFFECTSEB0 || t == GOBJTYPE_FUKIDASHI)
 			{
@@ -460,10 +459,16 @@ namespace main
 				{
 					ChipModel part = chipModels_[st[i][j]];
 					int dxi = j - (st[i].Length - 1), dyi = i - (st.Length - 1);
-					ResourceManager res = part.seb_ < 100 ? resChip_ : resChipSeason_;
-					res.DrawSeb(g, x + GetIsometricX(dxi, dyi), y + GetIsometricY(dxi, dyi), part.seb_ % 100, frame);
+					DrawChipSeb(g, x + GetIsometricX(dxi, dyi), y + GetIsometricY(dxi, dyi), part.seb_, frame);
 				}
 			}
+		}
+
+		// A chip sprite: seb 100 and up is entry seb % 100 of the seasonal chips.
+		void DrawChipSeb(Graphics g, int x, int y, int seb, int frame)
+		{
+			ResourceManager res = seb < 100 ? resChip_ : resChipSeason_;
+			res.DrawSeb(g, x, y, seb % 100, frame);
 		}
 
 		// The recording Graphics takes the temporary render directly.

@@ -60,7 +60,7 @@ namespace main
 
 		class PopupMessage
 		{
-			public int type_, id_, wait_, length_, frame_;
+			public int id_, wait_, length_, frame_;
 			public string text_;
 		}
 
@@ -294,7 +294,7 @@ namespace main
 		/// </summary>
 		public void AddPopupMessage(int type, string text, int id, int wait, int length, int flags)
 		{
-			popupMessages_.AddElement(new PopupMessage { type_ = type, text_ = text, id_ = id, wait_ = wait, length_ = length });
+			popupMessages_.AddElement(new PopupMessage { text_ = text, id_ = id, wait_ = wait, length_ = length });
 		}
 
 		public void RemovePopupMessages(int id)
