@@ -134,12 +134,18 @@ namespace game
 
 		public void SetQueue(int type, int xi, int yi, int a)
 		{
+			JoinQueue(type, xi, yi);
+			cmds_.Add(new int[] { CMD_GOTO, xi, yi });
+		}
+
+		// At the back of the queue of the chip at (xi, yi).
+		void JoinQueue(int type, int xi, int yi)
+		{
 			queueType_ = type;
 			queueXi_ = xi;
 			queueYi_ = yi;
 			queueNo_ = int.MaxValue;
 			serving_ = false;
-			cmds_.Add(new int[] { CMD_GOTO, xi, yi });
 		}
 
 		public void ChangeState(int state)
@@ -272,10 +278,7 @@ namespace game
 			List<int[]> p = PathTo(target);
 			if (p == null) return false;
 			ChangeState(STATE_NORMAL);
-			queueType_ = QUEUETYPE_VISIT;
-			queueXi_ = target.xi_;
-			queueYi_ = target.yi_;
-			queueNo_ = int.MaxValue;
+			JoinQueue(QUEUETYPE_VISIT, target.xi_, target.yi_);
 			visit_ = target;
 			Walk(p, target);
 			return true;
@@ -295,7 +298,6 @@ namespace game
 				if (apdat_.GetQueue(queueXi_, queueYi_, type_).IndexOf(this) < cap) {
 					inside_ = true;
 					ChangeState(HasPart(m, AppData.CHIP_SHOP_REGI) ? STATE_SHOP : HasPart(m, AppData.CHIP_PINGPONG_R) ? STATE_PINGPONG : STATE_VISIT);
-					if (bath) flag_ |= FLAG_NUDE;
 				} else if (visitTime_ > QUEUE_PATIENCE) {
 					EndVisit();
 				}
@@ -303,10 +305,7 @@ namespace game
 			}
 			if (state_ == STATE_SHOP ? visitTime_ < 3 : visitTime_ < m.useTime_) return;
 			Pay(b, AppData.REPORT_FACILITY);
-			if (bath) {
-				flag_ = (flag_ & ~FLAG_NUDE) | FLAG_BATHROBE;
-				Say(AppData.FUKIDASHI_IIYUDA);
-			}
+			if (bath) Say(AppData.FUKIDASHI_IIYUDA);
 			EndVisit();
 		}
 
@@ -314,7 +313,6 @@ namespace game
 		{
 			LeaveQueue();
 			inside_ = false;
-			flag_ &= ~FLAG_NUDE;
 			ChangeState(STATE_NORMAL);
 			wait_ = 10;
 		}
@@ -455,10 +453,7 @@ namespace game
 				return;
 			}
 			inside_ = false;
-			queueType_ = QUEUETYPE_LOBBY_OUT;
-			queueXi_ = entrance.xi_;
-			queueYi_ = entrance.yi_;
-			queueNo_ = int.MaxValue;
+			JoinQueue(QUEUETYPE_LOBBY_OUT, entrance.xi_, entrance.yi_);
 			Walk(p, entrance);
 		}
 
@@ -514,7 +509,7 @@ namespace game
 		{
 			LeaveQueue();
 			LeaveHome();
-			flag_ = (flag_ | FLAG_EXIT) & ~FLAG_NUDE;
+			flag_ |= FLAG_EXIT;
 			inside_ = serving_ = false;
 			ChangeState(STATE_NORMAL);
 			cmds_.Clear();
@@ -809,27 +804,22 @@ namespace game
 		//========================================
 		// セーブ
 		//========================================
-		internal void Serialize(OutputStream os, Vector buildings, Vector humans)
+		internal void Serialize(OutputStream os, Vector buildings)
 		{
 			int[] v = { type_, characterIndex_, (int)x_, (int)y_, state_, flag_, visitTime_, frame_, money_, lodgingDaysMax_, lodgingDays_, returnTime_, bedtime_, wakeupTime_, inviteInvest_,
 				queueType_, queueXi_, queueYi_, queueNo_, wait_, dir_, inside_ ? 1 : 0, failed_ ? 1 : 0, serving_ ? 1 : 0,
-				buildings.IndexOf(home_), buildings.IndexOf(reserve_), buildings.IndexOf(visit_), buildings.IndexOf(goto_), buildings.IndexOf(at_), humans.IndexOf(groupParent_) };
+				buildings.IndexOf(home_), buildings.IndexOf(reserve_), buildings.IndexOf(visit_), buildings.IndexOf(goto_), buildings.IndexOf(at_) };
 			AppData.WriteInts(os, v);
 			AppData.WriteInts(os, interests_);
-			StreamUtil.WriteInt(os, actionRecord_.Size());
-			for (int i = 0; i < actionRecord_.Size(); i++) {
-				object[] r = (object[])actionRecord_.ElementAt(i);
-				StreamUtil.WriteString(os, (string)r[ACTREC_NAME]);
-				AppData.WriteInts(os, (int[])r[ACTREC_INTARY]);
-			}
+			AppData.WriteNamedInts(os, actionRecord_);
 			StreamUtil.WriteInt(os, path_.Count + cmds_.Count);
 			StreamUtil.WriteInt(os, path_.Count);
 			foreach (int[] p in path_) AppData.WriteInts(os, p);
 			foreach (int[] c in cmds_) AppData.WriteInts(os, c);
 		}
 
-		// 読み込み。建物・グループの参照は AppData.DeserializeHumans が繋ぐ
-		internal static Human Deserialize(InputStream @is, Vector buildings, out int group)
+		// 読み込み。部屋への登録は AppData.DeserializeHumans がする
+		internal static Human Deserialize(InputStream @is, Vector buildings)
 		{
 			int[] v = AppData.ReadInts(@is);
 			Human h = new Human(v[0], v[1]);
@@ -860,9 +850,8 @@ namespace game
 			h.visit_ = BuildingOf(buildings, v[26]);
 			h.goto_ = BuildingOf(buildings, v[27]);
 			h.at_ = BuildingOf(buildings, v[28]);
-			group = v[29];
 			h.interests_ = AppData.ReadInts(@is);
-			for (int n = StreamUtil.ReadInt(@is); n > 0; n--) h.actionRecord_.AddElement(new object[] { StreamUtil.ReadString(@is), AppData.ReadInts(@is) });
+			h.actionRecord_ = AppData.ReadNamedInts(@is);
 			int total = StreamUtil.ReadInt(@is), np = StreamUtil.ReadInt(@is);
 			for (int i = 0; i < total; i++) (i < np ? h.path_ : h.cmds_).Add(AppData.ReadInts(@is));
 			return h;

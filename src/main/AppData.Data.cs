@@ -145,13 +145,7 @@ namespace main
 			{
 				WriteInts(os, d.state_, d.new_ ? 1 : 0, d.entry_ ? 1 : 0, d.reEntryCount_, d.passageMonth_, d.points_,
 					d.score_, d.lastScore_, d.ranking_, d.lastRanking_, d.acquiredTrophy_ ? 1 : 0);
-				StreamUtil.WriteInt(os, d.votes_.Size());
-				for (int i = 0; i < d.votes_.Size(); i++)
-				{
-					object[] v = (object[])d.votes_.ElementAt(i);
-					StreamUtil.WriteString(os, (string)v[GuideBookData.VOTE_VISIT]);
-					WriteInts(os, (int[])v[GuideBookData.VOTE_INTARY]);
-				}
+				WriteNamedInts(os, d.votes_);
 				StreamUtil.WriteInt(os, d.buildingVotePoints_.Size());
 				for (int i = 0; i < d.buildingVotePoints_.Size(); i++)
 					WriteInts(os, (int[])d.buildingVotePoints_.ElementAt(i));
@@ -223,12 +217,7 @@ namespace main
 				d.ranking_ = v[8];
 				d.lastRanking_ = v[9];
 				d.acquiredTrophy_ = v[10] != 0;
-				d.votes_ = new Vector();
-				for (int i = StreamUtil.ReadInt(@is); i > 0; i--)
-				{
-					string visit = StreamUtil.ReadString(@is);
-					d.votes_.AddElement(new object[] { visit, ReadInts(@is) });
-				}
+				d.votes_ = ReadNamedInts(@is);
 				d.buildingVotePoints_ = new Vector();
 				for (int i = StreamUtil.ReadInt(@is); i > 0; i--)
 					d.buildingVotePoints_.AddElement(ReadInts(@is));
@@ -248,6 +237,29 @@ namespace main
 			for (int i = 0; i < v.Length; i++)
 				v[i] = StreamUtil.ReadInt(@is);
 			return v;
+		}
+
+		// A list of {string, int[]} records: guidebook votes, a guest's action record.
+		public static void WriteNamedInts(OutputStream os, Vector list)
+		{
+			StreamUtil.WriteInt(os, list.Size());
+			for (int i = 0; i < list.Size(); i++)
+			{
+				object[] r = (object[])list.ElementAt(i);
+				StreamUtil.WriteString(os, (string)r[0]);
+				WriteInts(os, (int[])r[1]);
+			}
+		}
+
+		public static Vector ReadNamedInts(InputStream @is)
+		{
+			Vector list = new Vector();
+			for (int i = StreamUtil.ReadInt(@is); i > 0; i--)
+			{
+				string name = StreamUtil.ReadString(@is);
+				list.AddElement(new object[] { name, ReadInts(@is) });
+			}
+			return list;
 		}
 	}
 }

@@ -86,7 +86,7 @@ namespace main
 			}
 			StreamUtil.WriteInt(os, queueTicket_);
 			StreamUtil.WriteInt(os, list.Size());
-			for (int i = 0; i < list.Size(); i++) ((Human)list.ElementAt(i)).Serialize(os, map_.buildings_, list);
+			for (int i = 0; i < list.Size(); i++) ((Human)list.ElementAt(i)).Serialize(os, map_.buildings_);
 		}
 
 		public void DeserializeHumans(InputStream @is)
@@ -94,15 +94,11 @@ namespace main
 			humans_ = new Vector();
 			queueTicket_ = StreamUtil.ReadInt(@is);
 			int n = StreamUtil.ReadInt(@is);
-			int[] groups = new int[n];
 			for (int i = 0; i < n; i++) {
-				Human h = Human.Deserialize(@is, map_.buildings_, out groups[i]);
+				Human h = Human.Deserialize(@is, map_.buildings_);
 				if (h.home_ != null) h.home_.humans_.AddElement(h);
 				if (h.reserve_ != null) h.reserve_.reserveCustomer_ = h;
 				humans_.AddElement(h);
-			}
-			for (int i = 0; i < n; i++) {
-				if (groups[i] >= 0 && groups[i] < n) ((Human)humans_.ElementAt(i)).groupParent_ = (Human)humans_.ElementAt(groups[i]);
 			}
 			UpdateStaff();
 		}
