@@ -15,7 +15,7 @@ namespace host
 		private static readonly Dictionary<string, int> keys_ = new Dictionary<string, int>
 		{
 			{ "left", 65536 }, { "up", 131072 }, { "right", 262144 }, { "down", 524288 }, { "input", 1048576 },
-			{ "soft1", 2097152 }, { "soft2", 4194304 },
+			{ "soft1", Canvas.KEY_SOFT1 }, { "soft2", Canvas.KEY_SOFT2 },
 		};
 		private const int FRAME_MS = 50;
 

@@ -45,7 +45,7 @@ namespace main
 		public static int POPUP_ASSIST = 0;
 		public static int POPLENGTH = 40;
 
-		// Script opcodes (CONTRACTS.md).
+		// Script opcodes: a script is `op,arg,arg;op,arg` (EventData.ParseScript); TC_ ones are terms.
 		const int SC_TALK = 0, SC_EVENTMSG = 1, SC_NEWS = 2, SC_MONEY = 3, SC_FLAG = 4, SC_WAIT = 5,
 			SC_ITEM = 6, SC_CHIPMODEL = 7, SC_FIND_CHARA = 8, SC_FIND_CHIP = 9, SC_FIND_ITEM = 10,
 			SC_FIND_INVEST = 11, SC_GAME_WAIT = 12, SC_GAME_EVENT = 13, SC_GAME_SCENE = 14,

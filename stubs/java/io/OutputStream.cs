@@ -4,6 +4,5 @@ namespace java.io
 	public class OutputStream
 	{
 		public virtual void Write(int b) { }
-		public virtual void Close() { }
 	}
 }

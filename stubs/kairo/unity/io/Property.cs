@@ -49,14 +49,7 @@ namespace kairo.unity.io
 			}
 			for (int k = 0, n = StreamUtil.ReadInt(s); k < n; k++)
 			{
-				int len = StreamUtil.ReadInt(s);
-				byte[] v = null;
-				if (len >= 0)
-				{
-					v = new byte[len];
-					for (int j = 0; j < len; j++)
-						v[j] = (byte)StreamUtil.ReadByte(s);
-				}
+				byte[] v = StreamUtil.ReadBytes(s);
 				if (k < bins.Length) bins[k] = v;
 			}
 		}
@@ -72,12 +65,7 @@ namespace kairo.unity.io
 			StreamUtil.WriteInt(s, strs.Length);
 			foreach (string v in strs) StreamUtil.WriteString(s, v);
 			StreamUtil.WriteInt(s, bins.Length);
-			foreach (byte[] v in bins)
-			{
-				StreamUtil.WriteInt(s, v == null ? -1 : v.Length);
-				if (v != null)
-					foreach (byte x in v) s.Write(x);
-			}
+			foreach (byte[] v in bins) StreamUtil.WriteBytes(s, v);
 			return s.ToByteArray();
 		}
 	}

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using kairo.unity.ui;
 using main;
 namespace kairo.unity.io
 {
@@ -55,10 +54,7 @@ namespace kairo.unity.io
 
 		private static byte[] ReadResource(int record)
 		{
-			string name = AppData.RSFILENAMESS[AppData.RS_RESOURCE][record];
-			byte[] data = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "res", name));
-			ResourceManager.NameData(data, name);
-			return data;
+			return Storage.Read(3, false, AppData.RSFILENAMESS[AppData.RS_RESOURCE][record]);
 		}
 
 		/// <summary>Creates the system store anew, with no records.</summary>

@@ -61,7 +61,7 @@ namespace kairo.unity.ui
 		/// <summary>anchor bit 2 centres the string on x, bit 4 ends it at x.</summary>
 		public void DrawString(Font f, string s, int x, int y, int anchor)
 		{
-			f = f ?? defaultFont_;
+			f = GetFont(f);
 			int w = f.StringWidth(s);
 			if ((anchor & TEXTALIGN_CENTER) != 0)
 				x -= w / 2;

@@ -1,5 +1,5 @@
 // Stand-in for the framework's resource manager: reads the placeholder resource records (blank images,
-// sprite sets and silent sounds; format in CONTRACTS.md).
+// sprite sets and silent sounds: lines `img n`, `seb frames [w h]`, `head dy`, `sound n`, in `[section]`s).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,9 +25,7 @@ namespace kairo.unity.ui
 
 		public void Load(string file, int mode)
 		{
-			byte[] data = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "res", file));
-			NameData(data, file);
-			Load(data, mode);
+			Load(kairo.unity.io.Storage.Read(3, false, file), mode);
 		}
 
 		public void Load(byte[] data, int mode)

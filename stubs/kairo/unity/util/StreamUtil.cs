@@ -40,19 +40,21 @@ namespace kairo.unity.util
 		public static void WriteShort(OutputStream s, short v) { WriteN(s, v, 2); }
 		public static void WriteInt(OutputStream s, int v) { WriteN(s, v, 4); }
 		public static void WriteLong(OutputStream s, long v) { WriteN(s, v, 8); }
-		public static void WriteString(OutputStream s, string v)
-		{
-			if (v == null)
-			{
-				WriteInt(s, -1);
-				return;
-			}
-			byte[] b = Encoding.UTF8.GetBytes(v);
-			WriteInt(s, b.Length);
-			foreach (byte x in b)
-				s.Write(x);
-		}
+		public static void WriteString(OutputStream s, string v) { WriteBytes(s, v == null ? null : Encoding.UTF8.GetBytes(v)); }
 		public static string ReadString(InputStream s)
+		{
+			byte[] b = ReadBytes(s);
+			return b == null ? null : Encoding.UTF8.GetString(b);
+		}
+		/// <summary>The length (-1 for null), then the bytes.</summary>
+		public static void WriteBytes(OutputStream s, byte[] v)
+		{
+			WriteInt(s, v == null ? -1 : v.Length);
+			if (v != null)
+				foreach (byte x in v)
+					s.Write(x);
+		}
+		public static byte[] ReadBytes(InputStream s)
 		{
 			int n = ReadInt(s);
 			if (n < 0)
@@ -60,7 +62,7 @@ namespace kairo.unity.util
 			byte[] b = new byte[n];
 			for (int i = 0; i < n; i++)
 				b[i] = (byte)Next(s);
-			return Encoding.UTF8.GetString(b);
+			return b;
 		}
 	}
 }
