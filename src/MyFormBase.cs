@@ -94,11 +94,11 @@ namespace form
 			return LT(text, arg.ToString());
 		}
 
-		// <0>, <1>.. are replaced by the tab-separated args.
+		// <0>, <1>.. are replaced by the tab-separated args; an empty text gives the args themselves.
 		public static string LT(string text, string args)
 		{
-			if (args == null)
-				return text;
+			if (args == null || text == "")
+				return args ?? text;
 			string[] a = args.Split('\t');
 			for (int i = 0; i < a.Length; i++)
 				text = text.Replace("<" + i + ">", a[i]);

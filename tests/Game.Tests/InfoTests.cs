@@ -26,6 +26,10 @@ public class InfoTests
 		TestGame.Talks();
 		Assert.Equal(money - price, a.save_.lngs[AppData.SAVEL_MONEY]);
 		Assert.Equal(stock + 1, a.stock_[item.id_]);
+		string[] lines = TestGame.host_.Screen().Split('\n');
+		string held = System.Array.Find(lines, l => l.EndsWith(" 所有数"));
+		string y = held.Split(' ')[0].Split(',')[1];
+		Assert.Contains(lines, l => l != held && l.Split(' ')[0].EndsWith("," + y) && l.EndsWith(" " + (stock + 1)));
 		Assert.Equal(price + item.purchaseData_[ItemData.PURCHASE_RAISE], item.GetPurchaseCost());
 		for (int i = 0; i < 10 && item.saleNum_ > 0; i++)
 		{
