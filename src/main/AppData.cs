@@ -363,6 +363,7 @@ namespace main
 				map_.Deserialize(new ByteArrayInputStream(p.bins[SAVEB_MAP]));
 				DeserializeHumans(new ByteArrayInputStream(p.bins[SAVEB_HUMANS]));
 				DeserializeTables(new ByteArrayInputStream(p.bins[SAVEB_GAME]));
+				frmGame_.ResetOffscreen();
 				return true;
 			}
 			catch (System.Exception)

@@ -33,6 +33,7 @@ public class SaveTests
 		Assert.Same(b.frmGame_, TestGame.Top());
 		Assert.Equal(before, Snapshot(b));
 		Assert.Contains(MyMoney(b), TestGame.host_.Screen());
+		Assert.Contains("chip.txt seb " + b.chipModels_[AppData.CHIP_ROOM00].seb_ + " ", TestGame.host_.Screen(true));
 	}
 
 	static string MyMoney(AppData a)
