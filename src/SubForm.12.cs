@@ -242,8 +242,23 @@ namespace form
 				scrollValue_ = AppData.Clamp(scrollValue_ + 1, 0, max);
 		}
 
+		// The open text entry of a rename; the info screen waits for it, and an empty entry keeps the name.
+		private kairo.unity.ui.InputDialog nameEntry_;
+
 		private bool UpdateBuildInfo()
 		{
+			if (nameEntry_ != null)
+			{
+				if (!nameEntry_.IsDone())
+					return true;
+				game.Building b = mapchip_.GetBuilding(true);
+				if (nameEntry_.GetText().Length > 0)
+				{
+					b.name_ = nameEntry_.GetText();
+					b.isNameChange_ = true;
+				}
+				nameEntry_ = null;
+			}
 			bool visit = chipModel_.Check(ChipModel.FLAG_VISIT);
 			int len = buildInfoPages_.Length;
 			int before = page_;
@@ -291,10 +306,8 @@ namespace form
 			}
 			if (apdat_.IsPushSoftLabel(AppData.SOFT_KAIMEI))
 			{
-				// No text input here: the rename gives the building a numbered name.
-				game.Building b = mapchip_.GetBuilding(true);
-				b.name_ = LT("<0>号館", apdat_.map_.buildings_.IndexOf(b) + 1);
-				b.isNameChange_ = true;
+				nameEntry_ = new kairo.unity.ui.InputDialog("改名", mapchip_.GetBuilding(true).name_);
+				nameEntry_.Show();
 			}
 			else if (apdat_.IsPushSoftLabel(AppData.SOFT_MODORU))
 				return Pop();

@@ -168,6 +168,11 @@ namespace host
 					Touch(12, 120, 120, w[1].ToUpperInvariant() == "OUT" ? 20 : -20);
 					Frame();
 					break;
+				case "text":
+					if (!InputDialog.Answer(line.Trim().Substring(4).Trim()))
+						return "no text entry open\n";
+					Frame();
+					break;
 				case "frames":
 					Frames(int.Parse(w[1]));
 					break;

@@ -118,6 +118,27 @@ public class BuildTests
 	}
 
 	[Fact]
+	public void ARenameTakesTheTypedNameKeptThroughSaveAndLoadAndAnEmptyEntryKeepsIt()
+	{
+		string dir = TestGame.NewSaveDir();
+		AppData a = TestGame.NewGame(dir);
+		TestGame.CloseTalks();
+		int[] c = TestGame.Build(a, AppData.CHIP_ROOM00);
+		TestGame.Keys("input", "soft1");
+		TestGame.host_.Command("text 月見の湯");
+		Assert.Contains("客室 月見の湯", TestGame.host_.Screen());
+		TestGame.Keys("soft2", "soft1", "input", "input");
+		TestGame.Boot(dir);
+		TestGame.Keys("input", "input");
+		TestGame.PointAt(c[0], c[1]);
+		TestGame.Keys("input", "soft1");
+		TestGame.host_.Command("text");
+		Assert.Equal(SubForm.TYPE_BUILD_INFO, ((SubForm)TestGame.Top()).type_);
+		Assert.Contains("客室 月見の湯", TestGame.host_.Screen());
+		Assert.True(Chip(AppData.GetInstance(), c).GetBuilding().isNameChange_);
+	}
+
+	[Fact]
 	public void TheLandEventBuysLandAndTheLotGrows()
 	{
 		AppData a = Game();
