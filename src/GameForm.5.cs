@@ -171,7 +171,7 @@ namespace form
 					if (data.passageMonth_ >= data.publishInterval_)
 					{
 						// ●自動発行
-						apdat_.PublishGuideBook(apdat_.GetManualEntryGuideBook());
+						apdat_.PublishGuideBook(i);
 					}
 					// ●発行間近
 					else if (data.passageMonth_ == data.publishInterval_ - 1 && !data.Check(GuideBookData.FLAG_SPECIAL))
@@ -198,6 +198,7 @@ namespace form
 				{
 					apdat_.ExecEvent(AppData.EVENT_GUIDEBOOK, null, null);
 					apdat_.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_GUIDEBOOK;
+					Push(new SubForm(SubForm.TYPE_GUIDEBOOK_ENTRY));
 				}
 				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_NEW_MERCHANT) && oldMonth + 1 == 7)
 				{

@@ -100,10 +100,12 @@ namespace data
 			RestartInterval();
 		}
 
-		// The next issue comes publishInterval_ months from now.
+		// The next issue comes publishInterval_ months from now; the menu bar's month is the manual entry's.
 		public void RestartInterval()
 		{
 			passageMonth_ = 0;
+			if (Check(FLAG_SPECIAL))
+				return;
 			AppData apdat = AppData.GetInstance();
 			apdat.save_.ints[AppData.SAVEI_NEXT_GUIDEBOOK_MONTH] = (apdat.save_.ints[AppData.SAVEI_MONTH] + publishInterval_) % 12;
 		}

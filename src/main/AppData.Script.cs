@@ -50,7 +50,7 @@ namespace main
 			SC_ITEM = 6, SC_CHIPMODEL = 7, SC_FIND_CHARA = 8, SC_FIND_CHIP = 9, SC_FIND_ITEM = 10,
 			SC_FIND_INVEST = 11, SC_GAME_WAIT = 12, SC_GAME_EVENT = 13, SC_GAME_SCENE = 14,
 			SC_PURCHASE_LOT = 15, SC_JINGLE = 16, SC_RIDE_CHARA = 17, SC_INVEST_AGAIN = 18,
-			SC_EXEC_EVENT = 19, SC_BOOM = 20;
+			SC_EXEC_EVENT = 19, SC_BOOM = 20, SC_ENTRY_GUIDEBOOK = 21;
 		const int TC_YEAR_GE = 100, TC_MONTH_EQ = 101, TC_FLAG_SET = 102, TC_EVENT_DONE = 103,
 			TC_MONEY_GE = 104, TC_MODEL_COUNT_GE = 105, TC_CHARA_FOUND = 106, TC_VISITORS_GE = 107,
 			TC_TIME_GE = 108;
@@ -216,6 +216,11 @@ namespace main
 				case SC_RIDE_CHARA: save_.ints[SAVEI_RIDE_TALK_CHARA] = c[1]; break;
 				case SC_EXEC_EVENT: ExecEvent(c[1], args, argi); break;
 				case SC_BOOM: save_.ints[SAVEI_LODGING_BOOM] = c[1]; break;
+				case SC_ENTRY_GUIDEBOOK:
+					guideBookData_[c[1]].state_ = GuideBookData.STATE_FINDED;
+					guideBookData_[c[1]].new_ = true;
+					guideBookData_[c[1]].Entry();
+					break;
 				}
 				if (f != null) {
 					FormManager.GetInstance().Push(f);

@@ -115,6 +115,14 @@ public class BuildTests
 		Assert.Equal(SubForm.TYPE_USE_FACILITY, ((SubForm)TestGame.Top()).type_);
 		Assert.Equal(0, a.stock_[0]);
 		Assert.True(bath.GetTotalSatisfaction() > satisfaction);
+		Assert.Equal(EfficacyData.STATE_UNFINDED, a.efficacyData_[3].state_);
+		for (int i = 0; i < 10 && ((SubForm)TestGame.Top()).type_ != SubForm.TYPE_NEW_EFFICACY; i++)
+		{
+			TestGame.host_.Frames(60);
+			TestGame.Keys("input");
+		}
+		Assert.Equal(SubForm.TYPE_NEW_EFFICACY, ((SubForm)TestGame.Top()).type_);
+		Assert.Equal(EfficacyData.STATE_FINDED, a.efficacyData_[3].state_);
 	}
 
 	[Fact]

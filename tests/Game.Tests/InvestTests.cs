@@ -79,6 +79,66 @@ public class InvestTests
 		Assert.Equal(-1, a.map_.mapchips_[room[1]][room[0]].GetBuilding().inviteInvestId_);
 	}
 
+	// Runs the clock over the month's 12:10, where the guidebooks advance and their events fire.
+	static void PastGuidebookTime(AppData a)
+	{
+		a.save_.ints[AppData.SAVEI_WEEK] = 2;
+		a.save_.ints[AppData.SAVEI_TIME] = 2400 - AppData.FRAME_TIME * 2;
+		TestGame.host_.Frames(4);
+	}
+
+	[Fact]
+	public void Month6LeadsToTheEntryScreenAndTheEnteredGuidebookIsPublishedWithARanking()
+	{
+		AppData a = TestGame.NewGame();
+		TestGame.CloseTalks();
+		a.save_.ints[AppData.SAVEI_MONTH] = 5;
+		PastGuidebookTime(a);
+		TestGame.Talks();
+		Assert.Equal(SubForm.TYPE_GUIDEBOOK_ENTRY, ((SubForm)TestGame.Top()).type_);
+		GuideBookData book = a.guideBookData_[GuideBookData.ID_CHOUNAI];
+		TestGame.Keys("input", "input");
+		Assert.True(book.entry_);
+		TestGame.CloseTalks();
+		for (int i = 0; i < book.publishInterval_; i++)
+		{
+			book.points_ = 60;
+			PastGuidebookTime(a);
+		}
+		SubForm issue = (SubForm)TestGame.Top();
+		Assert.Equal(SubForm.TYPE_GUIDE_BOOK, issue.type_);
+		Assert.Same(book, issue.guideBook_);
+		Assert.True(book.ranking_ > 0);
+	}
+
+	[Fact]
+	public void TheSpringFeatureFindsAndEntersTheSpecialGuidebook()
+	{
+		AppData a = TestGame.NewGame();
+		TestGame.CloseTalks();
+		int[] c = TestGame.Build(a, AppData.CHIP_BATH_MALE);
+		a.stock_[0] = 1;
+		TestGame.PointAt(c[0], c[1]);
+		TestGame.Keys("input", "input");
+		for (int i = 0; i < 10 && (a.stock_[0] > 0 || ((SubForm)TestGame.Top()).type_ != SubForm.TYPE_USE_ITEM); i++)
+		{
+			TestGame.host_.Frames(60);
+			TestGame.Keys("input");
+		}
+		TestGame.Keys("soft2", "soft2");
+		a.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_GUIDEBOOK;
+		PastGuidebookTime(a);
+		GuideBookData special = a.guideBookData_[1];
+		Assert.True(special.Check(GuideBookData.FLAG_SPECIAL));
+		Assert.Equal(GuideBookData.STATE_FINDED, special.state_);
+		Assert.True(special.entry_);
+		Assert.False(a.guideBookData_[GuideBookData.ID_CHOUNAI].entry_);
+		TestGame.CloseTalks();
+		PastGuidebookTime(a);
+		Assert.Same(special, ((SubForm)TestGame.Top()).guideBook_);
+		Assert.False(special.entry_);
+	}
+
 	[Fact]
 	public void AGuidebookWonByTheInnGivesItsTrophyAndPrizeOnce()
 	{
