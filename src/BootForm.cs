@@ -79,6 +79,9 @@ namespace form
 				// 失敗したらでフォルトをセットする
 				InitApp();
 			}
+			// The saved volumes go to the sound player, as a change in the settings does.
+			SetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_BGM], GetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_BGM]));
+			SetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_SE], GetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_SE]));
 			
 			bool nn = false;
 			// レガシーデータの変換。

@@ -600,7 +600,7 @@ namespace form
 							data.saleNum_ = 0;
 						}
 						// 売り切れてから、搬入条件を満たしたときのみ売れ残りがない
-						else if (data.arrivalMonth_ > thisMax && data.saleNum_ == 0)
+						else if (data.arrivalMonth_ >= thisInterval && data.saleNum_ == 0)
 						{
 							int thisDifficulty = data.arrivalData_[ItemData.ARRIVAL_DIFFICULTY];
 							int rand = 0;

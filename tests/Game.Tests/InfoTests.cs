@@ -40,6 +40,29 @@ public class InfoTests
 	}
 
 	[Fact]
+	public void ASoldOutItemComesBackAfterItsArrivalInterval()
+	{
+		AppData a = TestGame.NewGame();
+		TestGame.CloseTalks();
+		a.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_MERCHANT;
+		ItemData item = a.itemData_[0];
+		item.saleNum_ = 0;
+		int months = 0;
+		for (; months < 6 && item.saleNum_ == 0; months++)
+		{
+			int month = a.save_.ints[AppData.SAVEI_MONTH];
+			a.save_.ints[AppData.SAVEI_WEEK] = 3;
+			a.save_.ints[AppData.SAVEI_TIME] = 86400 - AppData.FRAME_TIME * 2;
+			for (int i = 0; i < 30 && a.save_.ints[AppData.SAVEI_MONTH] == month; i++)
+			{
+				TestGame.CloseTalks();
+				TestGame.host_.Frames(1);
+			}
+		}
+		Assert.Equal(item.arrivalData_[ItemData.ARRIVAL_INTERVAL], months);
+	}
+
+	[Fact]
 	public void ATargetSlotTakesAFoundCustomerButNotOneThatAnotherSlotHolds()
 	{
 		AppData a = TestGame.NewGame();

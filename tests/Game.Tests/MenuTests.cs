@@ -61,4 +61,17 @@ public class MenuTests
 		TestGame.Keys("input", "input");
 		Assert.Equal(1 - quality, AppData.GetInstance().save_.ints[AppData.SAVEI_QUALITY]);
 	}
+
+	[Fact]
+	public void TheSavedVolumesReachTheSoundPlayerAfterARestart()
+	{
+		string dir = TestGame.NewSaveDir();
+		AppData a = TestGame.NewGame(dir);
+		TestGame.CloseTalks();
+		TestGame.Keys("soft2", "up", "input", "down", "input");
+		TestGame.Keys("down", "down", "left", "left", "left", "soft2", "soft2", "soft2");
+		Assert.Equal(3, a.sysSave_.ints[AppData.SYSSAVEI_BGM_VOLUME]);
+		TestGame.Boot(dir);
+		Assert.Equal(new[] { 50, 100 }, kairo.unity.util.SoundPlayer.GetInstance().volumes_);
+	}
 }
