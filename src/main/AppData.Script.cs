@@ -216,11 +216,13 @@ namespace main
 				case SC_RIDE_CHARA: save_.ints[SAVEI_RIDE_TALK_CHARA] = c[1]; break;
 				case SC_EXEC_EVENT: ExecEvent(c[1], args, argi); break;
 				case SC_BOOM: save_.ints[SAVEI_LODGING_BOOM] = c[1]; break;
-				case SC_ENTRY_GUIDEBOOK:
-					guideBookData_[c[1]].state_ = GuideBookData.STATE_FINDED;
-					guideBookData_[c[1]].new_ = true;
-					guideBookData_[c[1]].Entry();
+				case SC_ENTRY_GUIDEBOOK: {
+					GuideBookData d = guideBookData_[c[1]];
+					d.state_ = GuideBookData.STATE_FINDED;
+					d.new_ = true;
+					d.Entry();
 					break;
+				}
 				}
 				if (f != null) {
 					FormManager.GetInstance().Push(f);
