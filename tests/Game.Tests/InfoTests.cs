@@ -49,16 +49,7 @@ public class InfoTests
 		item.saleNum_ = 0;
 		int months = 0;
 		for (; months < 6 && item.saleNum_ == 0; months++)
-		{
-			int month = a.save_.ints[AppData.SAVEI_MONTH];
-			a.save_.ints[AppData.SAVEI_WEEK] = 3;
-			a.save_.ints[AppData.SAVEI_TIME] = 86400 - AppData.FRAME_TIME * 2;
-			for (int i = 0; i < 30 && a.save_.ints[AppData.SAVEI_MONTH] == month; i++)
-			{
-				TestGame.CloseTalks();
-				TestGame.host_.Frames(1);
-			}
-		}
+			TestGame.TurnMonth(a);
 		Assert.Equal(item.arrivalData_[ItemData.ARRIVAL_INTERVAL], months);
 	}
 

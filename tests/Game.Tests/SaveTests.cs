@@ -46,14 +46,8 @@ public class SaveTests
 	{
 		AppData a = TestGame.NewGame();
 		TestGame.CloseTalks();
-		a.save_.ints[AppData.SAVEI_WEEK] = 3;
-		a.save_.ints[AppData.SAVEI_TIME] = 86400 - AppData.FRAME_TIME * 4;
 		Assert.Equal(-1, a.sysSave_.ints[AppData.SYSSAVEI_AUTO1_DATE]);
-		for (int i = 0; i < 30 && a.save_.ints[AppData.SAVEI_MONTH] == 0; i++)
-		{
-			TestGame.CloseTalks();
-			TestGame.host_.Frames(1);
-		}
+		TestGame.TurnMonth(a);
 		Assert.Equal(1, a.save_.ints[AppData.SAVEI_MONTH]);
 		Assert.Equal(100, a.sysSave_.ints[AppData.SYSSAVEI_AUTO1_DATE]);
 		Assert.True(a.LoadGame(2));

@@ -82,6 +82,19 @@ static class TestGame
 			Keys("input");
 	}
 
+	// Runs the clock from the month's last moments into the next month, confirming the talks on the way.
+	public static void TurnMonth(AppData a)
+	{
+		int month = a.save_.ints[AppData.SAVEI_MONTH];
+		a.save_.ints[AppData.SAVEI_WEEK] = 3;
+		a.save_.ints[AppData.SAVEI_TIME] = 86400 - AppData.FRAME_TIME * 4;
+		for (int i = 0; i < 30 && a.save_.ints[AppData.SAVEI_MONTH] == month; i++)
+		{
+			CloseTalks();
+			host_.Frames(1);
+		}
+	}
+
 	// Puts the game's cursor on a cell.
 	public static void PointAt(int xi, int yi)
 	{
