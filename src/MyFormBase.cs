@@ -61,7 +61,6 @@ namespace form
 
 		public bool Push(FormBase f)
 		{
-			dialog_ = f as SubForm;
 			return formMan_.Push(f);
 		}
 

@@ -180,7 +180,7 @@ namespace form
 			if (ButtonKeys())
 			{
 				if (arg1_ == MENU_DELETE)
-					return Push(MakeDialog(LT("<0>を削除します", SLOT_NAMES[list1_[select_]]), BUTTONSTR_HAI_IIE, 1));
+					return Push(dialog_ = MakeDialog(LT("<0>を削除します", SLOT_NAMES[list1_[select_]]), BUTTONSTR_HAI_IIE, 1));
 				text_ = arg1_ == MENU_CONTINUE ? "ロード中" : "ゲームセーブ中";
 				saveState_ = 1;
 				return true;

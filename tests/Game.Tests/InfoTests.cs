@@ -40,6 +40,25 @@ public class InfoTests
 	}
 
 	[Fact]
+	public void AfterTheNoMoneyDialogTheMerchantStillTakesBack()
+	{
+		AppData a = TestGame.NewGame();
+		TestGame.CloseTalks();
+		a.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_MERCHANT;
+		TestGame.Keys("soft2", "down", "down", "input");
+		TestGame.Talks();
+		SubForm shop = Top();
+		a.save_.lngs[AppData.SAVEL_MONEY] = 0;
+		TestGame.Keys("input");
+		Assert.Equal(SubForm.TYPE_DIALOG, Top().type_);
+		TestGame.Keys("input");
+		Assert.Same(shop, Top());
+		TestGame.Keys("soft2");
+		TestGame.Talks();
+		Assert.NotSame(shop, Top());
+	}
+
+	[Fact]
 	public void ASoldOutItemComesBackAfterItsArrivalInterval()
 	{
 		AppData a = TestGame.NewGame();

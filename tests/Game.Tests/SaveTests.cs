@@ -36,6 +36,20 @@ public class SaveTests
 		Assert.Contains("chip.txt seb " + b.chipModels_[AppData.CHIP_ROOM00].seb_ + " ", TestGame.host_.Screen(true));
 	}
 
+	[Fact]
+	public void TheTitlesDeleteAsksAndThenDeletesTheSlot()
+	{
+		string dir = TestGame.NewSaveDir();
+		TestGame.NewGame(dir);
+		TestGame.CloseTalks();
+		TestGame.Keys("soft1", "input", "input");
+		TestGame.Boot(dir);
+		TestGame.Keys("down", "down", "input", "input");
+		Assert.Equal(form.SubForm.TYPE_DIALOG, ((form.SubForm)TestGame.Top()).type_);
+		TestGame.Keys("left", "input");
+		Assert.Equal(-1, AppData.GetInstance().sysSave_.ints[AppData.SYSSAVEI_SAVE1_DATE]);
+	}
+
 	static string MyMoney(AppData a)
 	{
 		return form.MyFormBase.YEN("円", a.save_.lngs[AppData.SAVEL_MONEY]);
