@@ -117,13 +117,13 @@ namespace data
 			lastScore_ = score_;
 			lastRanking_ = ranking_;
 			score_ = points_;
-			ranking_ = points_ <= 0 ? -1 : hotels_ - (hotels_ - 1) * System.Math.Min(points_, target_) / target_;
+			ranking_ = hotels_ - (hotels_ - 1) * System.Math.Min(points_, target_) / target_;
 			passageMonth_ = 0;
 			if (Check(FLAG_SPECIAL))
 				entry_ = false;
 			int n = ranking_ == 1 ? prizes_.Length : 1;
 			int[][] r = new int[n][];
-			r[0] = new int[] { -1, ranking_ == -1 ? 0 : prizes_[0][1] / ranking_ / 1000 * 1000 };
+			r[0] = new int[] { -1, prizes_[0][1] / ranking_ / 1000 * 1000 };
 			for (int i = 1; i < n; i++)
 				r[i] = prizes_[i];
 			return r;

@@ -8,15 +8,21 @@ public class InfoTests
 {
 	static SubForm Top() { return (SubForm)TestGame.Top(); }
 
-	[Fact]
-	public void BuyingFromTheMerchantTakesThePriceAddsStockAndRaisesThePriceUntilSoldOut()
+	// A new game's merchant screen, opened from the menu's 購入.
+	static SubForm OpenMerchant(AppData a)
 	{
-		AppData a = TestGame.NewGame();
 		TestGame.CloseTalks();
 		a.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_MERCHANT;
 		TestGame.Keys("soft2", "down", "down", "input");
 		TestGame.Talks();
-		SubForm shop = Top();
+		return Top();
+	}
+
+	[Fact]
+	public void BuyingFromTheMerchantTakesThePriceAddsStockAndRaisesThePriceUntilSoldOut()
+	{
+		AppData a = TestGame.NewGame();
+		SubForm shop = OpenMerchant(a);
 		Assert.Equal(SubForm.TYPE_PURCHASE, shop.type_);
 		int rows = shop.ary1_.Size();
 		ItemData item = a.itemData_[((java.lang.JInteger)shop.ary1_.ElementAt(0)).IntValue()];
@@ -26,10 +32,7 @@ public class InfoTests
 		TestGame.Talks();
 		Assert.Equal(money - price, a.save_.lngs[AppData.SAVEL_MONEY]);
 		Assert.Equal(stock + 1, a.stock_[item.id_]);
-		string[] lines = TestGame.host_.Screen().Split('\n');
-		string held = System.Array.Find(lines, l => l.EndsWith(" 所有数"));
-		string y = held.Split(' ')[0].Split(',')[1];
-		Assert.Contains(lines, l => l != held && l.Split(' ')[0].EndsWith("," + y) && l.EndsWith(" " + (stock + 1)));
+		Assert.True(TestGame.ShowsOnRow("所有数", "" + (stock + 1)));
 		Assert.Equal(price + item.purchaseData_[ItemData.PURCHASE_RAISE], item.GetPurchaseCost());
 		for (int i = 0; i < 10 && item.saleNum_ > 0; i++)
 		{
@@ -43,11 +46,7 @@ public class InfoTests
 	public void AfterTheNoMoneyDialogTheMerchantStillTakesBack()
 	{
 		AppData a = TestGame.NewGame();
-		TestGame.CloseTalks();
-		a.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_MERCHANT;
-		TestGame.Keys("soft2", "down", "down", "input");
-		TestGame.Talks();
-		SubForm shop = Top();
+		SubForm shop = OpenMerchant(a);
 		a.save_.lngs[AppData.SAVEL_MONEY] = 0;
 		TestGame.Keys("input");
 		Assert.Equal(SubForm.TYPE_DIALOG, Top().type_);

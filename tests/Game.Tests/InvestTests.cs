@@ -88,7 +88,7 @@ public class InvestTests
 	}
 
 	[Fact]
-	public void Month6LeadsToTheEntryScreenAndTheEnteredGuidebookIsPublishedWithARanking()
+	public void Month6LeadsToTheEntryScreenAndAnEnteredGuidebookWithNoVotesIsPublishedInLastPlace()
 	{
 		AppData a = TestGame.NewGame();
 		TestGame.CloseTalks();
@@ -101,14 +101,14 @@ public class InvestTests
 		Assert.True(book.entry_);
 		TestGame.CloseTalks();
 		for (int i = 0; i < book.publishInterval_; i++)
-		{
-			book.points_ = 60;
 			PastGuidebookTime(a);
-		}
 		SubForm issue = (SubForm)TestGame.Top();
 		Assert.Equal(SubForm.TYPE_GUIDE_BOOK, issue.type_);
 		Assert.Same(book, issue.guideBook_);
-		Assert.True(book.ranking_ > 0);
+		// no votes: the last place
+		Assert.Equal(book.hotels_, book.ranking_);
+		TestGame.host_.Frames(60);
+		Assert.True(TestGame.ShowsOnRow("位", "" + book.hotels_));
 	}
 
 	[Fact]

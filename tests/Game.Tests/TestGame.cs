@@ -95,6 +95,15 @@ static class TestGame
 		}
 	}
 
+	// True when the screen draws the value on the row of the label (the rank is drawn before its 位).
+	public static bool ShowsOnRow(string label, string value)
+	{
+		string[] lines = host_.Screen().Split('\n');
+		string held = System.Array.Find(lines, l => l.EndsWith(" " + label));
+		string y = held.Split(' ')[0].Split(',')[1];
+		return System.Array.Exists(lines, l => l != held && l.Split(' ')[0].EndsWith("," + y) && l.EndsWith(" " + value));
+	}
+
 	// Puts the game's cursor on a cell.
 	public static void PointAt(int xi, int yi)
 	{
