@@ -291,11 +291,11 @@ namespace game
 					int[] pt = map.appearPoints_[i][j];
 					if (dist[pt[1] * w + pt[0]] < 0) continue;
 					chips.AddElement(map.mapchips_[pt[1]][pt[0]]);
-					dists.AddElement(new int[] { dist[pt[1] * w + pt[0]] });
+					dists.AddElement(new java.lang.JInteger(dist[pt[1] * w + pt[0]]));
 				}
 			}
 			linkAppears_ = ToChips(chips);
-			linkAppearsDist_ = ToInts(dists);
+			linkAppearsDist_ = apdat_.IntegerVectorToIntAry(dists);
 			chips = new Vector();
 			dists = new Vector();
 			Building[] rooms = map.GetTypeMapChips(ChipModel.TYPE_GUEST_ROOM);
@@ -314,21 +314,15 @@ namespace game
 				}
 				if (best == -1) continue;
 				chips.AddElement(map.mapchips_[rooms[k].yi_][rooms[k].xi_]);
-				dists.AddElement(new int[] { best });
+				dists.AddElement(new java.lang.JInteger(best));
 			}
 			linkRooms_ = ToChips(chips);
-			linkRoomsDist_ = ToInts(dists);
+			linkRoomsDist_ = apdat_.IntegerVectorToIntAry(dists);
 		}
 
 		private static MapChip[] ToChips(Vector v) {
 			MapChip[] a = new MapChip[v.Size()];
 			for (int i = 0; i < a.Length; i++) a[i] = (MapChip)v.ElementAt(i);
-			return a;
-		}
-
-		private static int[] ToInts(Vector v) {
-			int[] a = new int[v.Size()];
-			for (int i = 0; i < a.Length; i++) a[i] = ((int[])v.ElementAt(i))[0];
 			return a;
 		}
 

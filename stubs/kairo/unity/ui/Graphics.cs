@@ -97,7 +97,6 @@ namespace kairo.unity.ui
 		/// <summary>Records one sprite of a sprite set (Seb draws through this).</summary>
 		public void DrawSprite(string record, int seb, int frame, int x, int y) { Add("sprite", x, y, 1, 1, record + " seb " + seb + " frame " + frame); }
 
-		/// <summary>Adds what another recording holds (an offscreen's layers).</summary>
 		/// <summary>Adds what another recording holds (an offscreen's layers): a point p of it lands at
 		/// (ox, oy) + p * scale, and only what falls inside the w x h area at (clipX, clipY) is kept.</summary>
 		public void Append(Graphics g, float ox, float oy, float scaleX, float scaleY, int clipX, int clipY, int w, int h)
