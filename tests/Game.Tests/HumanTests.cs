@@ -42,6 +42,22 @@ public class HumanTests
 		return a.map_.mapchips_[yi][xi].GetBuilding();
 	}
 
+	// A guest lodging in a new room beside the entrance (reserved there for the next night too when reserved).
+	static Human Lodger(AppData a, bool reserved)
+	{
+		Building e = Entrance(a);
+		Building room = Room(a, e.xi_ + 1, e.yi_ + 2);
+		Human h = Guest(a);
+		h.home_ = room;
+		room.humans_.AddElement(h);
+		if (reserved)
+		{
+			h.reserve_ = room;
+			room.reserveCustomer_ = h;
+		}
+		return h;
+	}
+
 	// Displayed 9:00, the morning of a new day.
 	static void Morning(AppData a)
 	{
@@ -96,11 +112,8 @@ public class HumanTests
 	public void AGuestWhoseStayEndsChecksOutAtTheLobbyAndLogsTheMoneySpent()
 	{
 		AppData a = NewGame();
-		Building e = Entrance(a);
-		Building room = Room(a, e.xi_ + 1, e.yi_ + 2);
-		Human h = Guest(a);
-		h.home_ = room;
-		room.humans_.AddElement(h);
+		Human h = Lodger(a, false);
+		Building room = h.home_;
 		h.lodgingDays_ = 1;
 		h.ChangeState(Human.STATE_SLEEP);
 		room.sleeping_ = true;
@@ -120,12 +133,8 @@ public class HumanTests
 	public void AGuestReservedForAnotherNightStays()
 	{
 		AppData a = NewGame();
-		Building e = Entrance(a);
-		Building room = Room(a, e.xi_ + 1, e.yi_ + 2);
-		Human h = Guest(a);
-		h.home_ = h.reserve_ = room;
-		room.reserveCustomer_ = h;
-		room.humans_.AddElement(h);
+		Human h = Lodger(a, true);
+		Building room = h.home_;
 		h.lodgingDays_ = 1;
 		Morning(a);
 		Step(a, 1);
@@ -139,13 +148,9 @@ public class HumanTests
 	public void LodgersComeBackIntoTheirRoomsAfterSaveAndLoad()
 	{
 		AppData a = NewGame();
-		Building e = Entrance(a);
-		int ri = a.map_.buildings_.Size();
-		Building room = Room(a, e.xi_ + 1, e.yi_ + 2);
-		Human h = Guest(a);
-		h.home_ = h.reserve_ = room;
-		room.reserveCustomer_ = h;
-		room.humans_.AddElement(h);
+		Human h = Lodger(a, true);
+		Building room = h.home_;
+		int ri = a.map_.buildings_.IndexOf(room);
 		a.SaveGame(0);
 		Assert.True(a.LoadGame(0));
 		room = (Building)a.map_.buildings_.ElementAt(ri);
