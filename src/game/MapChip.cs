@@ -130,7 +130,7 @@ namespace game {
 			if (building_ == null) return;
 			//Push model data to under stack when building on the ground
 			if (model_ != null && model_.Check(data.ChipModel.FLAG_GROUND)) {
-				underStack_.AddElement(new short[]{(short)model_.id_, (short)frame_});
+				underStack_.InsertElementAt(new short[]{(short)model_.id_, (short)frame_}, 0);
 			}
 			// Clearing model_ lets GetModel fall through to the building's model from now on.
 			SetModelId(-1, 0);
@@ -209,8 +209,8 @@ namespace game {
 			if (underStack_.Size() > 0) {
 				//Pop last data from stack.
 				short[] pop;
-				// Takes the element at index 0, the earliest pushed entry, and removes it after it
-				// has been applied.
+				// Takes the element at index 0, the most recently pushed entry (every push inserts
+				// there), and removes it after it has been applied.
 				pop = (short[])underStack_.FirstElement();
 				SetModelId(pop[0], pop[1]);
 				underStack_.RemoveElementAt(0);

@@ -59,9 +59,12 @@ public class MapTests
 		m.Build(AppData.CHIP_ROOM00, c.xi_, c.yi_, true);
 		Building b = c.GetBuilding();
 		m.Destruct(c);
-		Assert.Equal(AppData.CHIP_UME, c.GetModelId());
+		// the ground the room was built on comes back first, then what lay under the ground
+		Assert.Equal(AppData.CHIP_GROUND, c.GetModelId());
 		Assert.Null(c.GetBuilding());
 		Assert.Equal(-1, m.buildings_.IndexOf(b));
+		m.Destruct(c);
+		Assert.Equal(AppData.CHIP_UME, c.GetModelId());
 		Assert.Equal(1, m.modelTable_[AppData.CHIP_UME].Size());
 	}
 
