@@ -13,8 +13,9 @@ namespace game
 		public static int SIZE_H = 32;
 		//Walking direction of each appear area: 0 the sidewalk below the lot, 1 the one right of it.
 		public static int[][] SIDEWALK_DIRECT = { new int[] { 1, 0 }, new int[] { 0, 1 } };
-		//The first map: its size, the lot's top-left cell and size.
-		private const int MAP_W = 40, MAP_H = 40, LOT_X = 22, LOT_Y = 22, LOT_W = 12, LOT_H = 12;
+		//The first map: its size, the lot's top-left cell and size. The map holds every cell of the
+		//view's rectangle around the lot, also once its land purchases have grown it by 5.
+		private const int MAP_W = 52, MAP_H = 52, LOT_X = 22, LOT_Y = 22, LOT_W = 12, LOT_H = 12;
 		//Cells shown around the lot (left/top, right/bottom).
 		private const int VIEW_MARGIN = 4;
 

@@ -16,6 +16,12 @@ public class GameScreenTests
 		TestGame.host_.Command("key down 200");
 		Map m = a.map_;
 		Assert.Equal(m.viewY_ + m.viewH_ - 6, a.save_.ints[AppData.SAVEI_CURSOR_Y]);
+		// the view's corner cells hold map data: building there draws and takes taps
+		a.frmGame_.BuildMode(AppData.CHIP_ROAD);
+		TestGame.host_.Command("key right 200");
+		TestGame.host_.Command("touch 239 200");
+		TestGame.host_.Frames(2);
+		Assert.Empty(TestGame.host_.errors_);
 	}
 
 	[Fact]
