@@ -93,8 +93,9 @@ public partial class GameForm : MyFormBase {
             }
             else if (flag == SCR_SPECIAL) {
                 // A special entry whose first argument is 0 needs a second argument, used as an
-                // index into investData_. Other special entries are removed without effect.
-                if (curr[1] == 0) {
+                // index into investData_. Other special entries, and one with no argument, are
+                // removed without effect.
+                if (curr.Length > 1 && curr[1] == 0) {
                     GuideRoomMode(apdat_.investData_[curr[2]]);
                 }
                 script_.RemoveElementAt(0);

@@ -65,6 +65,10 @@ public class InvestTests
 	{
 		AppData a = TestGame.NewGame();
 		TestGame.CloseTalks();
+		// a special script entry with no argument is dropped and does not stop the script
+		a.frmGame_.AddCommandSpecial(null);
+		TestGame.host_.Frames(1);
+		Assert.Null(a.frmGame_.GetFirstScript());
 		int[] room = TestGame.Build(a, AppData.CHIP_ROOM00);
 		InvestData plan = a.investData_[2];
 		Choose(InvestList(a), plan);
