@@ -1076,7 +1076,7 @@ namespace form {
                                         if (this.apdat_.map_.CheckLot(cursor[0], cursor[1])) {
                                             game.MapChip mapChip;
                                             mapChip = this.apdat_.map_.mapchips_[cursor[1]][cursor[0]];
-                                            if (mapChip.GetModel().type_ == ChipModel.TYPE_GUEST_ROOM) {
+                                            if (mapChip.GetModel() != null && mapChip.GetModel().type_ == ChipModel.TYPE_GUEST_ROOM) {
                                                 game.Building building;
                                                 building = mapChip.GetBuilding();
                                                 // A room can hold only one pending invitation. It

@@ -291,7 +291,8 @@ namespace form
 						this.apdat_.save_.ints[AppData.SAVEI_CURSOR_X] = this.camX_ + GetGameWidth () / 2;
 						this.apdat_.save_.ints[AppData.SAVEI_CURSOR_Y] = this.camY_ + GetGameHeight () / 2;
 						
-						StartCatch2 (this.apdat_.map_.mapchips_[ci[1]][ci[0]]);
+						if (this.apdat_.map_.CheckDataRange (ci[0], ci[1]))
+							StartCatch2 (this.apdat_.map_.mapchips_[ci[1]][ci[0]]);
 					}
 				}
 				break;

@@ -163,7 +163,7 @@ namespace form {
                             if (night) {
                                 viewDark = !mapchip.Check(ChipModel.FLAG_LIGHT);
 
-                                if (model.type_ == ChipModel.TYPE_GUEST_ROOM) {
+                                if (model != null && model.type_ == ChipModel.TYPE_GUEST_ROOM) {
                                     if (building.sleeping_ || building.humans_.Size() == 0) {
                                         viewDark = true;
                                     }
@@ -1061,7 +1061,7 @@ namespace form {
                                 MapChip curMapChip = apdat_.map_.mapchips_[cur_yi][cur_xi];
                                 ChipModel curModel = curMapChip.GetModel();
                                 Building cbuilding = curMapChip.GetBuilding();
-                                if (curModel.type_ != ChipModel.TYPE_GUEST_ROOM || curMapChip.IsConstructing()) {
+                                if (curModel == null || curModel.type_ != ChipModel.TYPE_GUEST_ROOM || curMapChip.IsConstructing()) {
                                     curBmp = AppData.CURSOR_NO;
                                 } else if (cbuilding.humans_.Size() > 0 && ((Human) cbuilding.humans_.FirstElement()).inviteInvest_ != -1) {
                                     curBmp = AppData.CURSOR_NO;

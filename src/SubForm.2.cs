@@ -287,7 +287,7 @@ namespace form
                 ary2_ = new Vector();
                 // The empty array is the first page of ary2_. The combination pages follow it.
                 ary2_.AddElement(new int[0]);
-                if (mapchip_ != null && b.Check(ChipModel.FLAG_VISIT)
+                if (b != null && b.Check(ChipModel.FLAG_VISIT)
                     && b.Check(ChipModel.FLAG_BUILD_ENABLE))
                 {
                     Vector ary = new Vector();

@@ -16,7 +16,7 @@ namespace form
             base.Finish();
 
             // Frees the loaded resources from last to first and clears each slot, so a second
-            // Finish finds null and skips this.
+            // Finish finds null and skips this, as it skips the delayed event cleared below.
             if (resEvents_ != null)
             {
                 for (int a = resEvents_.Length - 1; a >= 0; a--)
@@ -34,6 +34,7 @@ namespace form
             {
                 apdat_.save_.ints[main.AppData.SAVEI_RIDE_TALK_CHARA] = delayEvent_.rideChara_;
                 apdat_.ExecuteScript(apdat_.GetDelayScript(delayEvent_.delayId_), true, delayEvent_.args_, delayEvent_.argi_, delayEvent_.line_);
+                delayEvent_ = null;
             }
 
             // Always true, so closing always counts as leaving.
