@@ -76,12 +76,15 @@ public class InfoTests
 	{
 		AppData a = TestGame.NewGame();
 		TestGame.CloseTalks();
+		a.characters_[2].money_ = 50000;
 		TestGame.Keys("soft2", "down", "input");
 		TestGame.Talks();
 		Assert.Equal(SubForm.TYPE_CUSTOMER_LIST, Top().type_);
 		TestGame.Keys("input");
 		SubForm target = Top();
 		Assert.Equal(SubForm.TYPE_CUSTOMER_TARGET, target.type_);
+		// an empty slot's list holds no -1 entry and is sorted by money from its first customer
+		Assert.Equal(System.Linq.Enumerable.OrderBy(target.list1_, c => a.characters_[c].money_), target.list1_);
 		int chara = target.list1_[0];
 		TestGame.Keys("input");
 		Assert.Equal(chara, a.customerSlot_[0]);
