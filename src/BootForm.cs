@@ -547,12 +547,20 @@ namespace form
 			
 			if (apdat_.resCom_ != null)
 				apdat_.resCom_.Dispose();
+			apdat_.resCom_ = null;
 			
 			// Text data comes from one packed archive record. The record store is closed before
-			// the archive is read.
+			// the archive is read, also when the read fails.
 			RecordStore rs = RecordStore.OpenRecordStore(AppData.RS_RESOURCE);
-			byte[] pack = rs.ReadRecord(AppData.RSRES_XLS);
-			rs.CloseRecordStore();
+			byte[] pack;
+			try
+			{
+				pack = rs.ReadRecord(AppData.RSRES_XLS);
+			}
+			finally
+			{
+				rs.CloseRecordStore();
+			}
 			
 			string[] values;
 			

@@ -798,6 +798,8 @@ namespace form {
 				
 				num += appearSameDayCustomer_tmp[i];
 			}
+			// With no one to pick, no guest comes.
+			if (num == 0) return false;
 			
 			// Weighted random pick: for idx in [0, num), the first character whose running total
 			// passes idx is chosen.

@@ -608,6 +608,7 @@ int pr_y = 58;
 				int chipModel3 = list1_[j];
 				if(chipModel3 != -1){
 					total += ((Vector) apdat_.map_.modelTable_[chipModel3]).Size();
+					if(((data.ChipModel)apdat_.chipModels_[chipModel3]).lastMonthProfit_ != -1)
 					total2 += ((data.ChipModel)apdat_.chipModels_[chipModel3]).lastMonthProfit_;		
 				}
 		
@@ -615,8 +616,10 @@ int pr_y = 58;
 			//チェックしているはず
 			total += ((Vector) apdat_.map_.modelTable_[main.AppData.CHIP_BATH_FEMALE_H]).Size() 
 				+ ((Vector) apdat_.map_.modelTable_[main.AppData.CHIP_BATH_MALE_H]).Size();
-			total2 += ((data.ChipModel) apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H]).lastMonthProfit_
-				+((data.ChipModel)apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H]).lastMonthProfit_;
+			if(apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_ != -1)
+			total2 += ((data.ChipModel) apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H]).lastMonthProfit_;
+			if(apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_ != -1)
+			total2 += ((data.ChipModel)apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H]).lastMonthProfit_;
 		}else
 		{
 			total = ((Vector) apdat_.map_.modelTable_[chipModel]).Size();
