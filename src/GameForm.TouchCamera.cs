@@ -292,7 +292,7 @@ namespace form
 						this.apdat_.save_.ints[AppData.SAVEI_CURSOR_Y] = this.camY_ + GetGameHeight () / 2;
 						
 						if (this.apdat_.map_.CheckDataRange (ci[0], ci[1]))
-							StartCatch2 (this.apdat_.map_.mapchips_[ci[1]][ci[0]]);
+							StartBuildTrack (this.apdat_.map_.mapchips_[ci[1]][ci[0]]);
 					}
 				}
 				break;
@@ -447,7 +447,7 @@ namespace form
 			return human;
 		}
 		
-		public void StartCatch2 (MapChip mc)
+		public void StartBuildTrack (MapChip mc)
 		{
 			this.focus_ = null;
 			this.catchHuman_ = null;

@@ -77,13 +77,13 @@ public partial class SubForm : MyFormBase
 		//++++++++++++++++++++++++++//
 		//■描画
 		try{
-			_draw( g );
+			DrawTalkAndMenus( g );
 		}finally{
 			//++++++++++++++++++++++++++//
 			//■マトリクスを戻す
 			//++++++++++++++++++++++++++//
 			g.SetOrigin( 0 , 0 );
-			// Reset in finally so a throw in _draw doesn't offset later drawing.
+			// Reset in finally so a throw in DrawTalkAndMenus doesn't offset later drawing.
 			g.SetSharpnessEnable( false );
 		
 			//++++++++++++++++++++++++++//

@@ -11,7 +11,7 @@ using main;
 
 namespace form {
 	public partial class SubForm : MyFormBase {
-		private void _draw4(Graphics g) {
+		private void DrawBuildInfoAndNotes(Graphics g) {
 			if (type_ == TYPE_BUILD_INFO) {
 
 				//--------------------------------

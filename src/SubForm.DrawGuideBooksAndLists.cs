@@ -9,7 +9,7 @@ namespace form
 {
     public partial class SubForm : MyFormBase
     {
-        private void _draw3(Graphics g)
+        private void DrawGuideBooksAndLists(Graphics g)
         {
         //ガイドブックは3
         if(type_ == TYPE_GUIDE_BOOK)
@@ -1034,7 +1034,7 @@ int pr_y = 58;
         }
         else
         {
-        _draw4(g);
+        DrawBuildInfoAndNotes(g);
         }
         }
     }

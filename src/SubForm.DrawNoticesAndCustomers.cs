@@ -9,7 +9,7 @@ using data;
 
 namespace form {
     public partial class SubForm : MyFormBase {
-        void _draw2(Graphics g) {
+        void DrawNoticesAndCustomers(Graphics g) {
             if (type_ == TYPE_NEW_BUILD || type_ == TYPE_NEW_CUSTOMER || type_ == TYPE_NEW_EFFICACY) {
                 if (!apdat_.IsTopForm(this)) return;
                 string str = string.Empty;
@@ -706,7 +706,7 @@ namespace form {
                     }
                 }
             } else {
-                _draw3(g);
+                DrawGuideBooksAndLists(g);
             }
         }
     }

@@ -8,9 +8,9 @@ namespace form
 	{
 		/// <summary>
 		/// Draws this sub form for one frame according to type_. Types not handled here go to
-		/// _draw2. Nothing is drawn while untilActiveHide_ is set or wait_ is positive.
+		/// DrawNoticesAndCustomers. Nothing is drawn while untilActiveHide_ is set or wait_ is positive.
 		/// </summary>
-		private void _draw(Graphics g)
+		private void DrawTalkAndMenus(Graphics g)
 		{
 			if (untilActiveHide_ || wait_ > 0)
 			{
@@ -876,7 +876,7 @@ namespace form
 			}
 			else
 			{
-				_draw2(g);
+				DrawNoticesAndCustomers(g);
 			}
 		}
 	}

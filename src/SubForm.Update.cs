@@ -13,7 +13,7 @@ namespace form
 		{
 			base.Update();
 			// The draw stays hidden until the form first comes to the top; touches that arrive in
-			// the next 500 ms are dropped (SubForm.3).
+			// the next 500 ms are dropped (SubForm.Draw.cs).
 			if (untilActiveHide_ && Active())
 			{
 				untilActiveHide_ = false;
@@ -194,7 +194,7 @@ namespace form
 				return UpdateSave();
 			if (IsMenu() && type_ != TYPE_SORT_MENU)
 				return UpdateMenu();
-			return Update2();
+			return UpdateInfoForms();
 		}
 
 		/// <summary>

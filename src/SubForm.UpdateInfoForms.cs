@@ -12,10 +12,9 @@ namespace form
 	public partial class SubForm : MyFormBase
 	{
 		/// <summary>
-		/// Update2.
+		/// Updates the list and info forms that Update does not handle itself.
 		/// </summary>
-		/// <returns>サブ</returns>
-		private bool Update2() {
+		private bool UpdateInfoForms() {
 			// ホテル情報.
 			if( type_ == TYPE_HOTEL_INFO ) {
 				// ダイアログがある場合.
