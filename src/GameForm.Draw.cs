@@ -329,7 +329,7 @@ namespace form
             errFunc_ = 2;
             errLine_ = 0;
             // 現在の拡大率が制限を超えていたら巻き戻す
-            int tmpScale = AppData.Clamp(scale_, GetScaleMin(), GetScaleMax() + PINCH_SACLE_PADDING);
+            int tmpScale = AppData.Clamp(scale_, GetScaleMin(), GetScaleMax() + PINCH_SCALE_PADDING);
             if (tmpScale != scale_)
             {
                 SetScale(tmpScale);

@@ -23,8 +23,8 @@ namespace form {
             VIEW_H = view_.GetGameHeight() - VIEW_Y;
 
             // â¡éZó ï‚ê≥
-            int addZoom = PINCH_SACLE_PADDING;
-            // Upper bound is widened by PINCH_SACLE_PADDING. SetScale runs only when the clamp
+            int addZoom = PINCH_SCALE_PADDING;
+            // Upper bound is widened by PINCH_SCALE_PADDING. SetScale runs only when the clamp
             // actually moved the value.
             int zoomTmp = AppData.Clamp(scale_, GetScaleMin(), GetScaleMax() + addZoom);
             if (zoomTmp != scale_) {

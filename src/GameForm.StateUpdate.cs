@@ -273,7 +273,7 @@ namespace form {
                             continue;
                         }
                         if (b.updateEntranceReserved_) {
-                            b.UpdateEntrancies();
+                            b.UpdateEntrances();
                             break;
                         }
                     }

@@ -313,15 +313,15 @@ namespace form
 
 			case 12:
 				this.touchBuildDrag_ = false;
-				// pinchScaleValue_ may run PINCH_SACLE_PADDING past the maximum. Above 100 the
+				// pinchScaleValue_ may run PINCH_SCALE_PADDING past the maximum. Above 100 the
 				// padding is taken off but never below 100, so every value from 100 to 100 +
 				// padding gives 100% and the pinch holds there before zooming in. The top still
 				// maps to GetScaleMax().
-				this.pinchScaleValue_ = AppData.Clamp (this.pinchScaleValue_ + e.pinch, GetScaleMin (), GetScaleMax () + PINCH_SACLE_PADDING);
+				this.pinchScaleValue_ = AppData.Clamp (this.pinchScaleValue_ + e.pinch, GetScaleMin (), GetScaleMax () + PINCH_SCALE_PADDING);
 				int scale = this.pinchScaleValue_;
 				if (scale > 100)
 				{
-					scale = AppData.ClampMin (scale - PINCH_SACLE_PADDING, 100);
+					scale = AppData.ClampMin (scale - PINCH_SCALE_PADDING, 100);
 				}
 				SetScale (scale);
 				this.touchDragCamera_ = false;
@@ -498,7 +498,7 @@ namespace form
 		
 		private bool CheckTouchCell (int xi, int yi, int tx, int ty)
 		{
-			int[] loc = this.apdat_.TransormTopView (tx, ty);
+			int[] loc = this.apdat_.TransformTopView (tx, ty);
 			tx = loc[0];
 			ty = loc[1];
 			
@@ -508,11 +508,11 @@ namespace form
 			int[] p;
 			loc = this.apdat_.GetIsometric (xi, yi);
 			loc[0] += Map.STEP_X;
-			p = this.apdat_.TransormTopView (loc[0], loc[1] - range);
+			p = this.apdat_.TransformTopView (loc[0], loc[1] - range);
 			int x1 = p[0];
 			int y1 = p[1];
 			
-			p = this.apdat_.TransormTopView (loc[0], loc[1] + Map.STEP_Y * 2 + range);
+			p = this.apdat_.TransformTopView (loc[0], loc[1] + Map.STEP_Y * 2 + range);
 			int x2 = p[0];
 			int y2 = p[1];
 			

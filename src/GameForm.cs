@@ -127,7 +127,7 @@ namespace form
 
 		public static int AROUNDWND_WIDTH = 240;
 		public static int AROUNDWND_HEIGHT = 70;
-		public static int PINCH_SACLE_PADDING = 40;
+		public static int PINCH_SCALE_PADDING = 40;
 
 		public static int SCR_EVENT = 0;
 		public static int SCR_WAIT = 1;
@@ -201,7 +201,7 @@ namespace form
 			scale_ = 100;
 			// The pinch cache starts half the padding above 100%, so a small pinch in either
 			// direction does not change the scale at once.
-			pinchScaleValue_ = 100 + PINCH_SACLE_PADDING / 2;
+			pinchScaleValue_ = 100 + PINCH_SCALE_PADDING / 2;
 			menu_ = new SubForm( SubForm.TYPE_MAIN_MENU, 5, 25 );
 			
 			SetCursor( apdat_.save_.ints[ AppData.SAVEI_CURSOR_X ], apdat_.save_.ints[ AppData.SAVEI_CURSOR_Y ] );

@@ -137,8 +137,8 @@ y+=16+12;
 
 
 		y = rett[WNDRET_BOX_TOP] + 1;
-		resEvents_[tree].seb[RESHAPPY_SEB_BG].DrawFrame(g,30,y+2,resEvents_[tree].img,frame2_,-1);
-		frame2_ = (frame2_ + 1) % resEvents_[tree].seb[RESHAPPY_SEB_BG].GetMaxFrame();
+		resEvents_[tree].seb[RESHAPPY_SEB_BG].DrawFrame(g,30,y+2,resEvents_[tree].img,loopFrame_,-1);
+		loopFrame_ = (loopFrame_ + 1) % resEvents_[tree].seb[RESHAPPY_SEB_BG].GetMaxFrame();
 		y+= 80;
 		apdat_.DrawHuman(g,140,y,main.AppData.RESBODY_WALK_D,loopCounter_ % apdat_.resBody_.seb[main.AppData.RESBODY_WALK_D].GetMaxFrame(),game.Human.TYPE_CUSTOMER,chara_);
 		int mode = main.AppData.RESBODY_BOW_R;
@@ -402,7 +402,7 @@ y++;
 		apdat_.resGuide_.DrawSeb(g,x+5,y-2,main.AppData.RESGUIDE_SEB_GUIDE,o.icon_);
 
 		if(o.acquiredTrophy_){
-			apdat_.DrawTropy(g,o,x+5+10,y-2+46,loopCounter_);
+			apdat_.DrawTrophy(g,o,x+5+10,y-2+46,loopCounter_);
 		}
 
 		if(o.new_){
@@ -469,11 +469,11 @@ int pr_y = 58;
 			g.SetClip(0,0,240,pr_y+59);
 			int h = main.AppData.ClampMin(60-((p-3)*1),0);
 			resEvents_[tree].DrawSeb(g,120,pr_y+59+h,RESPRIZE_SEB_TROPHY_PLINTH,0);
-			apdat_.DrawTropy(g,guideBook_,120,pr_y+59-8+h,prizeFrame_);
+			apdat_.DrawTrophy(g,guideBook_,120,pr_y+59-8+h,prizeFrame_);
 			g.ClearClip();
 		}else{
 			resEvents_[tree].DrawSeb(g,120,pr_y+59,RESPRIZE_SEB_TROPHY_PLINTH,0);
-			apdat_.DrawTropy(g,guideBook_,120,pr_y+59-8,prizeFrame_);
+			apdat_.DrawTrophy(g,guideBook_,120,pr_y+59-8,prizeFrame_);
 		}
 
 		int hh = 0;	

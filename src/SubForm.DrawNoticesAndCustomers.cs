@@ -22,8 +22,8 @@ namespace form {
                 int ybase = 56;
                 resEvents_[ei].seb[RESHAPPY_SEB_BG].DrawFrame(g, 29f, ybase + 2, resEvents_[ei].img, 0);
                 if (type_ == TYPE_NEW_BUILD || type_ == TYPE_NEW_EFFICACY) {
-                    resEvents_[ei].seb[RESSPECIAL_SEB_MINIHAPPY].DrawFrame(g, 29f, ybase + 2, resEvents_[ei].img, frame2_);
-                    frame2_ = (frame2_ + 1) % resEvents_[ei].seb[RESSPECIAL_SEB_MINIHAPPY].GetMaxFrame();
+                    resEvents_[ei].seb[RESSPECIAL_SEB_MINIHAPPY].DrawFrame(g, 29f, ybase + 2, resEvents_[ei].img, loopFrame_);
+                    loopFrame_ = (loopFrame_ + 1) % resEvents_[ei].seb[RESSPECIAL_SEB_MINIHAPPY].GetMaxFrame();
                 } else if (type_ == TYPE_NEW_CUSTOMER) {
                     int dbody = AppData.RESBODY_BOW_R;
                     if (loopCounter_%32 < 16) dbody = AppData.RESBODY_STAND_R;
@@ -91,7 +91,7 @@ namespace form {
                     for (int i=0; i<apdat_.guideBookData_.Length; i++) {
                         int xofst = xbase2 + i * 24;
                         if (apdat_.guideBookData_[i].acquiredTrophy_) {
-                            apdat_.DrawTropy(g, apdat_.guideBookData_[i], xofst, ybase, loopCounter_);
+                            apdat_.DrawTrophy(g, apdat_.guideBookData_[i], xofst, ybase, loopCounter_);
                         } else {
                             g.SetRenderMode(0, 0, 0);
                             int[] dt = apdat_.resCom_.seb[AppData.RESCOM_SEB_TROPHY].GetSprite(apdat_.guideBookData_[i].trophyIcon_, 0);

@@ -325,11 +325,11 @@ namespace form
 				apdat_.DrawBox(g, 26, 54, 212, 199);
 				int eventId = eventIds_[page_];
 				int DRAW_Y = 56;
-				resEvents_[eventId].seb[RESHAPPY_SEB_BG].DrawFrame(g, 29, DRAW_Y + 2, resEvents_[eventId].img, frame2_);
-				// frame2_ loops the background. frame_ only grows; it reveals 3 px of text per
+				resEvents_[eventId].seb[RESHAPPY_SEB_BG].DrawFrame(g, 29, DRAW_Y + 2, resEvents_[eventId].img, loopFrame_);
+				// loopFrame_ loops the background. frame_ only grows; it reveals 3 px of text per
 				// frame up to 49 px, reached at frame 17, which is also when the push marker
 				// appears.
-				frame2_ = (frame2_ + 1) % resEvents_[eventId].seb[RESHAPPY_SEB_BG].GetMaxFrame();
+				loopFrame_ = (loopFrame_ + 1) % resEvents_[eventId].seb[RESHAPPY_SEB_BG].GetMaxFrame();
 				frame_++;
 				int clipH = frame_ * 3;
 				if (clipH >= 49)

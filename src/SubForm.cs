@@ -319,7 +319,7 @@ namespace form
 		int y_;
 		int loopCounter_;
 		int frame_;
-		int frame2_;
+		int loopFrame_;
 		string name_;
 		TextLayout textLay_;
 		int[][] menus_;

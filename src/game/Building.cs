@@ -260,7 +260,7 @@ namespace game
 
 		//Links of this entrance: the appear points and guest rooms reachable over walkable cells,
 		//with their walking distances.
-		public void UpdateEntrancies() {
+		public void UpdateEntrances() {
 			updateEntranceReserved_ = false;
 			Map map = apdat_.map_;
 			int w = map.GetWidthNum(), h = map.GetHeightNum();

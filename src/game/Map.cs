@@ -373,14 +373,14 @@ namespace game
 			Building[] es = GetTypeMapChips(ChipModel.TYPE_ENTRANCE);
 			for (int i = 0; i < es.Length; i++) {
 				if (reserve) es[i].updateEntranceReserved_ = true;
-				else es[i].UpdateEntrancies();
+				else es[i].UpdateEntrances();
 			}
 		}
 
 		public void UpdateEntranceLinkFlush() {
 			Building[] es = GetTypeMapChips(ChipModel.TYPE_ENTRANCE);
 			for (int i = 0; i < es.Length; i++) {
-				if (es[i].updateEntranceReserved_) es[i].UpdateEntrancies();
+				if (es[i].updateEntranceReserved_) es[i].UpdateEntrances();
 			}
 		}
 

@@ -37,8 +37,6 @@ namespace main
 		public static int RESRESIDENT_SEB_TALK = 0, RESRESIDENT_SEB_BUSTUP = 1, RESRESIDENT_SEB_END = 2;
 		public static int RESGUIDE_SEB_GUIDE = 0;
 		public static int RES_EVENT = 9;
-		// System-save indices of the settings (BGM and SE volume 0..6, currency 0 yen / 1 dollar), after h4's
-		// SYSSAVEI_*; they belong there, with defaults 6, 6, 0 in defSysSaveI_.
 
 		// Draw list: an entry's type is a bit position in the DrawZSortObjects mask.
 		public static int GOBJTYPE_FUKIDASHI = 0, GOBJTYPE_BODY = 1, GOBJTYPE_BUILD = 2, GOBJTYPE_BUILDTAIL = 3, GOBJTYPE_EFFECTSEB0 = 4,
@@ -116,7 +114,7 @@ namespace main
 		}
 
 		// Turns the cell diamonds into axis-aligned squares of side 2 * STEP_X * STEP_Y.
-		public int[] TransormTopView(int x, int y)
+		public int[] TransformTopView(int x, int y)
 		{
 			return new int[] { x * Map.STEP_Y + y * Map.STEP_X, y * Map.STEP_X - x * Map.STEP_Y };
 		}
@@ -418,7 +416,7 @@ namespace main
 			resGame_.DrawSeb(g, x, y, RESGAME_SEB_FUKIDASHI, no);
 		}
 
-		public void DrawTropy(Graphics g, GuideBookData gb, int x, int y, int frame)
+		public void DrawTrophy(Graphics g, GuideBookData gb, int x, int y, int frame)
 		{
 			resCom_.DrawSeb(g, x, y, RESCOM_SEB_TROPHY, gb.trophyIcon_);
 		}
