@@ -39,14 +39,14 @@ namespace form {
 					int[] task = new int[AppData.CTASK_END];
 					task[AppData.CTASK_CHARA] = invest.inviteChara_;
 					task[AppData.CTASK_INVEST] = invest.id_;
-					// Invited guests go to the front of taskv, and taskvH counts them. Later steps
-					// rely on indices below taskvH being invited guests only.
+					// Invited guests go to the front of taskv, and invitedTaskCount counts them. Later steps
+					// rely on indices below invitedTaskCount being invited guests only.
 					taskv.InsertElementAt(task, 0);
 					
 					invest.state_ = InvestData.STATE_EXECUTE;
 				}
 			}
-			int taskvH = taskv.Size();
+			int invitedTaskCount = taskv.Size();
 			
 			// 当日予約客人数
 			int rackN = 0;
@@ -107,27 +107,27 @@ namespace form {
 			}
 			
 			// 投資客シャッフル
-			for (int cnt = taskvH; cnt < taskv.Size(); cnt++) {
-				int[] task1 = (int[])taskv.ElementAt(cnt);
-				int idx2 = taskvH + AppData.Random(taskv.Size() - taskvH);
-				if (idx2 == cnt) continue;
-				taskv.SetElementAt(taskv.ElementAt(idx2), cnt);
-				taskv.SetElementAt(task1, idx2);
+			for (int cnt = invitedTaskCount; cnt < taskv.Size(); cnt++) {
+				int[] task = (int[])taskv.ElementAt(cnt);
+				int swapIndex = invitedTaskCount + AppData.Random(taskv.Size() - invitedTaskCount);
+				if (swapIndex == cnt) continue;
+				taskv.SetElementAt(taskv.ElementAt(swapIndex), cnt);
+				taskv.SetElementAt(task, swapIndex);
 			}
 			
-			int time3 = 0;
-			for (int cnt = 0; cnt < taskvH; cnt++) {
-				int[] task2 = (int[])taskv.ElementAt(cnt);
-				task2[AppData.CTASK_WAIT] = time3;
-				apdat_.customerTask_.AddElement(task2);
+			int waitOffset = 0;
+			for (int cnt = 0; cnt < invitedTaskCount; cnt++) {
+				int[] task = (int[])taskv.ElementAt(cnt);
+				task[AppData.CTASK_WAIT] = waitOffset;
+				apdat_.customerTask_.AddElement(task);
 				// Invited guests arrive 15 to 24 frames apart, starting at 0.
-				time3 += (15 + AppData.Random(10));
+				waitOffset += (15 + AppData.Random(10));
 			}
 			// 投資客優先表示
-			if (time3 != 0) time3 = 40;
+			if (waitOffset != 0) waitOffset = 40;
 			// The invited guests are already in customerTask_, so they are dropped from taskv.
 			// After this, taskv holds regular guests only.
-			for (int cnt = 0; cnt < taskvH; cnt++) {
+			for (int cnt = 0; cnt < invitedTaskCount; cnt++) {
 				taskv.RemoveElementAt(0);
 			}
 			
@@ -138,7 +138,7 @@ namespace form {
 			endTime += taskv.Size() * (4 * 60 * 60) / 14;
 			// Converts the seconds left until endTime into frames, minus the lead time used by
 			// invited guests. This is the range for random arrival delays.
-			int waitAllFrame = (endTime - apdat_.GetTime()) * AppData.ONE_DAY_WEEK / AppData.FRAME_TIME - time3;
+			int waitAllFrame = (endTime - apdat_.GetTime()) * AppData.ONE_DAY_WEEK / AppData.FRAME_TIME - waitOffset;
 			
 			// 当日予約客
 			if (StringEx.Length(apdat_.save_.strs[AppData.SAVES_LODGING]) > 0) {
@@ -149,12 +149,12 @@ namespace form {
 					task[AppData.CTASK_CHARA] = JInteger.ParseInt(rack[1]);
 					task[AppData.CTASK_EVENT] = 1;
 					task[AppData.CTASK_INVEST] = -1;
-					// Same-day bookings arrive 8 frames apart. time3 grows by the same step so
+					// Same-day bookings arrive 8 frames apart. waitOffset grows by the same step so
 					// regular guests start after them.
 					task[AppData.CTASK_WAIT] = i * 8;
 					apdat_.customerTask_.AddElement(task);
 					
-					time3 += 8;
+					waitOffset += 8;
 				}
 			}
 			// The sorting and reordering below start here, so tasks added before this point keep
@@ -163,7 +163,7 @@ namespace form {
 			
 			for (int i = 0; i < taskv.Size(); i++) {
 				int[] task = (int[])taskv.ElementAt(i);
-				int time = time3;
+				int time = waitOffset;
 				
 				// ブーム中であれば、初期客を除いて間隔を狭くする
 				if (booming == 0) {
@@ -209,9 +209,9 @@ namespace form {
 					int[] task = (int[])apdat_.customerTask_.ElementAt(j);
 					if (task[AppData.CTASK_CHARA] == charaNo) {
 						if (j != slotIndex) {
-							object a1 = apdat_.customerTask_.ElementAt(slotIndex);
+							object displacedTask = apdat_.customerTask_.ElementAt(slotIndex);
 							apdat_.customerTask_.SetElementAt(task, slotIndex);
-							apdat_.customerTask_.SetElementAt(a1, j);
+							apdat_.customerTask_.SetElementAt(displacedTask, j);
 						}
 						
 						slotIndex++;
@@ -366,11 +366,11 @@ namespace form {
 							// allowed. This is the bottom of underStack_, or plain ground when the
 							// stack is empty.
 							if (cm.Check(ChipModel.FLAG_ROAD)) {
-								int viewIdNot = AppData.CHIP_GROUND;
+								int groundId = AppData.CHIP_GROUND;
 								if (mapChip.underStack_.Size() > 0) {
-									viewIdNot = ((short[])mapChip.underStack_.FirstElement())[0];
+									groundId = ((short[])mapChip.underStack_.FirstElement())[0];
 								}
-								viewId = viewIdNot;
+								viewId = groundId;
 							}
 							
 							// The model's buildGrounds_ must list the ground type.
@@ -575,20 +575,20 @@ namespace form {
 				x = pts[1][0][0];
 				y = pts[1][0][1];
 				
-				int l = int.MaxValue;
-				Building le = null;
+				int minAppearDist = int.MaxValue;
+				Building nearestEntrance = null;
 				for (int i = 0; i < entrancies.Length; i++) {
 					Building entrance = entrancies[i];
 					for (int j = 0; j < entrance.linkAppears_.Length; j++) {
 						if (entrance.linkAppears_[j].xi_ == x &&
 							entrance.linkAppears_[j].yi_ == y &&
-							entrance.linkAppearsDist_[j] < l) {
-							l = entrance.linkAppearsDist_[j];
-							le = entrance;
+							entrance.linkAppearsDist_[j] < minAppearDist) {
+							minAppearDist = entrance.linkAppearsDist_[j];
+							nearestEntrance = entrance;
 						}
 					}
 				}
-				linkEntrance = le;
+				linkEntrance = nearestEntrance;
 				if (linkEntrance == null) {
 					customer.AddCommandMove(apdat_.GetCellCenter(pts[0][0][0], pts[0][0][1]), 0);
 					customer.AddCommandRemove();
@@ -596,8 +596,8 @@ namespace form {
 			}else {
 				Building highGuestRoom = null;
 				int highGuestRoomPopularity = -1;
-				Building highEnptyGuestRoom = null;
-				int highEnptyGuestRoomPopularity = -1;
+				Building highEmptyGuestRoom = null;
+				int highEmptyGuestRoomPopularity = -1;
 				Building[] guestrooms = apdat_.map_.GetTypeMapChips(ChipModel.TYPE_GUEST_ROOM);
 				
 				for (int i = 0; i < guestrooms.Length; i++) {
@@ -628,25 +628,25 @@ namespace form {
 					}
 					// An empty room is preferred over a more popular taken one. A room is claimed
 					// only when it is still free.
-					if (ppl > highEnptyGuestRoomPopularity && guestrooms[i].reserveCustomer_ == null) {
-						highEnptyGuestRoomPopularity = ppl;
-						highEnptyGuestRoom = guestrooms[i];
+					if (ppl > highEmptyGuestRoomPopularity && guestrooms[i].reserveCustomer_ == null) {
+						highEmptyGuestRoomPopularity = ppl;
+						highEmptyGuestRoom = guestrooms[i];
 					}
 				}
-				Building spr = null;
-				if (highEnptyGuestRoom != null) {
-					spr = highEnptyGuestRoom;
+				Building targetRoom = null;
+				if (highEmptyGuestRoom != null) {
+					targetRoom = highEmptyGuestRoom;
 				}else {
-					spr = highGuestRoom;
+					targetRoom = highGuestRoom;
 				}
-				if (spr != null && spr.reserveCustomer_ == null) {
-					customer.reserve_ = spr;
-					spr.reserveCustomer_ = customer;
+				if (targetRoom != null && targetRoom.reserveCustomer_ == null) {
+					customer.reserve_ = targetRoom;
+					targetRoom.reserveCustomer_ = customer;
 				}
 				
-				Building bent = null;
-				int bentLen = int.MaxValue;
-				if (spr != null) {
+				Building bestEntrance = null;
+				int bestEntranceCost = int.MaxValue;
+				if (targetRoom != null) {
 					for (int j = 0; j < entrancies.Length; j++) {
 						Building entrance = entrancies[j];
 						if (entrance.linkAppears_.Length == 0) continue;
@@ -655,7 +655,7 @@ namespace form {
 						int roomIdx = -1;
 						for (int k = 0; k < entrance.linkRooms_.Length; k++) {
 							MapChip rm = entrance.linkRooms_[k];
-							if (rm.xi_ == spr.xi_ && rm.yi_ == spr.yi_) {
+							if (rm.xi_ == targetRoom.xi_ && rm.yi_ == targetRoom.yi_) {
 								roomIdx = k;
 								break;
 							}
@@ -663,19 +663,19 @@ namespace form {
 						if (roomIdx == -1) continue;
 						
 						// 一番近い玄関から併設外へ
-						int buf = int.MaxValue;
+						int nearestAppearDist = int.MaxValue;
 						for (int i = 0; i < entrance.linkAppearsDist_.Length; i++) {
-							if (entrance.linkAppearsDist_[i] < buf) {
-								buf = entrance.linkAppearsDist_[i];
+							if (entrance.linkAppearsDist_[i] < nearestAppearDist) {
+								nearestAppearDist = entrance.linkAppearsDist_[i];
 							}
 						}
 						
 						// Entrance cost is room distance plus the nearest appear distance plus 2
 						// per customer already queued. This spreads arrivals across entrances.
-						int len = entrance.linkRoomsDist_[roomIdx] + buf + apdat_.GetQueueNum(entrance.xi_, entrance.yi_, Human.TYPE_CUSTOMER) * 2;
-						if (len < bentLen) {
-							bentLen = len;
-							bent = entrance;
+						int len = entrance.linkRoomsDist_[roomIdx] + nearestAppearDist + apdat_.GetQueueNum(entrance.xi_, entrance.yi_, Human.TYPE_CUSTOMER) * 2;
+						if (len < bestEntranceCost) {
+							bestEntranceCost = len;
+							bestEntrance = entrance;
 						}
 					}
 				}else {
@@ -687,24 +687,24 @@ namespace form {
 					}
 					if (nullRooms.Size() > 0) {
 						int rni = AppData.Random(nullRooms.Size());
-						bent = (Building)nullRooms.ElementAt(rni);
+						bestEntrance = (Building)nullRooms.ElementAt(rni);
 					}
 				}
 				
 				// With no usable entrance, the guest does not appear and null is returned.
-				if (bent == null) return null;
+				if (bestEntrance == null) return null;
 				
-				linkEntrance = bent;
+				linkEntrance = bestEntrance;
 				
 				// Regular guests start at the entrance's closest appear point. Boom guests all
 				// come from appear point [1][1].
 				if (task[AppData.CTASK_BOOM] == 0) {
-					int k = int.MaxValue;
+					int minAppearDist = int.MaxValue;
 					MapChip mc = null;
-					for (int i = 0; i < bent.linkAppearsDist_.Length; i++) {
-						if (bent.linkAppearsDist_[i] < k) {
-							k = bent.linkAppearsDist_[i];
-							mc = bent.linkAppears_[i];
+					for (int i = 0; i < bestEntrance.linkAppearsDist_.Length; i++) {
+						if (bestEntrance.linkAppearsDist_[i] < minAppearDist) {
+							minAppearDist = bestEntrance.linkAppearsDist_[i];
+							mc = bestEntrance.linkAppears_[i];
 						}
 					}
 					x = mc.xi_;
@@ -742,17 +742,17 @@ namespace form {
 			customer.ChangeState(Human.STATE_NORMAL);
 			
 			// 行動時間
-			int ofs = 3600;
-			int ofs2 = 0;
+			int timeJitter = 3600;
+			int ageHourOffset = 0;
 			if (charaModel.age_ == Character.AGE_YOUNG) {
-				ofs2 = 1;
+				ageHourOffset = 1;
 			}else if (charaModel.age_ == Character.AGE_MIDDLE) {
-				ofs2 = 0;
+				ageHourOffset = 0;
 			}
 			// Young guests go to bed and leave one hour later. Each time varies by -30 to +29
 			// minutes, because Random(3600) - 1800 is used.
-			customer.bedtime_ = (23 + ofs2) * 60 * 60 + AppData.Random(ofs) - ofs / 2;
-			customer.returnTime_ = (AppData.CHECK_OUT_HOUR + ofs2) * 60 * 60 + AppData.Random(ofs) - ofs / 2;
+			customer.bedtime_ = (23 + ageHourOffset) * 60 * 60 + AppData.Random(timeJitter) - timeJitter / 2;
+			customer.returnTime_ = (AppData.CHECK_OUT_HOUR + ageHourOffset) * 60 * 60 + AppData.Random(timeJitter) - timeJitter / 2;
 			customer.wakeupTime_ = customer.returnTime_;
 			
 			if (linkEntrance != null) {
@@ -771,7 +771,7 @@ namespace form {
 			// ランダムでキャラクタを一人選ぶ
 			if (appearSameDayCustomer_tmp == null) appearSameDayCustomer_tmp = new int[apdat_.characters_.Length];
 			
-			int num = 0;
+			int totalWeight = 0;
 			for (int i = 0; i < appearSameDayCustomer_tmp.Length; i++) {
 				appearSameDayCustomer_tmp[i] = 0;
 				
@@ -796,18 +796,18 @@ namespace form {
 					appearSameDayCustomer_tmp[i] = AppData.ClampMin(appearSameDayCustomer_tmp[i] / 2, 1);
 				}
 				
-				num += appearSameDayCustomer_tmp[i];
+				totalWeight += appearSameDayCustomer_tmp[i];
 			}
 			// With no one to pick, no guest comes.
-			if (num == 0) return false;
+			if (totalWeight == 0) return false;
 			
-			// Weighted random pick: for idx in [0, num), the first character whose running total
+			// Weighted random pick: for idx in [0, totalWeight), the first character whose running total
 			// passes idx is chosen.
-			int idx = AppData.Random(num);
-			num = 0;
+			int idx = AppData.Random(totalWeight);
+			totalWeight = 0;
 			for (int i = 0; i < appearSameDayCustomer_tmp.Length; i++) {
-				num += appearSameDayCustomer_tmp[i];
-				if (idx < num) {
+				totalWeight += appearSameDayCustomer_tmp[i];
+				if (idx < totalWeight) {
 					idx = i;
 					break;
 				}

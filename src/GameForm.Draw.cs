@@ -47,13 +47,13 @@ namespace form
                 moveBase = 12;
                 moveAdd = 10;
             }
-            bool keyT = key && canvas_.CheckKeyState(131072);
-            bool keyS = key && canvas_.CheckKeyState(524288);
-            bool keyU = key && canvas_.CheckKeyState(65536);
-            bool keyV = key && canvas_.CheckKeyState(262144);
+            bool keyUp = key && canvas_.CheckKeyState(AppData.CTRLKEY_UP);
+            bool keyDown = key && canvas_.CheckKeyState(AppData.CTRLKEY_DOWN);
+            bool keyLeft = key && canvas_.CheckKeyState(AppData.CTRLKEY_LEFT);
+            bool keyRight = key && canvas_.CheckKeyState(AppData.CTRLKEY_RIGHT);
             // タッチドラッグによる自動カーソル移動
-            bool isLoopMap = false;
-            if (!keyT && !keyS && !keyU && !keyV)
+            bool edgeScroll = false;
+            if (!keyUp && !keyDown && !keyLeft && !keyRight)
             {
                 if (state_ == STATE_BUILD || state_ == STATE_BUILD_ROAD || state_ == STATE_DESTRUCT || state_ == STATE_GUIDE_ROOM)
                 {
@@ -61,64 +61,64 @@ namespace form
                     {
                         if (!isBuildTrack_ && touchBuildDrag_)
                         {
-                            int plX = view_.lastTouchX;
-                            int plY = view_.lastTouchY;
+                            int touchX = view_.lastTouchX;
+                            int touchY = view_.lastTouchY;
                             int w = VIEW_W;
-                            int h = VIEW_H - 22;
-                            if (plY < VIEW_Y + 24)
+                            int h = VIEW_H - BOTTOM_INFO_BAR;
+                            if (touchY < VIEW_Y + 24)
                             {
-                                keyT = true;
+                                keyUp = true;
                             }
-                            if (plX > VIEW_X + w - 24)
+                            if (touchX > VIEW_X + w - 24)
                             {
-                                keyV = true;
+                                keyRight = true;
                             }
-                            if (plY > VIEW_Y + h - 24)
+                            if (touchY > VIEW_Y + h - 24)
                             {
-                                keyS = true;
+                                keyDown = true;
                             }
-                            if (plX < VIEW_X + 24)
+                            if (touchX < VIEW_X + 24)
                             {
-                                keyU = true;
+                                keyLeft = true;
                             }
-                            isLoopMap = keyT || keyV || keyS || keyU;
+                            edgeScroll = keyUp || keyRight || keyDown || keyLeft;
                         }
                     }
                 }
             }
-            if (keyV && keyT)
+            if (keyRight && keyUp)
             {
-                moveX = moveAdd / 1;
+                moveX = moveAdd;
                 moveY = -moveAdd / 2;
             }
-            else if (keyV && keyS)
+            else if (keyRight && keyDown)
             {
-                moveX = moveAdd / 1;
+                moveX = moveAdd;
                 moveY = moveAdd / 2;
             }
-            else if (keyU && keyT)
+            else if (keyLeft && keyUp)
             {
-                moveX = -moveAdd / 1;
+                moveX = -moveAdd;
                 moveY = -moveAdd / 2;
             }
-            else if (keyU && keyS)
+            else if (keyLeft && keyDown)
             {
-                moveX = -moveAdd / 1;
+                moveX = -moveAdd;
                 moveY = moveAdd / 2;
             }
-            else if (keyT)
+            else if (keyUp)
             {
                 moveY = -moveBase;
             }
-            else if (keyS)
+            else if (keyDown)
             {
                 moveY = moveBase;
             }
-            else if (keyV)
+            else if (keyRight)
             {
                 moveX = moveBase;
             }
-            else if (keyU)
+            else if (keyLeft)
             {
                 moveX = -moveBase;
             }
@@ -132,9 +132,9 @@ namespace form
                 {
                     if (touchCameraDelay_ <= 0)
                     {
-                        float decrRareRate = 1.75f;
+                        float decayRate = 1.75f;
                         touchCameraDecimal_.Add(touchCameraSpeed_);
-                        touchCameraSpeed_.Set(touchCameraSpeed_.GetX() / decrRareRate, touchCameraSpeed_.GetY() / decrRareRate, touchCameraSpeed_.GetZ() / decrRareRate);
+                        touchCameraSpeed_.Set(touchCameraSpeed_.GetX() / decayRate, touchCameraSpeed_.GetY() / decayRate, touchCameraSpeed_.GetZ() / decayRate);
                         if (JMath.Abs(touchCameraSpeed_.GetX()) < 0.5f)
                         {
                             touchCameraSpeed_.SetX(0);
@@ -175,7 +175,7 @@ namespace form
             else
             {
                 cursorPressCnt_++;
-                if (isLoopMap)
+                if (edgeScroll)
                 {
                     Map map = apdat_.map_;
                     int mapEX = map.viewX_ + map.viewW_;
@@ -213,11 +213,10 @@ namespace form
 
         public void UpdateOffscreenTopBar(Graphics g)
         {
-            int nightTime = 43200;
+            int noon = 43200;
             int rawTime = apdat_.GetTime();
             int time = rawTime / 3600;
             int[] ints = apdat_.save_.ints;
-            long[] lngs = apdat_.save_.lngs;
             // 夜なら夜の画像にする
             int season = apdat_.CheckNightTime()
                 ? 4
@@ -259,7 +258,7 @@ namespace form
             }
             offMonth_ = ints[main.AppData.SAVEI_MONTH];
             int ampm = 1;
-            if (rawTime < nightTime)
+            if (rawTime < noon)
             {
                 ampm = 0;
             }
@@ -287,19 +286,19 @@ namespace form
                 bool isNight = apdat_.CheckNightTime();
                 if (isNight)
                 {
-                    anim[0] = 4;
-                    anim[1] = apdat_.GetSeason(apdat_.save_.ints[main.AppData.SAVEI_MONTH]);
+                    seasonAnimFrames_[0] = 4;
+                    seasonAnimFrames_[1] = apdat_.GetSeason(apdat_.save_.ints[main.AppData.SAVEI_MONTH]);
                 }
                 else
                 {
-                    anim[0] = apdat_.GetSeason(apdat_.save_.ints[main.AppData.SAVEI_MONTH]);
-                    anim[1] = 4;
+                    seasonAnimFrames_[0] = apdat_.GetSeason(apdat_.save_.ints[main.AppData.SAVEI_MONTH]);
+                    seasonAnimFrames_[1] = 4;
                 }
                 g.SetClip(1, 1, 24, 21);
                 seasonFrame_++;
                 int n = Graph.Easing(0, 24, 15, seasonFrame_, 50);
-                apdat_.resCom_.seb[main.AppData.RESCOM_SEB_SEASON].DrawFrame(g, 1, n - 24, apdat_.resCom_.img, anim[0]);
-                apdat_.resCom_.seb[main.AppData.RESCOM_SEB_SEASON].DrawFrame(g, 1, n, apdat_.resCom_.img, anim[1]);
+                apdat_.resCom_.seb[main.AppData.RESCOM_SEB_SEASON].DrawFrame(g, 1, n - 24, apdat_.resCom_.img, seasonAnimFrames_[0]);
+                apdat_.resCom_.seb[main.AppData.RESCOM_SEB_SEASON].DrawFrame(g, 1, n, apdat_.resCom_.img, seasonAnimFrames_[1]);
                 if (seasonFrame_ >= 15)
                 {
                     seasonFrame_ = int.MaxValue;
@@ -336,7 +335,7 @@ namespace form
             }
             try
             {
-                _draw(g);
+                DrawScreen(g);
             }
             catch (System.Exception e)
             {
@@ -346,16 +345,13 @@ namespace form
                 }
                 throw e;
             }
-            int size = cameraMoveTrace_.Count;
             errFunc_ = -1;
         }
 
-        public void _draw(Graphics g)
+        public void DrawScreen(Graphics g)
         {
             errLine_ = 1;
             errLine_ = 2;
-            bool isNight = apdat_.CheckNightTime();
-            bool isHigh = apdat_.save_.ints[main.AppData.SAVEI_QUALITY] == 1;
             apdat_.ClearZSortObjects();
             int[] curCell = GetCurCellLocation();
             bool notInMap = !apdat_.map_.CheckLot(curCell[0], curCell[1]);
@@ -400,40 +396,40 @@ namespace form
                             if (bright > 0)
                             {
                                 g.SetRenderMode(1, bright);
-                                int[] pl_ = GetCurCellLocation();
-                                int[] C = apdat_.GetIsometric(pl_[0], pl_[1]);
-                                int pl_X = VIEW_X + ((C[0] + Map.STEP_X - camX_) * scale_ / 100);
-                                int pl_Y = VIEW_Y + ((C[1] + Map.STEP_Y - camY_) * scale_ / 100);
-                                apdat_.resGame_.DrawSeb(g, pl_X + 60, pl_Y - 30, AppData.RESGAME_SEB_TOUCH_ARROW, 0);
-                                apdat_.resGame_.DrawSeb(g, pl_X + 60, pl_Y + 30, AppData.RESGAME_SEB_TOUCH_ARROW, 1);
-                                apdat_.resGame_.DrawSeb(g, pl_X - 60, pl_Y + 30, AppData.RESGAME_SEB_TOUCH_ARROW, 2);
-                                apdat_.resGame_.DrawSeb(g, pl_X - 60 - 2, pl_Y - 30 - 7, AppData.RESGAME_SEB_TOUCH_ARROW, 3);
+                                int[] cell = GetCurCellLocation();
+                                int[] iso = apdat_.GetIsometric(cell[0], cell[1]);
+                                int cellScreenX = VIEW_X + ((iso[0] + Map.STEP_X - camX_) * scale_ / 100);
+                                int cellScreenY = VIEW_Y + ((iso[1] + Map.STEP_Y - camY_) * scale_ / 100);
+                                apdat_.resGame_.DrawSeb(g, cellScreenX + 60, cellScreenY - 30, AppData.RESGAME_SEB_TOUCH_ARROW, 0);
+                                apdat_.resGame_.DrawSeb(g, cellScreenX + 60, cellScreenY + 30, AppData.RESGAME_SEB_TOUCH_ARROW, 1);
+                                apdat_.resGame_.DrawSeb(g, cellScreenX - 60, cellScreenY + 30, AppData.RESGAME_SEB_TOUCH_ARROW, 2);
+                                apdat_.resGame_.DrawSeb(g, cellScreenX - 60 - 2, cellScreenY - 30 - 7, AppData.RESGAME_SEB_TOUCH_ARROW, 3);
                                 g.SetRenderMode();
                             }
-                            int plX = view_.lastTouchX;
-                            int plY = view_.lastTouchY;
+                            int touchX = view_.lastTouchX;
+                            int touchY = view_.lastTouchY;
                             int w = VIEW_W;
-                            int h = VIEW_H - 22;
+                            int h = VIEW_H - BOTTOM_INFO_BAR;
                             // Game view area top
-                            if (plY < VIEW_Y + 24)
+                            if (touchY < VIEW_Y + 24)
                             {
                                 apdat_.DrawSebScale(g, VIEW_X, VIEW_Y, apdat_.resGame_.seb[main.AppData.RESGAME_SEB_TOUCH_SCR_BAR], 0, w, -1);
                                 apdat_.resGame_.DrawSeb(g, VIEW_X + (w / 2), VIEW_Y, main.AppData.RESGAME_SEB_TOUCH_SCR_ARW, 0);
                             }
                             // Game view area right
-                            if (plX > VIEW_X + w - 24)
+                            if (touchX > VIEW_X + w - 24)
                             {
                                 apdat_.DrawSebScale(g, VIEW_X + w, VIEW_Y, apdat_.resGame_.seb[main.AppData.RESGAME_SEB_TOUCH_SCR_BAR], 1, -1, h);
                                 apdat_.resGame_.DrawSeb(g, VIEW_X + w, VIEW_Y + (h / 2), main.AppData.RESGAME_SEB_TOUCH_SCR_ARW, 1);
                             }
                             // Game view area bottom
-                            if (plY > VIEW_Y + h - 24)
+                            if (touchY > VIEW_Y + h - 24)
                             {
                                 apdat_.DrawSebScale(g, VIEW_X, VIEW_Y + h, apdat_.resGame_.seb[main.AppData.RESGAME_SEB_TOUCH_SCR_BAR], 2, w, -1);
                                 apdat_.resGame_.DrawSeb(g, VIEW_X + (w / 2), VIEW_Y + h, main.AppData.RESGAME_SEB_TOUCH_SCR_ARW, 2);
                             }
                             // Game view area left
-                            if (plX < VIEW_X + 24)
+                            if (touchX < VIEW_X + 24)
                             {
                                 apdat_.DrawSebScale(g, VIEW_X, VIEW_Y, apdat_.resGame_.seb[main.AppData.RESGAME_SEB_TOUCH_SCR_BAR], 3, -1, h);
                                 apdat_.resGame_.DrawSeb(g, VIEW_X, VIEW_Y + (h / 2), main.AppData.RESGAME_SEB_TOUCH_SCR_ARW, 3);
@@ -446,10 +442,10 @@ namespace form
             errLine_ = 33;
             // どちらが小さいかを判定
             int realW = AppData.ClampMin(view_.GetGameWidth(), (240 + view_.GetSideSoftWidth() * 2));
-            int SRC_SIDEW = view_.GetSideSoftWidth();
-            int DST_SIDEW = realW - SRC_SIDEW * 2;
-            int mX = SRC_SIDEW;
-            int rightX = realW - SRC_SIDEW;
+            int sideW = view_.GetSideSoftWidth();
+            int barW = realW - sideW * 2;
+            int barX = sideW;
+            int rightX = realW - sideW;
             // オフスクリーン（ドキッと捕獲の結果表示とかにも使う）開始
             g = apdat_.BeginTempRender(g);
             if (apdat_.IsTopForm(this) && (state_ == STATE_MAIN || state_ == STATE_CATCH))
@@ -461,12 +457,12 @@ namespace form
                 string nm = model.name_;
                 int price = model.price_;
                 // 最下層メニューバー
-                apdat_.DrawSebScale(g, mX, VIEW_H + VIEW_Y - 22, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BTMBAR], 0, DST_SIDEW, -1);
+                apdat_.DrawSebScale(g, barX, VIEW_H + VIEW_Y - BOTTOM_INFO_BAR, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BTMBAR], 0, barW, -1);
                 if (buildEffectWait_ > 0)
                 {
-                    string deamon_message = LT("", nm);
+                    string message = LT("", nm);
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                    g.DrawString(deamon_message, mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                    g.DrawString(message, barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                 }
                 else
                 {
@@ -474,7 +470,7 @@ namespace form
                     {
                         // 住所メッセージ
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                        g.DrawString(LT("住所(<0>,<1>)", curCell[0] + "\t" + curCell[1]), mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                        g.DrawString(LT("住所(<0>,<1>)", curCell[0] + "\t" + curCell[1]), barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                         // 金額メッセージ
                         if (price != -1)
                         {
@@ -493,9 +489,9 @@ namespace form
                     else
                     {
                         // 建築不可メッセージ
-                        string deamon_message = "そこには建てられません";
+                        string message = "そこには建てられません";
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                        g.DrawString(deamon_message, mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                        g.DrawString(message, barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                     }
                 }
             }
@@ -503,7 +499,7 @@ namespace form
             {
                 int price = -1;
                 // 最下層メニューバー
-                apdat_.DrawSebScale(g, mX, VIEW_H + VIEW_Y - 22, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BTMBAR], 0, DST_SIDEW, -1);
+                apdat_.DrawSebScale(g, barX, VIEW_H + VIEW_Y - BOTTOM_INFO_BAR, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BTMBAR], 0, barW, -1);
                 if (buildRoadStartX_ == -1)
                 {
                     string nm = null;
@@ -526,14 +522,14 @@ namespace form
                     {
                         // 部品名メッセージ
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                        g.DrawString(LT("", nm), mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                        g.DrawString(LT("", nm), barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                     }
                 }
                 else
                 {
                     // 道路敷設メッセージ
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                    g.DrawString("どこまで撤去しますか？", mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                    g.DrawString("どこまで撤去しますか？", barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                     price = GetDestructRoadPrice(destructRoadModel_);
                 }
                 if (price > 0)
@@ -556,18 +552,18 @@ namespace form
                 string nm = apdat_.chipModels_[buildNo_].name_;
                 int price = GetBuildRoadPrice(buildNo_);
                 // 最下層メニューバー
-                apdat_.DrawSebScale(g, mX, VIEW_H + VIEW_Y - 22, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BTMBAR], 0, DST_SIDEW, -1);
+                apdat_.DrawSebScale(g, barX, VIEW_H + VIEW_Y - BOTTOM_INFO_BAR, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BTMBAR], 0, barW, -1);
                 if (buildRoadStartX_ == -1)
                 {
                     // 部品名メッセージ
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                    g.DrawString(LT("", nm), mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                    g.DrawString(LT("", nm), barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                 }
                 else
                 {
                     // 道路敷設メッセージ
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                    g.DrawString("どこまで敷きますか？", mX + 8, VIEW_H + VIEW_Y - 17 + 1);
+                    g.DrawString("どこまで敷きますか？", barX + 8, VIEW_H + VIEW_Y - 17 + 1);
                     if (price != -1)
                     {
                         // 金額メッセージ
@@ -594,7 +590,7 @@ namespace form
                 int h = VIEW_H + VIEW_Y;
                 if (state_ == STATE_BUILD || state_ == STATE_BUILD_ROAD || state_ == STATE_DESTRUCT)
                 {
-                    h -= 22;
+                    h -= BOTTOM_INFO_BAR;
                 }
                 g.SetClip(VIEW_X, VIEW_Y, VIEW_W, h - VIEW_Y);
                 apdat_.DrawPopupMessage(g, h);

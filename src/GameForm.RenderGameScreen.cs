@@ -26,9 +26,9 @@ namespace form {
             int addZoom = PINCH_SCALE_PADDING;
             // Upper bound is widened by PINCH_SCALE_PADDING. SetScale runs only when the clamp
             // actually moved the value.
-            int zoomTmp = AppData.Clamp(scale_, GetScaleMin(), GetScaleMax() + addZoom);
-            if (zoomTmp != scale_) {
-                SetScale(zoomTmp);
+            int clampedScale = AppData.Clamp(scale_, GetScaleMin(), GetScaleMax() + addZoom);
+            if (clampedScale != scale_) {
+                SetScale(clampedScale);
             }
 
             // The scale clamp above has already run and VIEW_W/VIEW_H are already updated when
@@ -56,17 +56,17 @@ namespace form {
                     // 2*BOUND_CENTER_Y+5 tall, raised by the height h_. The later human loop
                     // relies on draw_ and on the paint info refreshed here.
                     for (int i = 0; i < apdat_.humans_.Size(); i++) {
-                        Human po = (Human) apdat_.humans_.ElementAt(i);
-                        po.draw_ = false;
-                        int w = (int) po.x_ + cx - AppData.BOUND_CENTER_X;
-                        int h = (int) po.y_ + cy - po.h_ - AppData.BOUND_CENTER_Y * 2;
-                        int sw = AppData.BOUND_CENTER_X * 2;
-                        int sh = AppData.BOUND_CENTER_Y * 2 + 5;
+                        Human human = (Human) apdat_.humans_.ElementAt(i);
+                        human.draw_ = false;
+                        int left = (int) human.x_ + cx - AppData.BOUND_CENTER_X;
+                        int top = (int) human.y_ + cy - human.h_ - AppData.BOUND_CENTER_Y * 2;
+                        int width = AppData.BOUND_CENTER_X * 2;
+                        int height = AppData.BOUND_CENTER_Y * 2 + 5;
 
-                        if ((VIEW_X <= w + sw && VIEW_Y <= h + sh && VIEW_X + GetGameWidth() >= w) && VIEW_Y + GetGameHeight() >= h) {
-                            po.draw_ = true;
-                            po.RecordPosition();
-                            po.UpdatePaintInfo(cx, cy);
+                        if ((VIEW_X <= left + width && VIEW_Y <= top + height && VIEW_X + GetGameWidth() >= left) && VIEW_Y + GetGameHeight() >= top) {
+                            human.draw_ = true;
+                            human.RecordPosition();
+                            human.UpdatePaintInfo(cx, cy);
                         }
                     }
                 }
@@ -83,7 +83,6 @@ namespace form {
                 bool enableClick = !sceneMode_;
 
 
-                int SVVIEW_H = VIEW_H;
                 // errLine_ only records how far drawing got; the values mark order, not meaning.
                 errLine_ = 6;
                 // Ç–ÇæÇÈÉOÉäÉbÉhä÷òA
@@ -111,8 +110,8 @@ namespace form {
                 if (!outLot) {
                     cur_mapchip = apdat_.map_.mapchips_[cur[1]][cur[0]];
                     if (cur_mapchip.GetBuilding() != null) {
-                        Building po = cur_mapchip.GetBuilding();
-                        cur_mapchip = apdat_.map_.mapchips_[po.yi_][po.xi_];
+                        Building building = cur_mapchip.GetBuilding();
+                        cur_mapchip = apdat_.map_.mapchips_[building.yi_][building.xi_];
                     }
                     cur_model = cur_mapchip.GetModel();
                 }
@@ -215,7 +214,7 @@ namespace form {
                                         if (inScreen && BitUtil.Check(strModel.flag_, ChipModel.FLAG_LAMP)) {
                                             // Lamp glow sorts 16 below the part's own depth
                                             // offset.
-                                            apdat_.InsertGameObject(AppData.GOBJTYPE_LIGHT, strModel.id_ * 10000 + model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y - strModel.depth_ + 16, strModel.seb_, mapchip.GetFrame(), (int) strDx, (int) strDy, viewDark);
+                                            apdat_.InsertGameObject(AppData.GOBJTYPE_LIGHT, strModel.id_ * 10000 + model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y - strModel.depth_ + 16, strModel.seb_, mapchip.GetFrame(), strDx, strDy, viewDark);
                                         }
 
                                         // âìÉèÅ[Éhâïé¶
@@ -236,20 +235,20 @@ namespace form {
                                             // shown however many diners there are.
                                             Human firstHuman = null;
                                             for (int ni = 0; ni < apdat_.humans_.Size(); ni++) {
-                                                Human huPo = (Human) apdat_.humans_.ElementAt(ni);
-                                                if (huPo.state_ == Human.STATE_VISIT && huPo.visit_ == mapchip.GetBuilding()) {
-                                                    firstHuman = huPo;
+                                                Human visitor = (Human) apdat_.humans_.ElementAt(ni);
+                                                if (visitor.state_ == Human.STATE_VISIT && visitor.visit_ == mapchip.GetBuilding()) {
+                                                    firstHuman = visitor;
                                                     break;
                                                 }
                                             }
                                             if (firstHuman != null) {
                                                 int tx = strDx + Map.STEP_X - 3;
                                                 int ty = strDy + Map.STEP_Y - 4;
-                                                int taty = strDrawDepth + Map.STEP_Y - 4;
+                                                int effectDepth = strDrawDepth + Map.STEP_Y - 4;
                                                 seb = apdat_.resGame_.seb[AppData.RESGAME_SEB_PAN];
                                                 rect = apdat_.GetBRectSeb(seb, tx, ty, 0);
                                                 if (KairoMath.CheckHitRect(VIEW_X, VIEW_Y, VIEW_W, VIEW_H, rect[0], rect[1], rect[2], rect[3])) {
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, taty + Map.STEP_Y - strModel.depth_, AppData.RESGAME_SEB_PAN, 0, tx, ty, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, effectDepth + Map.STEP_Y - strModel.depth_, AppData.RESGAME_SEB_PAN, 0, tx, ty, viewDark);
                                                 }
                                             }
                                         }
@@ -332,8 +331,8 @@ namespace form {
                                                     insTx = tx + 12;
                                                     insTy = ty - 11;
                                                 } else {
-                                                    tx = (int) strDx + strModel.placements_[0][0] - 2;
-                                                    ty = (int) strDy + strModel.placements_[0][1] - 1;
+                                                    tx = strDx + strModel.placements_[0][0] - 2;
+                                                    ty = strDy + strModel.placements_[0][1] - 1;
                                                     masterId = AppData.RESGAME_SEB_HUTONN;
                                                     insTx = tx + 12;
                                                     insTy = ty - 12;
@@ -459,25 +458,25 @@ namespace form {
                                                 // Bartender frames relative to visitTime_-5: 1 and 2
                                                 // alternate every 2 ticks up to 13, then 2 for
                                                 // 14..16, 3 for 17..23, and 0 before or after.
-                                                int dayta = customer.visitTime_ - 5;
-                                                if (0 <= dayta) {
-                                                    if (dayta < 2) {
+                                                int barStep = customer.visitTime_ - 5;
+                                                if (0 <= barStep) {
+                                                    if (barStep < 2) {
                                                         frCh = 1;
-                                                    } else if (dayta < 4) {
+                                                    } else if (barStep < 4) {
                                                         frCh = 2;
-                                                    } else if (dayta < 6) {
+                                                    } else if (barStep < 6) {
                                                         frCh = 1;
-                                                    } else if (dayta < 8) {
+                                                    } else if (barStep < 8) {
                                                         frCh = 2;
-                                                    } else if (dayta < 10) {
+                                                    } else if (barStep < 10) {
                                                         frCh = 1;
-                                                    } else if (dayta < 12) {
+                                                    } else if (barStep < 12) {
                                                         frCh = 2;
-                                                    } else if (dayta < 14) {
+                                                    } else if (barStep < 14) {
                                                         frCh = 1;
-                                                    } else if (dayta < 17) {
+                                                    } else if (barStep < 17) {
                                                         frCh = 2;
-                                                    } else if (dayta < 24) {
+                                                    } else if (barStep < 24) {
                                                         frCh = 3;
                                                     }
                                                 }
@@ -486,21 +485,21 @@ namespace form {
                                                 // frame 1 at (+8,-3) for 45..54, frame 0 at (+8,-3)
                                                 // for 55..59, and frame 0 at (+7,-2) from 60 on.
                                                 if (22 <= customer.visitTime_ && customer.visitTime_ < 45) {
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 1, (int) tx + 7, (int) ty - 2, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 1, tx + 7, ty - 2, viewDark);
                                                 }
                                                 if (45 <= customer.visitTime_ && customer.visitTime_ < 55) {
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 1, (int) tx + 8, (int) ty - 3, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 1, tx + 8, ty - 3, viewDark);
                                                 }
                                                 if (55 <= customer.visitTime_ && customer.visitTime_ < 60) {
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 0, (int) tx + 8, (int) ty - 3, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 0, tx + 8, ty - 3, viewDark);
                                                 }
                                                 if (60 <= customer.visitTime_) {
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 0, (int) tx + 7, (int) ty - 2, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 6, AppData.RESGAME_SEB_GRASS, 0, tx + 7, ty - 2, viewDark);
                                                 }
                                             }
                                             senoCh = AppData.RESGAME_SEB_BARTEN;
 
-                                            apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 2, senoCh, frCh, (int) tx, (int) ty, viewDark);
+                                            apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 2, senoCh, frCh, tx, ty, viewDark);
                                         }
 
                                         // ån±∂¿Ù(>Å@<)â∫
@@ -525,7 +524,7 @@ namespace form {
                                             }
                                             seno = AppData.RESGAME_SEB_FORTUNE_TELLER;
 
-                                            apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 2, seno, fr, (int) tx, (int) ty, viewDark);
+                                            apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 2, seno, fr, tx, ty, viewDark);
                                         }
 
                                         // ï‡éÿç∏ÇÀÇ±
@@ -557,13 +556,13 @@ namespace form {
 
                                                     int h = 0;
                                                     visCount = (visitTime - 6 + count) % count;
-                                                    int[] dataX = {3, 4, 3, 2, 0, 3, 3, 4, 3, 2, 0, 2};
-                                                    h = dataX[visCount];
+                                                    int[] ballHeights = {3, 4, 3, 2, 0, 3, 3, 4, 3, 2, 0, 2};
+                                                    h = ballHeights[visCount];
                                                     // The ball (frame 0) is lifted by the bounce height
-                                                    // h from dataX and sorts 18 above the shadow (frame
+                                                    // h from ballHeights and sorts 18 above the shadow (frame
                                                     // 1), which stays at table level.
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 20, AppData.RESGAME_SEB_BALL, 0, (int) tx, (int) ty - h, viewDark);
-                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 2, AppData.RESGAME_SEB_BALL, 1, (int) tx, (int) ty, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 20, AppData.RESGAME_SEB_BALL, 0, tx, ty - h, viewDark);
+                                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, strDrawDepth + Map.STEP_Y + 2, AppData.RESGAME_SEB_BALL, 1, tx, ty, viewDark);
                                                 }
                                             }
                                         }
@@ -587,8 +586,6 @@ namespace form {
                             if (b.drawFukidashiNo_ == -1 && b.fukidashiNo_ == -1) {
                                 continue;
                             }
-                            int mx = m.xi_;
-                            int my = m.yi_;
                             int dx = m.drawX_ + cx;
                             int dy = m.drawY_ + cy;
 
@@ -652,30 +649,29 @@ namespace form {
 
                         int tx = human.GetDrawX();
                         int ty = human.GetDrawY();
-                        ResourceManager resource = human.GetResource(); // ÉäÉ\Å[ÉXÉ}ÉlÅ[É** !!!!!!!!!!
                         int[] rect = human.GetBoundingRect();
 
                         if (KairoMath.CheckHitRect(VIEW_X, VIEW_Y, VIEW_W, VIEW_H, rect[0], rect[1], rect[2], rect[3]) && human.Visible()) {
                             int pNum = human.paintNum_;
                             int pc = 0;
                             for (; pc < pNum; pc++) {
-                                int[] pInfoByte = human.paintInfo_[pc];
+                                int[] paintInfo = human.paintInfo_[pc];
                                 // Entries with id -1 take the human's list index instead.
-                                if (pInfoByte[AppData.GOBJP_ID] == -1) {
-                                    pInfoByte[AppData.GOBJP_ID] = i;  // id=Ç¬Ç‹ÇËëSëΩ êl(Human)Ç»ÇÈèÍçá
+                                if (paintInfo[AppData.GOBJP_ID] == -1) {
+                                    paintInfo[AppData.GOBJP_ID] = i;  // id=Ç¬Ç‹ÇËëSëΩ êl(Human)Ç»ÇÈèÍçá
                                 }
                                 // Human sprites darken only while sleeping at night; the cell
                                 // darkness used for buildings does not apply.
                                 bool darking = (human.state_ == Human.STATE_SLEEP && apdat_.CheckNightTime());
 
                                 apdat_.InsertGameObject(
-                                pInfoByte[AppData.GOBJP_TYPE],
-                                pInfoByte[AppData.GOBJP_ID],
-                                pInfoByte[AppData.GOBJP_DEPTH],
-                                pInfoByte[AppData.GOBJP_SEB],
-                                pInfoByte[AppData.GOBJP_FRAME],
-                                pInfoByte[AppData.GOBJP_X],
-                                pInfoByte[AppData.GOBJP_Y],
+                                paintInfo[AppData.GOBJP_TYPE],
+                                paintInfo[AppData.GOBJP_ID],
+                                paintInfo[AppData.GOBJP_DEPTH],
+                                paintInfo[AppData.GOBJP_SEB],
+                                paintInfo[AppData.GOBJP_FRAME],
+                                paintInfo[AppData.GOBJP_X],
+                                paintInfo[AppData.GOBJP_Y],
                                 darking
                                 );
                             }
@@ -796,7 +792,7 @@ namespace form {
                 if (state_ == (STATE_BUILD) &&
                 apdat_.chipModels_[buildNo_].Check(ChipModel.FLAG_GARDEN) && cur_mapchip != null) {
                     int MARGIN = 2;
-                    int[] size = Building.GetAroundRect(apdat_.chipModels_[buildNo_], cur_mapchip.xi_, cur_mapchip.yi_, 2);
+                    int[] size = Building.GetAroundRect(apdat_.chipModels_[buildNo_], cur_mapchip.xi_, cur_mapchip.yi_, Building.MOOD_MARGIN);
                     for (int i = 0; i < size[3]; i++) {
                         for (int j = 0; j < size[2]; j++) {
                             // Interior cells are skipped, leaving a ring two cells thick. Example:
@@ -835,14 +831,14 @@ namespace form {
                                 // In STATE_BUILD, the cursor shows only in the second half of the
                                 // blink cycle.
                                 if (state_ != STATE_BUILD || constructBlinkWait_ >= 10) {
-                                    int frame_Num = AppData.RESGAME_SEB_SELECT;
+                                    int cursorSeb = AppData.RESGAME_SEB_SELECT;
                                     if (state_ == STATE_DESTRUCT) {
-                                        frame_Num = AppData.RESGAME_SEB_DESTRUCT;
+                                        cursorSeb = AppData.RESGAME_SEB_DESTRUCT;
                                     }
                                     MapChip m = apdat_.map_.mapchips_[cur[1]][cur[0]];
                                     // Drawn at the hovered cell but sorted by the building's
                                     // anchor cell so it layers with that building.
-                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, m.yi_ * 100 + m.xi_, cur_mapchip.drawY_ + Map.STEP_Y + 1, frame_Num, 0, m.drawX_ + cx, m.drawY_ + cy - m.GetHeight());
+                                    apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, m.yi_ * 100 + m.xi_, cur_mapchip.drawY_ + Map.STEP_Y + 1, cursorSeb, 0, m.drawX_ + cx, m.drawY_ + cy - m.GetHeight());
                                     if (state_ == STATE_GUIDE_ROOM) {
                                         apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB1, m.yi_ * 100 + m.xi_, cur_mapchip.drawY_ + Map.STEP_Y + 2, AppData.RESCOM_SEB_RESERVE, 0, m.drawX_ + cx + Map.STEP_X, m.drawY_ + cy - m.GetHeight() + Map.STEP_Y - 10);
                                     }
@@ -927,8 +923,8 @@ namespace form {
                 errLine_ = 23;
                 // êıó˝ÇÀâÒÇ∑Ç≈
                 if (state_ == (STATE_BUILD)) {
-                    int curXi = (int) cur[0];
-                    int curYi = (int) cur[1];
+                    int curXi = cur[0];
+                    int curYi = cur[1];
                     int dx = curXi * Map.STEP_X - curYi * Map.STEP_X;
                     int dy = curYi * Map.STEP_Y + curXi * Map.STEP_Y;
                     int scx = dx + cx;
@@ -985,17 +981,17 @@ namespace form {
                     // a start delay. The frame advances even off screen, and the entry is dropped
                     // after its last frame.
                     for (int i = apdat_.destructSmokes_.Size() - 1; i >= 0; i--) {
-                        int[] po = (int[]) apdat_.destructSmokes_.ElementAt(i);
-                        int dx = po[0];
-                        int dy = po[1];
-                        if (po[2] >= 0) {
-                            int[] rect = apdat_.GetBRectSeb(apdat_.resGame_.seb[AppData.RESGAME_SEB_DESTRUCT_RUN], dx + cx, dy + cy, po[2]);
+                        int[] smoke = (int[]) apdat_.destructSmokes_.ElementAt(i);
+                        int dx = smoke[0];
+                        int dy = smoke[1];
+                        if (smoke[2] >= 0) {
+                            int[] rect = apdat_.GetBRectSeb(apdat_.resGame_.seb[AppData.RESGAME_SEB_DESTRUCT_RUN], dx + cx, dy + cy, smoke[2]);
                             if (KairoMath.CheckHitRect(VIEW_X, VIEW_Y, VIEW_W, VIEW_H, rect[0], rect[1], rect[2], rect[3])) {
-                                apdat_.resGame_.seb[AppData.RESGAME_SEB_DESTRUCT_RUN].DrawFrame(g, dx + cx, dy + cy, apdat_.resGame_.img, po[2]);
+                                apdat_.resGame_.seb[AppData.RESGAME_SEB_DESTRUCT_RUN].DrawFrame(g, dx + cx, dy + cy, apdat_.resGame_.img, smoke[2]);
                             }
                         }
-                        po[2]++;
-                        if (po[2] >= apdat_.resGame_.seb[AppData.RESGAME_SEB_DESTRUCT_RUN].GetMaxFrame()) {
+                        smoke[2]++;
+                        if (smoke[2] >= apdat_.resGame_.seb[AppData.RESGAME_SEB_DESTRUCT_RUN].GetMaxFrame()) {
                             apdat_.destructSmokes_.RemoveElementAt(i);
                         }
                     }
@@ -1046,7 +1042,7 @@ namespace form {
 
                         // In edit states the cursor shows "no" off the lot or on cells without
                         // build permission.
-                        if (state_ == STATE_BUILD || state_ == STATE_DESTRUCT || state_ == STATE_BUILD_ROAD || state_ == STATE_DESTRUCT) {
+                        if (state_ == STATE_BUILD || state_ == STATE_DESTRUCT || state_ == STATE_BUILD_ROAD) {
                             if (outLot || (!buildPermissions_[cur_yi][cur_xi])) {
                                 curBmp = AppData.CURSOR_NO;
                             }

@@ -72,26 +72,26 @@ public partial class GameForm : MyFormBase {
 
             int[] curr;
             curr = GetFirstScript();
-            int flag = curr[0];
-            if (flag == SCR_WAIT) {
+            int command = curr[0];
+            if (command == SCR_WAIT) {
                 // ウェイト
                 // サブフォームを作って積む
                 Push(SubForm.MakeWait(curr[1]));
                 script_.RemoveElementAt(0);
                 break;
             }
-            else if (flag == SCR_EVENT) {
+            else if (command == SCR_EVENT) {
 
                 apdat_.ExecEvent(curr[1], apdat_.save_.strs[AppData.SAVES_NAME], null);
                 script_.RemoveElementAt(0);
                 break;
             }
-            else if (flag == SCR_SCENE) {
+            else if (command == SCR_SCENE) {
                 sceneMode_ = (curr[1] == 1);
                 script_.RemoveElementAt(0);
                 continue;
             }
-            else if (flag == SCR_SPECIAL) {
+            else if (command == SCR_SPECIAL) {
                 // A special entry whose first argument is 0 needs a second argument, used as an
                 // index into investData_. Other special entries, and one with no argument, are
                 // removed without effect.
@@ -167,7 +167,7 @@ public partial class GameForm : MyFormBase {
         for (int i=0;i<loop;i++) {
             // ２回目以降はアクティブ状態の時のみ更新
             if (i==0 || Active()) {
-                _update(i, touchSkip);
+                UpdateFrame(i, touchSkip);
             }
         }
         // セーブが必要な処理が行われたら
@@ -186,18 +186,18 @@ public partial class GameForm : MyFormBase {
      */
     public void SetCursor( int x, int y ) {
         game.Map map = apdat_.map_;
-        int viewX = map.viewX_ + map.viewW_;
-        int viewY = map.viewY_ + map.viewH_;
+        int viewRight = map.viewX_ + map.viewW_;
+        int viewBottom = map.viewY_ + map.viewH_;
         // The cursor stays between the view start and 6 short of the view end.
-        apdat_.save_.ints[AppData.SAVEI_CURSOR_X] = AppData.Clamp(x, map.viewX_, viewX - 6);
-        apdat_.save_.ints[AppData.SAVEI_CURSOR_Y] = AppData.Clamp(y, map.viewY_, viewY - 6);
+        apdat_.save_.ints[AppData.SAVEI_CURSOR_X] = AppData.Clamp(x, map.viewX_, viewRight - 6);
+        apdat_.save_.ints[AppData.SAVEI_CURSOR_Y] = AppData.Clamp(y, map.viewY_, viewBottom - 6);
         // Centers the camera on the cursor, then keeps it inside the view. Example: viewX_=0,
         // viewW_=100, width 40, cursor 90 gives 70, clamped to 60.
-        camX_ = AppData.Clamp(apdat_.save_.ints[AppData.SAVEI_CURSOR_X] - GetGameWidth() / 2, map.viewX_, viewX - GetGameWidth());
+        camX_ = AppData.Clamp(apdat_.save_.ints[AppData.SAVEI_CURSOR_X] - GetGameWidth() / 2, map.viewX_, viewRight - GetGameWidth());
         // The maximum is applied last, so on a map shorter than the screen the camera top goes
         // below viewY_.
         camY_ = AppData.ClampMin(apdat_.save_.ints[AppData.SAVEI_CURSOR_Y] - GetGameHeight() / 2, map.viewY_);
-        camY_ = AppData.ClampMax(camY_, viewY - GetGameHeight());
+        camY_ = AppData.ClampMax(camY_, viewBottom - GetGameHeight());
     }
 }
 }

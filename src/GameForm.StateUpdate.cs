@@ -15,7 +15,7 @@ namespace form {
         /// form manager. true keeps this form running and false hands control on. skip set to true
         /// stops the popup script, delay event and clock sections from running on this frame.
         /// </summary>
-        private bool _update(int frameCount, bool skip) {
+        private bool UpdateFrame(int frameCount, bool skip) {
             VIEW_W = view_.GetGameWidth() - VIEW_X;
             VIEW_H = view_.GetGameHeight() - VIEW_Y;
             // errLine_ works as a progress marker that is set before each stage. If a later call
@@ -46,11 +46,11 @@ namespace form {
             this.errLine_ = 3;
             // The modulo keeps the frame counter from passing int.MaxValue, so it starts again
             // from 0 and never overflows to a negative value.
-            this.frame_ = (this.frame_ + 1) % 2147483647;
-            int time;
+            this.frame_ = (this.frame_ + 1) % int.MaxValue;
+            int hour;
             // GetTime is in seconds, so this gives the whole hour of the day. For example, 47700 /
             // 3600 = 13.
-            time = this.apdat_.GetTime() / 3600;
+            hour = this.apdat_.GetTime() / 3600;
             this.errLine_ = 4;
             this.apdat_.UpdatePassiveScript();
             this.errLine_ = 5;
@@ -183,10 +183,10 @@ namespace form {
                             int frame;
                             frame = mc4.GetFrame();
                             if (mc4.GetModel().type_ == ChipModel.TYPE_GATE && mc4.underStack_.Size() > 0) {
-                                short[] l;
-                                l = (short[])mc4.underStack_.ElementAt(0);
-                                modelId = l[0];
-                                frame = l[1];
+                                short[] underState;
+                                underState = (short[])mc4.underStack_.ElementAt(0);
+                                modelId = underState[0];
+                                frame = underState[1];
                             }
                             mc2.SetModelId(modelId, frame);
                         }
@@ -343,9 +343,9 @@ namespace form {
                         this.apdat_.popupScriptBuffer_.RemoveElementAt(0);
                         string text;
                         text = (string)o[2];
-                        this.apdat_.ExecuteScript((int[])o[0], StringEx.Length(text) == 0, (string)null, (int[])null);
+                        this.apdat_.ExecuteScript((int[])o[0], StringEx.Length(text) == 0, null, null);
                         if (StringEx.Length(text) > 0) {
-                            this.apdat_.AddPopupMessage(((JInteger)o[1]).IntValue(), (string)o[2]);
+                            this.apdat_.AddPopupMessage(((JInteger)o[1]).IntValue(), text);
                         }
                     }
                     // The guide notice is a one-shot, with -1 meaning nothing is pending. It is
@@ -375,7 +375,7 @@ namespace form {
                             game.DelayEvent e;
                             e = (game.DelayEvent)this.apdat_.delayEvents_.ElementAt(i);
                             if (e.hour_ != -1) {
-                                if (time == e.hour_) {
+                                if (hour == e.hour_) {
                                     e.hour_ = -1;
                                 } else {
                                     continue;
@@ -408,13 +408,13 @@ namespace form {
                     bool sameDayProgress;
                     // Fast-forward is only considered outside the same-day hours. Any customer
                     // still waiting to arrive turns it off.
-                    sameDayProgress = time < AppData.SAMEDAY_HOUR_START || AppData.SAMEDAY_HOUR_LAST < time;
+                    sameDayProgress = hour < AppData.SAMEDAY_HOUR_START || AppData.SAMEDAY_HOUR_LAST < hour;
                     if (this.apdat_.customerTask_.Size() > 0) {
                         sameDayProgress = false;
                     }
                     if (sameDayProgress) {
                         int returnTime;
-                        returnTime = 2147483647;
+                        returnTime = int.MaxValue;
                         {
                             int COUNT = this.apdat_.humans_.Size();
                             // Fast-forward needs every active overnight guest to be asleep. Guests
@@ -455,7 +455,7 @@ namespace form {
                     this.ProgressTime(progressTime, frameCount);
                     int totalTime;
                     totalTime = this.apdat_.GetTime();
-                    time = totalTime / 3600;
+                    hour = totalTime / 3600;
                     if (Config.TRIAL_VERSION) {
                         int year, month, week, t;
                         year = this.apdat_.save_.ints[AppData.SAVEI_YEAR];
@@ -466,12 +466,12 @@ namespace form {
                         // last check looks at whether this frame's step reaches the end of that
                         // day, which is 86400 seconds.
                         if ((year > 1 || (year == 1 && month > 2 || (year == 1 && month == 2 && week == 3 && t + progressTime >= 24 * 60 * 60)))) {
-                            base.Push(SubForm.MakeTalkForm(0, "おつかれさまでした。\nここでLite版は終了となります", (string)null));
-                            base.Push(SubForm.MakeTalkForm(0, "なお製品版では年数制限なく心ゆくまでゲームが遊べ、素敵な温泉旅館を経営できます。", (string)null));
-                            base.Push(SubForm.MakeTalkForm(0, "このあと正式版のサイトにアクセスすることが出来ます。", (string)null));
+                            base.Push(SubForm.MakeTalkForm(0, "おつかれさまでした。\nここでLite版は終了となります", null));
+                            base.Push(SubForm.MakeTalkForm(0, "なお製品版では年数制限なく心ゆくまでゲームが遊べ、素敵な温泉旅館を経営できます。", null));
+                            base.Push(SubForm.MakeTalkForm(0, "このあと正式版のサイトにアクセスすることが出来ます。", null));
                             // The last talk form is kept in dialog_, so the next frame's dialog
                             // check sees that the limit dialog was shown.
-                            this.dialog_ = SubForm.MakeTalkForm(0, "それではまた会いましょう。", (string)null);
+                            this.dialog_ = SubForm.MakeTalkForm(0, "それではまた会いましょう。", null);
                             this.dialog_.dialogId_ = DLGID_TESTLIMIT;
                             return base.Push(this.dialog_);
                         }
@@ -490,11 +490,11 @@ namespace form {
                                 if ((task[AppData.CTASK_WAIT] -= 1) > 0) {
                                     continue;
                                 }
-                                game.MapChip invest;
-                                invest = null;
+                                game.MapChip reservedRoomChip;
+                                reservedRoomChip = null;
                                 // An invited guest's task carries an invest id. The guest room
-                                // reserved for that invest is looked for and used as the arrival
-                                // target.
+                                // reserved for that invest is looked for, and its chip is kept in
+                                // reservedRoomChip as the arrival target.
                                 if (task[AppData.CTASK_INVEST] != -1) {
                                     int investId;
                                     investId = task[AppData.CTASK_INVEST];
@@ -505,14 +505,14 @@ namespace form {
                                             b = (game.Building)this.apdat_.map_.buildings_.ElementAt(j);
                                             if (b.GetModel(true).type_ == ChipModel.TYPE_GUEST_ROOM)
                                                 if (b.inviteInvestId_ == investId) {
-                                                    invest = this.apdat_.map_.mapchips_[b.yi_][b.xi_];
+                                                    reservedRoomChip = this.apdat_.map_.mapchips_[b.yi_][b.xi_];
                                                     break;
                                                 }
                                         }
                                     }
                                 }
                                 game.Human h;
-                                h = this.AppearReserve(task, invest);
+                                h = this.AppearReserve(task, reservedRoomChip);
                                 if (h != null) {
                                     this.apdat_.customerTask_.RemoveElementAt(i);
                                     if (task[AppData.CTASK_INVEST] != -1) {
@@ -521,12 +521,12 @@ namespace form {
                                         f.chara_ = this.apdat_.characters_[this.apdat_.investData_[task[AppData.CTASK_INVEST]].inviteChara_];
                                         f.invest_ = this.apdat_.investData_[task[AppData.CTASK_INVEST]];
                                         base.Push(f);
-                                        if (invest != null) {
+                                        if (reservedRoomChip != null) {
                                             // When the guest was not given the reserved room, the
                                             // reservation is released so the room can be invited
                                             // into again.
-                                            if (h.reserve_ == null || h.reserve_ != invest.GetBuilding()) {
-                                                invest.GetBuilding().inviteInvestId_ = -1;
+                                            if (h.reserve_ == null || h.reserve_ != reservedRoomChip.GetBuilding()) {
+                                                reservedRoomChip.GetBuilding().inviteInvestId_ = -1;
                                             }
                                         }
                                         this.StartCatch(h);
@@ -537,8 +537,8 @@ namespace form {
                                     // room reservation is released.
                                     task[AppData.CTASK_WAIT] = 40 + AppData.Random(20);
                                     if (task[AppData.CTASK_INVEST] != -1) {
-                                        if (invest != null) {
-                                            invest.GetBuilding().inviteInvestId_ = -1;
+                                        if (reservedRoomChip != null) {
+                                            reservedRoomChip.GetBuilding().inviteInvestId_ = -1;
                                         }
                                         this.apdat_.customerTask_.RemoveElementAt(i);
                                     }
@@ -570,7 +570,6 @@ namespace form {
                     }
                     this.errLine_ = 15;
                     bool updatedItem;
-                    updatedItem = false;
                     updatedItem = false;
                     // There are three ways items get found, and each frame does at most one. The
                     // monthly one runs when the total time crosses 47700. The weekly one runs when
@@ -619,7 +618,7 @@ namespace form {
                     // The bedtime check runs only outside the same-day hours. A room falls asleep
                     // only when every occupant counts as asleep, and then all of them are put to
                     // sleep together.
-                    if (time < AppData.SAMEDAY_HOUR_START || AppData.SAMEDAY_HOUR_LAST < time) {
+                    if (hour < AppData.SAMEDAY_HOUR_START || AppData.SAMEDAY_HOUR_LAST < hour) {
                         int curSecond;
                         curSecond = this.apdat_.GetTime();
                         {
@@ -643,8 +642,6 @@ namespace form {
                                             allSleep = false;
                                             break;
                                         }
-                                        data.Character c;
-                                        c = h.GetCharacter();
                                         if (h.state_ == Human.STATE_SLEEP) {
                                             continue;
                                         } else {
@@ -690,8 +687,8 @@ namespace form {
                         }
                     }
                     this.errLine_ = 20;
-                    bool update;
-                    update = false;
+                    bool buildingChanged;
+                    buildingChanged = false;
                     // Buildings update while map updates are switched off. The dependent map
                     // tables are rebuilt once, and only when some building reported a change.
                     this.apdat_.map_.update_ = false;
@@ -701,12 +698,12 @@ namespace form {
                             game.Building b;
                             b = (game.Building)this.apdat_.map_.buildings_.ElementAt(i);
                             if (b.Update()) {
-                                update = true;
+                                buildingChanged = true;
                             }
                         }
                     }
                     this.apdat_.map_.update_ = true;
-                    if (update) {
+                    if (buildingChanged) {
                         this.apdat_.map_.UpdateModelTable();
                         this.apdat_.map_.UpdateSpringEfficacy(true);
                         this.apdat_.map_.UpdateAroundCombination();
@@ -726,14 +723,14 @@ namespace form {
                         bool moved;
                         moved = this.MoveCursor();
                         if (moved) {
-                            game.Human restFocus;
-                            restFocus = this.GetHuman();
+                            game.Human hoveredHuman;
+                            hoveredHuman = this.GetHuman();
                             if (this.focus_ != null) {
                                 if (this.apdat_.humans_.IndexOf(this.focus_) == -1) {
                                     this.focus_ = null;
                                 }
                             }
-                            if (restFocus == null) {
+                            if (hoveredHuman == null) {
                                 if (this.focus_ != null) {
                                     int[] cursor;
                                     cursor = this.GetCurCellLocation();
@@ -749,16 +746,16 @@ namespace form {
                                     }
                                 }
                             } else {
-                                this.focus_ = restFocus;
+                                this.focus_ = hoveredHuman;
                                 this.focusWait_ = 6;
                             }
                             this.trackingFocus_ = false;
                         } else {
                             if (false == this.trackingFocus_ && this.cursorHideWait_ > 0) {
-                                game.Human restFocus;
-                                restFocus = this.GetHuman();
-                                if (restFocus != null) {
-                                    this.focus_ = restFocus;
+                                game.Human hoveredHuman;
+                                hoveredHuman = this.GetHuman();
+                                if (hoveredHuman != null) {
+                                    this.focus_ = hoveredHuman;
                                     this.focusWait_ = 6;
                                 }
                             }
@@ -774,7 +771,7 @@ namespace form {
                         // glides the cursor to them, and a press while tracking opens their info.
                         // With no focus, the press opens the build info for a selectable chip
                         // inside the lot.
-                        if (this.canvas_.CheckKeyPulse(1048576)) {
+                        if (this.canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT)) {
                             if (this.focus_ != null) {
                                 if (this.trackingFocus_) {
                                     SubForm f;
@@ -819,9 +816,9 @@ namespace form {
                                 this.buildEffectWait_ = 0;
                             }
                         }
-                        if (this.canvas_.CheckKeyPulse(1048576)) {
-                            data.ChipModel m;
-                            m = this.apdat_.chipModels_[this.buildNo_];
+                        if (this.canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT)) {
+                            data.ChipModel model;
+                            model = this.apdat_.chipModels_[this.buildNo_];
                             bool cursorOut;
                             // The cursor is checked against the permission grid before that grid
                             // is indexed. Outside the grid, the key press is ignored without a
@@ -829,11 +826,11 @@ namespace form {
                             cursorOut = cursor[1] < 0 || this.buildPermissions_.Length <= cursor[1] || cursor[0] < 0 || this.buildPermissions_[0].Length <= cursor[0];
                             if (cursorOut == false) {
                                 if (this.buildPermissions_[cursor[1]][cursor[0]]) {
-                                    if (m.price_ > this.apdat_.save_.lngs[AppData.SAVEL_MONEY]) {
+                                    if (model.price_ > this.apdat_.save_.lngs[AppData.SAVEL_MONEY]) {
                                         return base.Push(SubForm.MakeDialog("資金が足りません"));
                                     }
-                                    this.apdat_.SubMoney(m.price_);
-                                    this.apdat_.AddReport(AppData.REPORTTYPE_OUT, AppData.REPORT_BUILD, m.price_);
+                                    this.apdat_.SubMoney(model.price_);
+                                    this.apdat_.AddReport(AppData.REPORTTYPE_OUT, AppData.REPORT_BUILD, model.price_);
                                     this.BuildBefore();
                                     game.MapChip mapchip;
                                     mapchip = this.apdat_.map_.mapchips_[cursor[1]][cursor[0]];
@@ -845,7 +842,7 @@ namespace form {
                                     // A unique model has a limited count that drops with each
                                     // placement and stays at 0 or above. When none are left, the
                                     // state goes back to main instead of staying in build mode.
-                                    if (m.Check(ChipModel.FLAG_UNIQUE)) {
+                                    if (model.Check(ChipModel.FLAG_UNIQUE)) {
                                         this.apdat_.haveChipModels_[this.buildNo_] = AppData.ClampMin(this.apdat_.haveChipModels_[this.buildNo_] - 1, 0);
                                     }
                                     this.apdat_.map_.Build(this.buildNo_, cursor[0], cursor[1], false);
@@ -896,7 +893,7 @@ namespace form {
                     if (this.state_ == STATE_DESTRUCT) {
                         if (frameCount == 0) {
                             this.MoveCursor();
-                            if (this.canvas_.CheckKeyPulse(1048576)) {
+                            if (this.canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT)) {
                                 bool notEnough;
                                 notEnough = false;
                                 int[] cursor;
@@ -922,13 +919,13 @@ namespace form {
                                             for (int i = 0; i < COUNT; ++i) {
                                                 int[] cl;
                                                 cl = (int[])buildList.ElementAt(i);
-                                                game.MapChip mapChip1;
-                                                mapChip1 = this.apdat_.map_.mapchips_[cl[1]][cl[0]];
-                                                data.ChipModel m;
-                                                m = mapChip1.GetModel();
-                                                if (m != null) {
-                                                    if (m.id_ == this.destructRoadModel_) {
-                                                        this.apdat_.map_.Destruct(mapChip1);
+                                                game.MapChip routeChip;
+                                                routeChip = this.apdat_.map_.mapchips_[cl[1]][cl[0]];
+                                                data.ChipModel model;
+                                                model = routeChip.GetModel();
+                                                if (model != null) {
+                                                    if (model.id_ == this.destructRoadModel_) {
+                                                        this.apdat_.map_.Destruct(routeChip);
                                                     }
                                                 }
                                             }
@@ -998,9 +995,7 @@ namespace form {
                                 this.MoveCursor();
                                 int[] cursor;
                                 cursor = this.GetCurCellLocation();
-                                if (this.canvas_.CheckKeyPulse(1048576)) {
-                                    string name;
-                                    name = this.apdat_.chipModels_[this.buildNo_].name_;
+                                if (this.canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT)) {
                                     bool cursorOut;
                                     cursorOut = cursor[1] < 0 || this.buildPermissions_.Length <= cursor[1] || cursor[0] < 0 || this.buildPermissions_[0].Length <= cursor[0];
                                     // The first press sets the road start and changes the soft key
@@ -1011,7 +1006,7 @@ namespace form {
                                             if (false == cursorOut) {
                                                 this.buildRoadStartX_ = cursor[0];
                                                 this.buildRoadStartY_ = cursor[1];
-                                                base.SetSoftLabel(AppData.softLabels_[AppData.SOFT_NONE], AppData.softLabels_[AppData.SOFT_CANCEL], (string)null, (string)null);
+                                                base.SetSoftLabel(AppData.softLabels_[AppData.SOFT_NONE], AppData.softLabels_[AppData.SOFT_CANCEL], null, null);
                                             }
                                         }
                                     } else {
@@ -1037,7 +1032,7 @@ namespace form {
                                                     if (mapChip.GetModelId() != -1 && !mapChip.Check(ChipModel.FLAG_WALK)) {
                                                         mapChip.underStack_.InsertElementAt(new short[]{(short)mapChip.GetModelId(), (short)mapChip.GetFrame()}, 0);
                                                     }
-                                                    mapChip = this.apdat_.map_.Build(this.buildNo_, cl[0], cl[1], false);
+                                                    this.apdat_.map_.Build(this.buildNo_, cl[0], cl[1], false);
                                                 }
                                             }
                                         }
@@ -1061,7 +1056,7 @@ namespace form {
                                             this.apdat_.RemovePopupMessages(100);
                                             this.buildRoadStartX_ = -1;
                                             this.buildRoadStartY_ = -1;
-                                            base.SetSoftLabel(AppData.softLabels_[AppData.SOFT_NONE], AppData.softLabels_[AppData.SOFT_MODORU], (string)null, (string)null);
+                                            base.SetSoftLabel(AppData.softLabels_[AppData.SOFT_NONE], AppData.softLabels_[AppData.SOFT_MODORU], null, null);
                                         }
                                     }
                                 }
@@ -1072,7 +1067,7 @@ namespace form {
                                     this.MoveCursor();
                                     int[] cursor;
                                     cursor = this.GetCurCellLocation();
-                                    if (this.canvas_.CheckKeyPulse(1048576)) {
+                                    if (this.canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT)) {
                                         if (this.apdat_.map_.CheckLot(cursor[0], cursor[1])) {
                                             game.MapChip mapChip;
                                             mapChip = this.apdat_.map_.mapchips_[cursor[1]][cursor[0]];

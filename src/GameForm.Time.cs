@@ -152,10 +152,10 @@ namespace form
 			//========================================
 			// ガイドブックの月更新
 			//========================================
-			int bit = 60 * 60 * 12 + 60 * 10;
+			int guideBookUpdateTime = 60 * 60 * 12 + 60 * 10;
 			// Fires once when the clock crosses 12:10, i.e. 43800 units (43200 + 600). The
 			// half-open comparison keeps it from firing twice in one day.
-			if (oldSeconds < bit && bit <= newSeconds)
+			if (oldSeconds < guideBookUpdateTime && guideBookUpdateTime <= newSeconds)
 			{
 				for (int i = 0; i < apdat_.guideBookData_.Length; i++)
 				{
@@ -288,9 +288,9 @@ namespace form
 			//========================================
 			// 毎月1日！
 			//========================================
-			int bit2 = 60 * 60 * 16;
+			int monthlyEventTime = 60 * 60 * 16;
 			// Fires once per day as the clock crosses 16:00, i.e. 57600 units.
-			if (oldSeconds < bit2 && bit2 <= newSeconds)
+			if (oldSeconds < monthlyEventTime && monthlyEventTime <= newSeconds)
 			{
 				// 伊東の看板娘紹介
 				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_EXPL_MOOD) 
@@ -395,7 +395,7 @@ namespace form
 				int reserveNum = AppData.ClampMax(popularity / 20, reserveCustomers.Count / 2);
 				for (int i = reserveCustomers.Count - 1; i >= 0; i--)
 				{
-					Human human = (Human)reserveCustomers[i];
+					Human human = reserveCustomers[i];
 					// お金がない
 					if (human.money_ < 1000)
 					{
@@ -407,7 +407,7 @@ namespace form
 				{
 					for (int j = reserveCustomers.Count - 1; j > i; j--)
 					{
-						if (((Human)reserveCustomers[j - 1]).money_ < ((Human)reserveCustomers[j]).money_)
+						if (reserveCustomers[j - 1].money_ < reserveCustomers[j].money_)
 						{
 							Human temp = reserveCustomers[j];
 							reserveCustomers[j] = reserveCustomers[j - 1];
@@ -419,7 +419,7 @@ namespace form
 				{
 					int num = reserveCustomers.Count;
 					int index = AppData.Random(num);
-					Human human = (Human)reserveCustomers[index];
+					Human human = reserveCustomers[index];
 					human.home_.reserveCustomer_ = human;
 					human.reserve_ = human.home_;
 					reserveNum--;
@@ -442,8 +442,8 @@ namespace form
 				if (apdat_.save_.ints[AppData.SAVEI_UPDATE_FIND_INVEST] == 1
 				&& apdat_.popupMessages_.Size() == 0)
 				{
-					int index = apdat_.UpdateFindInvest(true, true, InvestData.UPDATE_3MONTH);
-					if (index == 0)
+					int foundCount = apdat_.UpdateFindInvest(true, true, InvestData.UPDATE_3MONTH);
+					if (foundCount == 0)
 					{
 						apdat_.save_.ints[AppData.SAVEI_UPDATE_FIND_INVEST] = 0;
 					}
@@ -462,8 +462,8 @@ namespace form
 				if (apdat_.save_.ints[AppData.SAVEI_UPDATE_INVEST_WAIT] <= 0
 				&& apdat_.popupMessages_.Size() == 0)
 				{
-					int index = apdat_.UpdateFindInvest(true, true, InvestData.UPDATE_EVERY);
-					if (index > 0)
+					int foundCount = apdat_.UpdateFindInvest(true, true, InvestData.UPDATE_EVERY);
+					if (foundCount > 0)
 					{
 						apdat_.save_.ints[AppData.SAVEI_UPDATE_INVEST_WAIT] = 65; 
 					}
@@ -603,24 +603,24 @@ namespace form
 						else if (data.arrivalMonth_ >= thisInterval && data.saleNum_ == 0)
 						{
 							int thisDifficulty = data.arrivalData_[ItemData.ARRIVAL_DIFFICULTY];
-							int rand = 0;
+							int arrivalChance = 0;
 							// かんたん
 							if (thisDifficulty == 0)
 							{
-								rand = 100;
+								arrivalChance = 100;
 							}
 							// ノーマル
 							else if (thisDifficulty == 1)
 							{
-								rand = 30;
+								arrivalChance = 30;
 							}
 							// むずかしい
 							else if (thisDifficulty == 2)
 							{
-								rand = 10;
+								arrivalChance = 10;
 							}
 							// 搬入
-							if (AppData.Random(100) < rand)
+							if (AppData.Random(100) < arrivalChance)
 							{
 								int arrivalNum = 1;
 								if (apdat_.save_.ints[AppData.SAVEI_ARRIVAL_MAX] == 2)
@@ -659,17 +659,17 @@ namespace form
 					{
 						continue;
 					}
-					bool ng = false;
+					bool roadFound = false;
 					ChipModel model = buildings[i].GetModel();
-					for (int y = 0; y < model.sizeHeight_ && !ng; y++)
+					for (int y = 0; y < model.sizeHeight_ && !roadFound; y++)
 					{
-						for (int x = 0; x < model.sizeWidth_ && !ng; x++)
+						for (int x = 0; x < model.sizeWidth_ && !roadFound; x++)
 						{
 							// The building's anchor is its bottom-right cell. The footprint cells
 							// are counted back from xi_ and yi_.
 							int xPos = buildings[i].xi_ - (model.sizeWidth_ - 1) + x;
 							int yPos = buildings[i].yi_ - (model.sizeHeight_ - 1) + y;
-							for (int j = 0; j < AppData.DIRECT1.Length && !ng; j++)
+							for (int j = 0; j < AppData.DIRECT1.Length && !roadFound; j++)
 							{
 								int xPos2 = xPos + AppData.DIRECT1[j][0];
 								int yPos2 = yPos + AppData.DIRECT1[j][1];
@@ -681,14 +681,14 @@ namespace form
 								// ●道
 								if (apdat_.map_.mapchips_[yPos2][xPos2].Check(ChipModel.FLAG_WALK))
 								{
-									ng = true;
+									roadFound = true;
 								}
 							}
 						}
 					}
 					// A building with no walkable neighbor on any cell of its footprint gets the
 					// no-road speech bubble for 40 frames.
-					if (!ng)
+					if (!roadFound)
 					{
 						buildings[i].fukidashiNo_ = AppData.FUKIDASHI_MICHIGANAI;
 						buildings[i].fukidashiTimeMax_ = 40;

@@ -25,8 +25,7 @@ namespace form
 		
 		public void OnTouchCamera(int type, int v, TouchEvent e)
 		{
-			TouchComponent c = e.component;
-			int[] a = null;
+			int[] delta = null;
 
 			// World = camera + screen * 100 / scale_, with scale_ in percent. At scale_ 200, e.x
 			// 50 lands 25 units right of camX_.
@@ -71,10 +70,10 @@ namespace form
 							//フォーカスしていて、人でもないタップだったらフォーカスを消す
 							if (this.focus_ != null)
 							{
-								int[] dummy = GetCurCellLocation ();
-								if (this.apdat_.map_.CheckDataRange (dummy[0], dummy[1]))
+								int[] curCell = GetCurCellLocation ();
+								if (this.apdat_.map_.CheckDataRange (curCell[0], curCell[1]))
 								{
-									MapChip m = this.apdat_.map_.mapchips_[dummy[1]][dummy[0]];
+									MapChip m = this.apdat_.map_.mapchips_[curCell[1]][curCell[0]];
 									if (m.Check (ChipModel.FLAG_SELECT))
 									{
 										this.focus_ = null;
@@ -122,7 +121,7 @@ namespace form
 								// branch on release does not fire the click a second time for this
 								// gesture.
 								this.touchCameraPoint_.AddElement (new int[]{0, 0});
-								canvas_.KeyClick (1048576);
+								canvas_.KeyClick (AppData.CTRLKEY_INPUT);
 							}
 						}
 					}
@@ -200,22 +199,22 @@ namespace form
 				}
 				
 				//dragSpeed
-				a = null;
+				delta = null;
 				// touchCameraPoint_ keeps the latest deltas newest first, at most 5. Once it is
 				// full, the oldest array is reused for the new delta and moved to the front.
 				if (this.touchCameraPoint_.Size () < 5)
 				{
 					//5回までのイベント数を記録する
-					a = new int[]{(int)dx, (int)dy};
+					delta = new int[]{(int)dx, (int)dy};
 				}
 				else
 				{
-					a = (int[])this.touchCameraPoint_.LastElement ();
-					a[0] = (int)dx;
-					a[1] = (int)dy;
+					delta = (int[])this.touchCameraPoint_.LastElement ();
+					delta[0] = (int)dx;
+					delta[1] = (int)dy;
 					this.touchCameraPoint_.RemoveElementAt (this.touchCameraPoint_.Size () - 1);
 				}
-				this.touchCameraPoint_.InsertElementAt (a, 0);
+				this.touchCameraPoint_.InsertElementAt (delta, 0);
 
 				this.lastCameraTouch_[0] = e.x;
 				this.lastCameraTouch_[1] = e.y;
@@ -242,7 +241,7 @@ namespace form
 								if (this.focus_.Visible () &&
 									KairoMath.CheckHitPointRect (cx, cy, (int)this.focus_.x_ - pw / 2, (int)(this.focus_.y_ - ph - this.focus_.h_), pw, ph))
 								{
-									canvas_.KeyClick (1048576);
+									canvas_.KeyClick (AppData.CTRLKEY_INPUT);
 								}
 							}
 							else
@@ -263,14 +262,14 @@ namespace form
 						}
 						else
 						{
-							canvas_.KeyClick (1048576);
+							canvas_.KeyClick (AppData.CTRLKEY_INPUT);
 						}
 					}
 					
 					//ビルドドラッグ
 					if (this.touchBuildDrag_)
 					{
-						canvas_.KeyClick (1048576);
+						canvas_.KeyClick (AppData.CTRLKEY_INPUT);
 						
 						if (this.state_ == STATE_BUILD)
 						{
@@ -426,19 +425,19 @@ namespace form
 			
 			for (int i = 0; i < this.apdat_.humans_.Size (); i++)
 			{
-				Human h2 = (Human)this.apdat_.humans_.ElementAt (i);
+				Human candidate = (Human)this.apdat_.humans_.ElementAt (i);
 				
 				// Only visible customers can be picked.
-				if (h2.Visible () && h2.type_ == Human.TYPE_CUSTOMER &&
-					KairoMath.CheckHitPointRect (x, y, (int)h2.x_ - w / 2, (int)(h2.y_ - h - h2.h_), w, h))
+				if (candidate.Visible () && candidate.type_ == Human.TYPE_CUSTOMER &&
+					KairoMath.CheckHitPointRect (x, y, (int)candidate.x_ - w / 2, (int)(candidate.y_ - h - candidate.h_), w, h))
 				{
-					int sx = (int)(h2.x_ - x);
-					int sy = (int)(h2.y_ - 15 - y);
+					int sx = (int)(candidate.x_ - x);
+					int sy = (int)(candidate.y_ - 15 - y);
 					int d = sx * sx + sy * sy;
 					// Strict less-than keeps the earlier human on a tie.
 					if (d < dist)
 					{
-						human = h2;
+						human = candidate;
 						dist = d;
 					}
 				}
@@ -523,11 +522,6 @@ namespace form
 		{
 			this.apdat_.save_.ints[AppData.SAVEI_CURSOR_X] = this.camX_ + GetGameWidth () / 2;
 			this.apdat_.save_.ints[AppData.SAVEI_CURSOR_Y] = this.camY_ + GetGameHeight () / 2;
-		}
-		
-		public override int GetHashCode ()
-		{
-			return base.GetHashCode ();
 		}
 		
 		//--------------------

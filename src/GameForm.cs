@@ -69,7 +69,7 @@ namespace form
 		int camY_;
 		int qCamX_, qCamY_;
 		List<int[]>	cameraMoveTrace_ = new List<int[]>();
-		internal int[] anim = new int[ 2 ];
+		internal int[] seasonAnimFrames_ = new int[ 2 ];
 		
 		int destructRoadModel_;
 
@@ -275,33 +275,30 @@ namespace form
 						}
 					}
 
-					// Despite the name, this flag marks the chip to be shaded: it is set at night
+					// This flag marks the chip to be shaded: it is set at night
 					// for unlit chips and for guest rooms that are asleep or empty.
-					bool isMidday = false;
+					bool dark = false;
 
 					if ( nightTime ) {
 						if ( mapchip.Check( ChipModel.FLAG_LIGHT ) == false )
-							isMidday = true;
+							dark = true;
 
 						if ( model.type_ == ChipModel.TYPE_GUEST_ROOM ) {
 							// This reads building without a null check, so every guest-room chip
 							// is expected to carry a building.
 							if ( ( building.sleeping_ ) || ( building.humans_.Size() == 0 ) )
-								isMidday = true;
+								dark = true;
 						}
 					}
 					
 					// A chip still under construction draws none of its visual parts here.
 					if ( !mapchip.IsConstructing() && model != null ) {
 						//	各ビジュアルチップの表示
-						Seb setMng =null;
 
 							for ( int iy=0;iy<model.structureTest_.Length ; ++iy ) {
 								for ( int ix=0 ; ix<model.structureTest_[ iy ].Length ; ++ix ) {
 									int cid = model.structureTest_[ iy ][ ix ];
 									ChipModel chipModel = apdat_.chipModels_[ cid ];
-
-									setMng = GetChipSeb( chipModel );
 
 									// The model's structure is laid out ending at the anchor chip,
 									// so the top-left part is offset back by the structure size
@@ -319,18 +316,17 @@ namespace form
 										// The id packs chip model, row and column as id*10000 +
 										// y*100 + x, which stays unique only while map coordinates
 										// are below 100. Chip 12 at (3,4) gives 120403.
-										apdat_.InsertGameObject( 3, chipModel.id_*10000+mapchipY*100+mapchipX, z - 100, chipModel.seb_, mapchip.GetFrame(), drawX2, drawY2, isMidday );
+										apdat_.InsertGameObject( 3, chipModel.id_*10000+mapchipY*100+mapchipX, z - 100, chipModel.seb_, mapchip.GetFrame(), drawX2, drawY2, dark );
 									} else {
 										// A non-lowest chip is inserted twice: a base in layer 3,
 										// pushed 100 back so it sorts under everything, and a copy
 										// in layer 2 at its true depth so it can overlap humans
 										// standing in front.
-										apdat_.InsertGameObject( 3, chipModel.id_*10000+mapchipY*100+mapchipX, z - 100, chipModel.seb_, mapchip.GetFrame(), drawX2, drawY2, isMidday );
-										apdat_.InsertGameObject( 2, chipModel.id_*10000+mapchipY*100+mapchipX, z, chipModel.seb_, mapchip.GetFrame(), drawX2, drawY2, isMidday );
+										apdat_.InsertGameObject( 3, chipModel.id_*10000+mapchipY*100+mapchipX, z - 100, chipModel.seb_, mapchip.GetFrame(), drawX2, drawY2, dark );
+										apdat_.InsertGameObject( 2, chipModel.id_*10000+mapchipY*100+mapchipX, z, chipModel.seb_, mapchip.GetFrame(), drawX2, drawY2, dark );
 									}
 
 									if ( chipModel.type_ == ChipModel.TYPE_BATHHOUSE ) {
-										setMng = apdat_.resGame_.seb[ AppData.RESGAME_SEB_BATHHOUSE00_NOREN ];
 										if ( chipModel.id_ == AppData.CHIP_BATHHOUSE_MALE_H || chipModel.id_ == AppData.CHIP_BATHHOUSE_FEMALE_H ) {
 											int x1 = drawX2 + 2;
 											int y1 = drawY2 + 11;
@@ -338,24 +334,24 @@ namespace form
 											// Horizontal bath variants use noren frames 2 and 3
 											// offset by gender, and their mat sits 28 right and 14
 											// up from the noren so it lies along the other wall.
-											apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 13, AppData.RESGAME_SEB_BATHHOUSE00_NOREN, 2 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], x1, y1, isMidday );
+											apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 13, AppData.RESGAME_SEB_BATHHOUSE00_NOREN, 2 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], x1, y1, dark );
 											x1 += 28;
 											y1 -= 14;
 											// The mat's depth is only one past the chip's, so it
 											// sorts just ahead of the floor but behind the noren
 											// (+13).
-											apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 1, AppData.RESGAME_SEB_MAT, 4 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], x1, y1, isMidday );
+											apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 1, AppData.RESGAME_SEB_MAT, 4 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], x1, y1, dark );
 										} else {
 											// Other bath variants use noren frames 0 and 1 by
 											// gender; the mat frame depends on which bath size
 											// this is.
-											apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 13, AppData.RESGAME_SEB_BATHHOUSE00_NOREN, chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], drawX2 + 28, drawY2 + 10, isMidday );
+											apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 13, AppData.RESGAME_SEB_BATHHOUSE00_NOREN, chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], drawX2 + 28, drawY2 + 10, dark );
 											if ( chipModel.id_ == AppData.CHIP_BATHHOUSE_MALE || chipModel.id_ == AppData.CHIP_BATHHOUSE_FEMALE ) {
-												apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 1, AppData.RESGAME_SEB_MAT, 0 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], drawX2 + 12 - 2, drawY2 - 3, isMidday );
+												apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 1, AppData.RESGAME_SEB_MAT, 0 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], drawX2 + 12 - 2, drawY2 - 3, dark );
 											}
 											
 											if ( chipModel.id_ == AppData.CHIP_LBATHHOUSE_MALE || chipModel.id_ == AppData.CHIP_LBATHHOUSE_FEMALE ) {
-												apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 1, AppData.RESGAME_SEB_MAT, 2 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], drawX2 + 6, drawY2 - 5, isMidday );
+												apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y - chipModel.depth_ + 1, AppData.RESGAME_SEB_MAT, 2 + chipModel.data_[ ChipModel.DATA_BATHHOUSE_GENDER ], drawX2 + 6, drawY2 - 5, dark );
 											}
 										}
 									}
@@ -366,7 +362,7 @@ namespace form
 										// below its own top.
 										int x1 = drawX2 + 42 + 10 - 30 - 4;
 										int y1 = drawY2 + 2 - 5 + 15 + 6;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1 + 5, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_DESK, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1 + 5, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_DESK, x1, y1, dark );
 									}
 									if ( chipModel.id_ == AppData.CHIP_LOBBY_INCOUNTER ) {
 										int x1 = drawX2 + 33 + 10 - 3;
@@ -374,66 +370,66 @@ namespace form
 										// The two desk halves share a position but sort 11 and 5
 										// below it, so the front half covers people standing
 										// between them.
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1 + 11, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_DESK2, x1, y1, isMidday );
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1 + 5, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_DESK3, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1 + 11, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_DESK2, x1, y1, dark );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1 + 5, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_DESK3, x1, y1, dark );
 										x1 = drawX2 + 20 - 6;
 										y1 = drawY2 + 10 + 3;
 										// The tree's depth is its own y, so it sorts behind both
 										// desk halves.
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_TREE, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, y1, AppData.RESGAME_SEB_LOBBY_PARTS, AppData.LOBBY_PARTS_TREE, x1, y1, dark );
 									}
 									
 									/* エステ */
 									if ( chipModel.id_ == AppData.CHIP_ESTHE_ROOM ) {
 										int x1 = drawX2 + 30 - 5;
 										int y1 = drawY2 + 15 - 5;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 3, AppData.RESGAME_SEB_ESTHE_BED, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 3, AppData.RESGAME_SEB_ESTHE_BED, 0, x1, y1, dark );
 									}
 									/* 読書 */
 									if ( chipModel.id_ == AppData.CHIP_READING ) {
 										int x1 = drawX2 + 35;
 										int y1 = drawY2 + 15;
 										int sid = AppData.RESGAME_SEB_READING_DESK;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 10, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 10, sid, 0, x1, y1, dark );
 									}
 									/* ピンボール */
 									if ( chipModel.id_ == AppData.CHIP_PINBALL ) {
 										int x1 = drawX2 + 32;
 										int y1 = drawY2 + 9;
 										int sid = AppData.RESGAME_SEB_PINBALL_CHAIR;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 5, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 5, sid, 0, x1, y1, dark );
 									}
 									/* BAR */
 									if ( chipModel.id_ == AppData.CHIP_BAR ) {
 										int x1 = drawX2 + 34 + 7;
 										int y1 = drawY2 + 17 - 4;
 										int sid = AppData.RESGAME_SEB_BAR_CHAIR;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 13, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 13, sid, 0, x1, y1, dark );
 										x1 = drawX2 + 24 + 6;
 										y1 = drawY2 + 12 - 3;
 										sid = AppData.RESGAME_SEB_BAR_DESK;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 5, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 5, sid, 0, x1, y1, dark );
 									}
 									/* 運命 */
 									if ( chipModel.id_ == AppData.CHIP_FORTUNE ) {
 										int x1 = drawX2 + 40;
 										int y1 = drawY2 + 15;
 										int sid = AppData.RESGAME_SEB_FORTUNE_CHAIR;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 12, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 12, sid, 0, x1, y1, dark );
 									}
 									/* カラオケ */
 									if ( chipModel.id_ == AppData.CHIP_KARAOKE ) {
 										int x1 = drawX2 + 24;
 										int y1 = drawY2 + 12;
 										int sid = AppData.RESGAME_SEB_KARAOKE_STAND;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 12, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 12, sid, 0, x1, y1, dark );
 									}
 									//	卓球
 									if ( chipModel.id_ == AppData.CHIP_PINGPONG_R ) {
 										int x1 = drawX2 + 12 + 4;
 										int y1 = drawY2 + 6 - 2;
 										int sid = AppData.RESGAME_SEB_PINGPONG_TABLE;
-										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 2, sid, 0, x1, y1, isMidday );
+										apdat_.InsertGameObject( 4, mapchipY*100+mapchipX, drawY2 + Map.STEP_Y + 2, sid, 0, x1, y1, dark );
 									}
 								}
 							}
