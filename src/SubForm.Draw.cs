@@ -7,7 +7,6 @@ namespace form
 {
 public partial class SubForm : MyFormBase
 {
-	//@Override
 	public override void Draw( Graphics g ){
 
 		base.Draw( g );

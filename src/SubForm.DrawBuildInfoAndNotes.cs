@@ -99,15 +99,15 @@ namespace form {
 
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString(LF("10,,+1"), "合計", x2, y);
-						int sa1 = chipModel_.satisfaction_ + chipModel_.bonusSatisfaction_;
-						int sa2 = chipModel_.earnings_ + chipModel_.bonusEarnings_;
+						int totalSatisfaction = chipModel_.satisfaction_ + chipModel_.bonusSatisfaction_;
+						int totalEarnings = chipModel_.earnings_ + chipModel_.bonusEarnings_;
 						if (mapchip_ != null) {
-							sa1 += building.bonusSatisfaction_ + building.GetMoodSatisfaction();
-							sa2 += building.bonusCharge_ + building.GetMoodCharge();
+							totalSatisfaction += building.bonusSatisfaction_ + building.GetMoodSatisfaction();
+							totalEarnings += building.bonusCharge_ + building.GetMoodCharge();
 						}
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(LF("10,,+1"), JString.ValueOf(sa1), px + 28 - 2, y, 4);
-						g.DrawString(LF("10,,+1"), YEN("\\", sa2), ret[WNDRET_BOX_RIGHT] - 10, y, 4);
+						g.DrawString(LF("10,,+1"), JString.ValueOf(totalSatisfaction), px + 28 - 2, y, 4);
+						g.DrawString(LF("10,,+1"), YEN("\\", totalEarnings), ret[WNDRET_BOX_RIGHT] - 10, y, 4);
 
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString(LF("10,,+1"), "景色", ret[WNDRET_BOX_LEFT] + 10, y);
@@ -157,11 +157,11 @@ namespace form {
 						apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM21, ":" + chipModel_.GetMood(), 240 / 2 + 5, ret[WNDRET_BOX_BOTTOM] - 54, 0);
 					}
 
-					int h2 = ret[WNDRET_BOX_BOTTOM] - 5 - 28 - 2;
+					int explainY = ret[WNDRET_BOX_BOTTOM] - 5 - 28 - 2;
 					if (visit) {
-						h2 += 16;
+						explainY += 16;
 					}
-					TextLayout.Draw(g, chipModel_.explain_, ret[WNDRET_BOX_LEFT] + 8, h2, ret[WNDRET_BOX_RIGHT] - ret[WNDRET_BOX_LEFT] - 16, 28, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
+					TextLayout.Draw(g, chipModel_.explain_, ret[WNDRET_BOX_LEFT] + 8, explainY, ret[WNDRET_BOX_RIGHT] - ret[WNDRET_BOX_LEFT] - 16, 28, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
 
 					y = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
 					if (mapchip_ != null) {
@@ -204,18 +204,18 @@ namespace form {
 						g.DrawRect(ret[WNDRET_BOX_LEFT] + 10, y, sx - 1, 16 + lgh);
 						g.DrawRect(ret[WNDRET_BOX_LEFT] + 10, y, px, 16 + lgh);
 
-						int aix = list2_[i];
-						if (aix != -1 && apdat_.efficacyData_[aix].state_ == EfficacyData.STATE_FINDED) {
+						int efficacyId = list2_[i];
+						if (efficacyId != -1 && apdat_.efficacyData_[efficacyId].state_ == EfficacyData.STATE_FINDED) {
 							g.SetColor(Graphics.GetColorOfRGB(96, 64, 32));
-							g.DrawString(apdat_.efficacyData_[aix].name_, ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y + 3, 2);
+							g.DrawString(apdat_.efficacyData_[efficacyId].name_, ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y + 3, 2);
 
 							int x2 = ret[WNDRET_BOX_LEFT] + 10 + px + 5;
 							for (int j = 0; j < EfficacyData.RANK_MAX; j++) {
 								int val = 0;
-								if (building != null && j < building.efficacies_[aix]) {
+								if (building != null && j < building.efficacies_[efficacyId]) {
 									val = 6;
 								}
-								if (j < chipModel_.efficacies_[aix]) {
+								if (j < chipModel_.efficacies_[efficacyId]) {
 									val = 1;
 								}
 								apdat_.resCom_.DrawSeb(g, x2, y + 3, AppData.RESCOM_SEB_AFFINITY, val);
@@ -312,34 +312,34 @@ namespace form {
 						// 相性情報2
 						//--------------------------------
 
-						int[] ary = (int[])ary2_.ElementAt(scrollValue_);
+						int[] combinationIds = (int[])ary2_.ElementAt(scrollValue_);
 
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(chipModel_.name_ + LT(" と"), x, y);
 
 						y = ret[WNDRET_BOX_TOP] + 7;
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						if (ary.Length == 0) {
+						if (combinationIds.Length == 0) {
 							g.DrawString("影響のある物は周囲にありません", x, y);
 						}
-						for (int i = 0; i < ary.Length; i++) {
-							CombinationData data = apdat_.combinationData_[ary[i]];
+						for (int i = 0; i < combinationIds.Length; i++) {
+							CombinationData combination = apdat_.combinationData_[combinationIds[i]];
 
 							int y2 = y;
-							if (data.aroundFacility_.Length > 1) {
-								y2 += (AppData.ClampMin(data.aroundFacility_.Length - 2, 0) * 16 + 12) / 2;
+							if (combination.aroundFacility_.Length > 1) {
+								y2 += (AppData.ClampMin(combination.aroundFacility_.Length - 2, 0) * 16 + 12) / 2;
 							}
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(LF("10,+2,+1"), data.explain_, ret[WNDRET_BOX_RIGHT] - 10, y2, 4);
+							g.DrawString(LF("10,+2,+1"), combination.explain_, ret[WNDRET_BOX_RIGHT] - 10, y2, 4);
 
 							g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-							for (int j = 0; j < data.aroundFacility_.Length; j++) {
-								int q = data.aroundFacility_[j];
-								if (AppData.SearchInteger(data.facilities_, chipModel_.id_) == -1 && q == chipModel_.id_) {
-									q = data.facilities_[0];
+							for (int j = 0; j < combination.aroundFacility_.Length; j++) {
+								int modelId = combination.aroundFacility_[j];
+								if (AppData.SearchInteger(combination.facilities_, chipModel_.id_) == -1 && modelId == chipModel_.id_) {
+									modelId = combination.facilities_[0];
 								}
 
-								g.DrawString(LF("10,-2,+1"), apdat_.chipModels_[q].name_ + (j < data.aroundFacility_.Length - 1 ? LT(" と") : String.Empty), x, y);
+								g.DrawString(LF("10,-2,+1"), apdat_.chipModels_[modelId].name_ + (j < combination.aroundFacility_.Length - 1 ? LT(" と") : String.Empty), x, y);
 								y += 16;
 							}
 
@@ -402,8 +402,8 @@ namespace form {
 					g.DrawLine(ret[WNDRET_BOX_LEFT] + 2, y, ret[WNDRET_BOX_RIGHT] - 3, y, 1);
 
 					y += 4;
-					int sum1 = 0;
-					int sum2 = 0;
+					int moneySum = 0;
+					int satisfactionSum = 0;
 					int cnt = 0;
 					for (int i = 0; i < ary1_.Size(); i++) {
 						int[] vals = (int[])ary1_.ElementAt(i);
@@ -411,10 +411,10 @@ namespace form {
 							continue;
 						}
 						if (vals[Building.VRECORD_MONEY] != -1) {
-							sum1 += vals[Building.VRECORD_MONEY];
+							moneySum += vals[Building.VRECORD_MONEY];
 						}
 						if (vals[Building.VRECORD_SATISFACTION] != -1) {
-							sum2 += vals[Building.VRECORD_SATISFACTION];
+							satisfactionSum += vals[Building.VRECORD_SATISFACTION];
 						}
 						cnt++;
 					}
@@ -422,8 +422,8 @@ namespace form {
 					g.DrawString("合計", x, y);
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					g.DrawString(LT("", cnt), x + 60, y, 4);
-					g.DrawString(LT("", sum2), ret[WNDRET_BOX_RIGHT] - 80, y, 4);
-					g.DrawString(YEN("円", sum1), ret[WNDRET_BOX_RIGHT] - 10, y, 4);
+					g.DrawString(LT("", satisfactionSum), ret[WNDRET_BOX_RIGHT] - 80, y, 4);
+					g.DrawString(YEN("円", moneySum), ret[WNDRET_BOX_RIGHT] - 10, y, 4);
 
 					y = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
 					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
@@ -512,7 +512,7 @@ namespace form {
 
 					if (0 <= frame_ && frame_ <= 39) {
 						if (frame_ < 29 || (frame_ - 29 + 2) % 4 != 0 || frame_ >= 38) {
-							apdat_.resCom_.DrawSeb(g, 110 + 2, y + Graph.Easing(-1 * 10, 40, 30, frame_, 50) - 8, AppData.RESCOM_SEB_ICON, item_.icon_);
+							apdat_.resCom_.DrawSeb(g, 110 + 2, y + Graph.Easing(-10, 40, 30, frame_, 50) - 8, AppData.RESCOM_SEB_ICON, item_.icon_);
 						}
 					}
 
@@ -530,19 +530,19 @@ namespace form {
 
 					int px = 36;
 					x2 = x + 36;
-					string[] strAry = { "料金", "人気" };
-					int[] val1 = { list3_[0], list3_[1] };
-					int[] val2 = { list3_[2], list3_[3] };
-					for (int i = 0; i < strAry.Length; i++) {
+					string[] labels = { "料金", "人気" };
+					int[] oldValues = { list3_[0], list3_[1] };
+					int[] newValues = { list3_[2], list3_[3] };
+					for (int i = 0; i < labels.Length; i++) {
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-						g.DrawString(strAry[i], x2, y);
+						g.DrawString(labels[i], x2, y);
 
 						if (43 <= frame_ && list1_[i] != 0) {
 							int lcnt = frame_ - 43;
 
-							String str2 = (i == 0 ? YEN(String.Empty, list1_[i]) : JString.ValueOf(list1_[i]));
+							String diffText = (i == 0 ? YEN(String.Empty, list1_[i]) : JString.ValueOf(list1_[i]));
 							if (list1_[i] >= 0) {
-								str2 = "+" + str2;
+								diffText = "+" + diffText;
 							}
 
 							if (lcnt < 40 && lcnt % 14 >= 6) {
@@ -550,33 +550,33 @@ namespace form {
 								if (list1_[i] < 0) {
 									g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 								}
-								g.DrawString(str2, ret[WNDRET_BOX_RIGHT] - 10 - px + 10, y);
+								g.DrawString(diffText, ret[WNDRET_BOX_RIGHT] - 10 - px + 10, y);
 							}
 
 							if (lcnt < 40) {
 								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-								g.DrawString(i == 0 ? YEN("円", val1[i]) : JString.ValueOf(val1[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y, 4);
+								g.DrawString(i == 0 ? YEN("円", oldValues[i]) : JString.ValueOf(oldValues[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y, 4);
 							} else {
 								lcnt -= 40;
 
 								g.SetClip(0, y, 240, 12);
 								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-								g.DrawString(i == 0 ? YEN("円", val1[i]) : JString.ValueOf(val1[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y - lcnt, 4);
+								g.DrawString(i == 0 ? YEN("円", oldValues[i]) : JString.ValueOf(oldValues[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y - lcnt, 4);
 
 								g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
 								if (list1_[i] < 0) {
 									g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 								}
-								g.DrawString(str2, ret[WNDRET_BOX_RIGHT] - 10 - px + 10, y - lcnt);
+								g.DrawString(diffText, ret[WNDRET_BOX_RIGHT] - 10 - px + 10, y - lcnt);
 
 								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-								g.DrawString(i == 0 ? YEN("円", val2[i]) : JString.ValueOf(val2[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y + AppData.ClampMin(14 - lcnt, 0), 4);
+								g.DrawString(i == 0 ? YEN("円", newValues[i]) : JString.ValueOf(newValues[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y + AppData.ClampMin(14 - lcnt, 0), 4);
 
 								g.ClearClip();
 							}
 						} else {
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(i == 0 ? YEN("円", val1[i]) : JString.ValueOf(val1[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y, 4);
+							g.DrawString(i == 0 ? YEN("円", oldValues[i]) : JString.ValueOf(oldValues[i]) + "  ", ret[WNDRET_BOX_RIGHT] - 10 - px, y, 4);
 						}
 						y += 16;
 					}
@@ -595,26 +595,26 @@ namespace form {
 							lvVal += list1_[0] / 100;
 							lvVal += list1_[1] / 2;
 
-							String str2 = String.Empty;
+							String message = String.Empty;
 							if (list1_[0] != 0 && list1_[1] != 0) {
-								str2 = LT("人気と料金が");
+								message = LT("人気と料金が");
 							} else if (list1_[0] != 0) {
-								str2 = LT("料金が");
+								message = LT("料金が");
 							} else if (list1_[1] != 0) {
-								str2 = LT("人気が");
+								message = LT("人気が");
 							}
 							if (list1_[0] < 0 || list1_[1] < 0) {
-								str2 += LT("ﾀﾞｳﾝ…");
+								message += LT("ﾀﾞｳﾝ…");
 							} else if (lvVal <= 2) {
-								str2 += LT("少しｱｯﾌﾟしました");
+								message += LT("少しｱｯﾌﾟしました");
 							} else if (lvVal <= 4) {
-								str2 += LT("ｱｯﾌﾟしました!!");
+								message += LT("ｱｯﾌﾟしました!!");
 							} else {
-								str2 += LT("大幅にｱｯﾌﾟしました!!");
+								message += LT("大幅にｱｯﾌﾟしました!!");
 							}
 
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(str2, 120, y, 2);
+							g.DrawString(message, 120, y, 2);
 						}
 						if (frame_ >= 103) {
 							apdat_.resCom_.seb[AppData.RESCOM_SEB_PUSH].Frame();
@@ -628,7 +628,7 @@ namespace form {
 					//--------------------------------
 
 					int type = ((JInteger)ary1_.ElementAt(0)).IntValue();
-					int[][] efarys = (int[][])ary1_.ElementAt(1);
+					int[][] effects = (int[][])ary1_.ElementAt(1);
 
 					if (type == BUILDINFOPAGE_AFFINITY) {
 
@@ -665,9 +665,9 @@ namespace form {
 
 								int orgval = chipModel_.customerZoneAffinity_[customerZone.id_] / ChipModel.AFFINITY_UNIT;
 								int bonval = -99;
-								for (int i = 0; i < efarys.Length; i++) {
-									if (efarys[i][0] == customerZone.id_) {
-										bonval = efarys[i][1];
+								for (int i = 0; i < effects.Length; i++) {
+									if (effects[i][0] == customerZone.id_) {
+										bonval = effects[i][1];
 									}
 								}
 								int y3 = y2 - 1;
@@ -718,12 +718,12 @@ namespace form {
 							g.DrawRect(ret[WNDRET_BOX_LEFT] + 10, y, sx - 1, 16 + lgh);
 							g.DrawRect(ret[WNDRET_BOX_LEFT] + 10, y, px, 16 + lgh);
 
-							int aix = list2_[i];
-							if (aix != -1) {
+							int efficacyId = list2_[i];
+							if (efficacyId != -1) {
 								int bonval = -99;
-								for (int j = 0; j < efarys.Length; j++) {
-									if (efarys[j][0] == aix) {
-										bonval = efarys[j][1];
+								for (int j = 0; j < effects.Length; j++) {
+									if (effects[j][0] == efficacyId) {
+										bonval = effects[j][1];
 									}
 								}
 
@@ -735,7 +735,7 @@ namespace form {
 									if (frame_ < 40 && frame_ % 14 >= 6) {
 										g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
 
-										if (apdat_.efficacyData_[aix].state_ == EfficacyData.STATE_UNFINDED) {
+										if (apdat_.efficacyData_[efficacyId].state_ == EfficacyData.STATE_UNFINDED) {
 											g.DrawString("新発見!!", ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y + 3, 2);
 										} else {
 											g.DrawString("+" + bonval, ret[WNDRET_BOX_RIGHT] - 14, y + 3);
@@ -745,17 +745,17 @@ namespace form {
 									if (frame_ >= 40) {
 										int lcnt = frame_ - 40;
 
-										if (apdat_.efficacyData_[aix].state_ == EfficacyData.STATE_UNFINDED) {
+										if (apdat_.efficacyData_[efficacyId].state_ == EfficacyData.STATE_UNFINDED) {
 											g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
-											g.DrawString(apdat_.efficacyData_[aix].name_, ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y + 3 + AppData.ClampMin(14 - lcnt, 0), 2);
+											g.DrawString(apdat_.efficacyData_[efficacyId].name_, ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y + 3 + AppData.ClampMin(14 - lcnt, 0), 2);
 											y2 -= AppData.ClampMax(lcnt, 14);
 										}
 
-										if (chipModel_.efficacies_[aix] + bonval > 0) {
+										if (chipModel_.efficacies_[efficacyId] + bonval > 0) {
 											int x2 = ret[WNDRET_BOX_LEFT] + 10 + px + 5;
 											for (int j = 0; j < EfficacyData.RANK_MAX; j++) {
 												int val = 0;
-												if (j < chipModel_.efficacies_[aix] + bonval) {
+												if (j < chipModel_.efficacies_[efficacyId] + bonval) {
 													val = 1;
 												}
 												apdat_.resCom_.DrawSeb(g, x2, y + 3 + AppData.ClampMin(14 - lcnt, 0), AppData.RESCOM_SEB_AFFINITY, val);
@@ -767,14 +767,14 @@ namespace form {
 									}
 								}
 
-								if (apdat_.efficacyData_[aix].state_ != EfficacyData.STATE_UNFINDED) {
+								if (apdat_.efficacyData_[efficacyId].state_ != EfficacyData.STATE_UNFINDED) {
 									g.SetColor(Graphics.GetColorOfRGB(96, 64, 32));
-									g.DrawString(apdat_.efficacyData_[aix].name_, ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y2, 2);
+									g.DrawString(apdat_.efficacyData_[efficacyId].name_, ret[WNDRET_BOX_LEFT] + 10 + px / 2 + 1, y2, 2);
 
 									int x2 = ret[WNDRET_BOX_LEFT] + 10 + px + 5;
 									for (int j = 0; j < EfficacyData.RANK_MAX; j++) {
 										int val = 0;
-										if (j < chipModel_.efficacies_[aix]) {
+										if (j < chipModel_.efficacies_[efficacyId]) {
 											val = 1;
 										}
 										apdat_.resCom_.DrawSeb(g, x2, y3, AppData.RESCOM_SEB_AFFINITY, val);
@@ -788,7 +788,7 @@ namespace form {
 							y += 16;
 						}
 					} else if (type == BUILDINFOPAGE_MOOD) {
-						int moodVal = efarys[0][1];
+						int moodVal = effects[0][1];
 
 						//========================
 
@@ -820,9 +820,9 @@ namespace form {
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("景色", px, y, 4);
 
-						String str2 = ":" + moodVal;
+						String moodText = ":" + moodVal;
 						if (frame_ < 40 && frame_ % 14 >= 6) {
-							apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM21, str2, px2 + 36, y + 1, 0);
+							apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM21, moodText, px2 + 36, y + 1, 0);
 						}
 
 						int lcnt = AppData.ClampMin(frame_ - 40, 0);
@@ -862,10 +862,8 @@ namespace form {
 				}
 
 				int[] ret = DrawWindow(g, w, h, "Description", 8, 24, 21, WNDFLAG_BOX);
-				int x = ret[WNDRET_BOX_LEFT] + 10;
 				int y = GetBoxHeaderY(ret[WNDRET_BOX_TOP]);
 
-				int strx = g.GetFont(null).StringWidth(textAry_[0]);
 				g.SetColor(30, 30, 30);
 				g.DrawString(textAry_[0], 120, y, 2);
 				if (item_ != null) {

@@ -11,7 +11,6 @@ namespace form
     {
         private void DrawGuideBooksAndLists(Graphics g)
         {
-        //ガイドブックは3
         if(type_ == TYPE_GUIDE_BOOK)
         {
             //何ページ目
@@ -77,7 +76,7 @@ g.DrawString(guideBook_.lastRanking_==-1?"--":guideBook_.lastRanking_+"〃",ret[
 	g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 	g.DrawString("点",ret[WNDRET_BOX_RIGHT]-10,y,4);
 
-	        apdat_.DrawNumImage(g,main.AppData.RESCOM_SEB_NUM11,JString.ValueOf((int) (value1_/100)),ret[WNDRET_BOX_RIGHT] - 10 - 13,y+1,0,4);
+	        apdat_.DrawNumImage(g,main.AppData.RESCOM_SEB_NUM11,JString.ValueOf(value1_/100),ret[WNDRET_BOX_RIGHT] - 10 - 13,y+1,0,4);
 
 	y+=16;
 
@@ -90,18 +89,18 @@ g.DrawString(guideBook_.lastRanking_==-1?"--":guideBook_.lastRanking_+"〃",ret[
 	    if(prizeState_ == 1  && !guideBookExplain_)
 	    {
 		    g.SetColor(Graphics.GetColorOfRGB(0,0,0));
-	    int[] ret2 =    DrawCommand(g,"了解",120,y,2,true,10,true);
-	    GameView.AddTouch(g,2,ret2[0],ret2[1],ret2[2],ret2[3]);
+	    int[] xywh =    DrawCommand(g,"了解",120,y,2,true,10,true);
+	    GameView.AddTouch(g,2,xywh[0],xywh[1],xywh[2],xywh[3]);
 	    }
             }else
             {//くちこみ
 	y = ret[WNDRET_BOX_TOP] + 7 + 4 + 4;
 	for(int i=0;i<guideBook_.votes_.Size() && i<3;i++)
 	{
-		Object[] o = (Object[]) guideBook_.votes_.ElementAt(i);
-		String time = (String) o[data.GuideBookData.VOTE_VISIT];
-		int[] ii = (int[]) o[data.GuideBookData.VOTE_INTARY];
-		data.Character customer = apdat_.characters_[ii[data.GuideBookData.VOTEINT_CHARA]];
+		Object[] vote = (Object[]) guideBook_.votes_.ElementAt(i);
+		String time = (String) vote[data.GuideBookData.VOTE_VISIT];
+		int[] voteInts = (int[]) vote[data.GuideBookData.VOTE_INTARY];
+		data.Character customer = apdat_.characters_[voteInts[data.GuideBookData.VOTEINT_CHARA]];
 
 g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 g.DrawString(MyFormBase.LT("<0>位",i+1),x,y+8+1);
@@ -114,7 +113,7 @@ g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 g.DrawString2(LF("10,,+1"),LT("",time),x+56,y);
 y+=16;
 	g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-g.DrawString2(LF("10,,+1"),LT("<co=3c64c8><0></co>が<co=3c64c8><1>P</co>投票",customer.name_+"\t"+ii[data.GuideBookData.VOTEINT_POINT]),x+56,y);
+g.DrawString2(LF("10,,+1"),LT("<co=3c64c8><0></co>が<co=3c64c8><1>P</co>投票",customer.name_+"\t"+voteInts[data.GuideBookData.VOTEINT_POINT]),x+56,y);
 y+=16+12;
 	}
 
@@ -128,17 +127,16 @@ y+=16+12;
                     //タッチさせるべきではない
                     if(!apdat_.IsTopForm(this))return;
 
-		int[] rett = DrawWindow(g,main.AppData.WINDOW26_WIDTH,main.AppData.WINDOW26_HEIGHT,invest_.name_,8,8,8,80,WNDFLAG_BOX);
-		int x = rett[WNDRET_BOX_LEFT] + 10;
-		int y = rett[WNDRET_BOX_TOP];
-		int tree = eventIds_[page_];
+		int[] ret = DrawWindow(g,main.AppData.WINDOW26_WIDTH,main.AppData.WINDOW26_HEIGHT,invest_.name_,8,8,8,80,WNDFLAG_BOX);
+		int y = ret[WNDRET_BOX_TOP];
+		int eventId = eventIds_[page_];
 
-		y = rett[WNDRET_BOX_TOP] + 79;
+		y = ret[WNDRET_BOX_TOP] + 79;
 
 
-		y = rett[WNDRET_BOX_TOP] + 1;
-		resEvents_[tree].seb[RESHAPPY_SEB_BG].DrawFrame(g,30,y+2,resEvents_[tree].img,loopFrame_,-1);
-		loopFrame_ = (loopFrame_ + 1) % resEvents_[tree].seb[RESHAPPY_SEB_BG].GetMaxFrame();
+		y = ret[WNDRET_BOX_TOP] + 1;
+		resEvents_[eventId].seb[RESHAPPY_SEB_BG].DrawFrame(g,30,y+2,resEvents_[eventId].img,loopFrame_,-1);
+		loopFrame_ = (loopFrame_ + 1) % resEvents_[eventId].seb[RESHAPPY_SEB_BG].GetMaxFrame();
 		y+= 80;
 		apdat_.DrawHuman(g,140,y,main.AppData.RESBODY_WALK_D,loopCounter_ % apdat_.resBody_.seb[main.AppData.RESBODY_WALK_D].GetMaxFrame(),game.Human.TYPE_CUSTOMER,chara_);
 		int mode = main.AppData.RESBODY_BOW_R;
@@ -147,14 +145,13 @@ y+=16+12;
 
 		apdat_.DrawFukidashi(g,140,y-30,main.AppData.FUKIDASHI_YOROSIKU, loopCounter_, 0);
 
-		y = rett[WNDRET_BOX_BOTTOM] - 34;
+		y = ret[WNDRET_BOX_BOTTOM] - 34;
 		g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 
-      String c_ = chara_.name_; 
-		g.DrawString(LT("<0>さんが",c_),120,y,2);
+		g.DrawString(LT("<0>さんが",chara_.name_),120,y,2);
 		g.DrawString("やって来ました",120,y+16,2);
 
-apdat_.resCom_.seb[main.AppData.RESCOM_SEB_PUSH].Draw(g,rett[WNDRET_BOX_RIGHT]-5,rett[WNDRET_BOX_BOTTOM]+4,apdat_.resCom_.img,-1);
+apdat_.resCom_.seb[main.AppData.RESCOM_SEB_PUSH].Draw(g,ret[WNDRET_BOX_RIGHT]-5,ret[WNDRET_BOX_BOTTOM]+4,apdat_.resCom_.img,-1);
 
 GameView.AddTouch(2);
         }else
@@ -214,7 +211,7 @@ g.DrawString(LT("<0>個",apdat_.stock_[o.id_]),ret[WNDRET_BOX_RIGHT] - 10,y,4);
 	data.ItemData selected = null;
 	if(select_ < list1_.Length)
 	{
-		selected = (data.ItemData) apdat_.itemData_[list1_[select_]];
+		selected = apdat_.itemData_[list1_[select_]];
 
 	}
 	if(selected != null)
@@ -266,19 +263,19 @@ g.DrawString(LT("<0>個",apdat_.stock_[o.id_]),ret[WNDRET_BOX_RIGHT] - 10,y,4);
 		TextLayout.Draw(g,o.explain_,x,y,ret[WNDRET_BOX_RIGHT] - 10 - x,48,Graphics.GetColorOfRGB(30,30,30),4);
 
 	g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-	g.DrawString(((data.Character) apdat_.characters_[o.client_]).name_,ret[WNDRET_BOX_RIGHT] - 50,y+48+2,4);
+	g.DrawString(apdat_.characters_[o.client_].name_,ret[WNDRET_BOX_RIGHT] - 50,y+48+2,4);
 		int x2 = ret[WNDRET_BOX_RIGHT] - 10 - 20;
 
 		int y2 = y+48+12+2;
-		data.Character cccc =	((data.Character) apdat_.characters_[o.client_]);
+		data.Character client =	apdat_.characters_[o.client_];
 
 		//NPC
-		if(cccc.talk_ != -1)
+		if(client.talk_ != -1)
 		{
-	                apdat_.DrawResident(g,x2,y2,main.AppData.RESRESIDENT_SEB_BUSTUP,0,cccc.talk_);
+	                apdat_.DrawResident(g,x2,y2,main.AppData.RESRESIDENT_SEB_BUSTUP,0,client.talk_);
 	                
 		}else{
-		apdat_.DrawHuman(g,x2,y2,main.AppData.RESBODY_BUSTUP,0,game.Human.TYPE_CUSTOMER,cccc);
+		apdat_.DrawHuman(g,x2,y2,main.AppData.RESBODY_BUSTUP,0,game.Human.TYPE_CUSTOMER,client);
 		}
 
 		y = ret[WNDRET_BOX_BOTTOM] - 32 - 4;
@@ -287,17 +284,17 @@ g.DrawString(LT("<0>個",apdat_.stock_[o.id_]),ret[WNDRET_BOX_RIGHT] - 10,y,4);
 		{
 			g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 			g.DrawString("期間",x,y);
-			String wk = "";
+			String period = "";
 			int t = o.developTimeMax_ / 86400;
 			if(t/4 > 0 && t%4 > 0){
-				wk = LT("約 <0>カ月 と <1>週間",(t/4)+"\t"+(t%4));
+				period = LT("約 <0>カ月 と <1>週間",(t/4)+"\t"+(t%4));
 			}else if(t/4 > 0 && t%4 == 0){
-				wk = LT("約 <0>カ月",t/4);
+				period = LT("約 <0>カ月",t/4);
 			}else if(t/4 == 0 && t%4 > 0){
-				wk = LT("約 <0>週間",t%4);
+				period = LT("約 <0>週間",t%4);
 			}
 			g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-			g.DrawString(wk,ret[WNDRET_BOX_RIGHT] - 10,y,4);
+			g.DrawString(period,ret[WNDRET_BOX_RIGHT] - 10,y,4);
 		}else
 		if(o.type_ == data.InvestData.TYPE_INVITE)
 		{
@@ -334,8 +331,8 @@ y++;
 		{
 		g.SetColor(Graphics.GetColorOfRGB(128,128,128));		
 		}
-	int[] ret2 =	DrawCommand(g,"投資をする",120,y,2,true,10,true);
-	GameView.AddTouch(g,2,ret2[0],ret2[1],ret2[2],ret2[3]);
+	int[] xywh =	DrawCommand(g,"投資をする",120,y,2,true,10,true);
+	GameView.AddTouch(g,2,xywh[0],xywh[1],xywh[2],xywh[3]);
         }else
         if(type_ == TYPE_UPKEEP)
         {
@@ -363,7 +360,7 @@ y++;
 		if(scrl >= ary1_.Size())continue;
 		int[] o = (int[]) ary1_.ElementAt(scrl);
 			g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-			g.DrawString(LF("10,,+1"), ((data.ChipModel) apdat_.chipModels_[o[0]]).name_,x,y);
+			g.DrawString(LF("10,,+1"), apdat_.chipModels_[o[0]].name_,x,y);
 			g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 			g.DrawString(LF("10,,+1"), ""+o[1],ret[WNDRET_BOX_RIGHT] - 86,y,4);
 			g.SetColor(Graphics.GetColorOfRGB(30,30,30));
@@ -441,8 +438,8 @@ y++;
 	if(type_ == TYPE_GUIDEBOOK_ENTRY)
 	{
 	g.SetColor(Graphics.GetColorOfRGB(0,0,0));
-	int[] ret2 =	DrawCommand(g,"エントリーする",120,y,2,true,10,true);
-	GameView.AddTouch(g,2,ret2[0],ret2[1],ret2[2],ret2[3]);
+	int[] xywh =	DrawCommand(g,"エントリーする",120,y,2,true,10,true);
+	GameView.AddTouch(g,2,xywh[0],xywh[1],xywh[2],xywh[3]);
 	}else{
 	g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 	if(o.entry_)
@@ -457,63 +454,63 @@ y++;
 
 	int[] ret = apdat_.DrawWindow(g,200,170,0,guideBook_.name_+LT("表彰式"));
 	apdat_.DrawBox(g,26,54,212,199);
-		int tree = eventIds_[0];
+		int eventId = eventIds_[0];
 
 int pr_y = 58;
 
 
-		resEvents_[tree].DrawSeb(g,29,pr_y,RESPRIZE_SEB_BG,prizeState_==PRIZESTATE_GET && prizeFrame_ >= 1?1:0);
+		resEvents_[eventId].DrawSeb(g,29,pr_y,RESPRIZE_SEB_BG,prizeState_==PRIZESTATE_GET && prizeFrame_ >= 1?1:0);
 		if(prizeState_ == PRIZESTATE_TROPHY){
 			int p = main.AppData.ClampMin(prizeFrame_-20,0);
-			resEvents_[tree].DrawSeb(g,120,pr_y+59,RESPRIZE_SEB_HOLE,main.AppData.Clamp(p,0,3));
+			resEvents_[eventId].DrawSeb(g,120,pr_y+59,RESPRIZE_SEB_HOLE,main.AppData.Clamp(p,0,3));
 			g.SetClip(0,0,240,pr_y+59);
-			int h = main.AppData.ClampMin(60-((p-3)*1),0);
-			resEvents_[tree].DrawSeb(g,120,pr_y+59+h,RESPRIZE_SEB_TROPHY_PLINTH,0);
+			int h = main.AppData.ClampMin(60-(p-3),0);
+			resEvents_[eventId].DrawSeb(g,120,pr_y+59+h,RESPRIZE_SEB_TROPHY_PLINTH,0);
 			apdat_.DrawTrophy(g,guideBook_,120,pr_y+59-8+h,prizeFrame_);
 			g.ClearClip();
 		}else{
-			resEvents_[tree].DrawSeb(g,120,pr_y+59,RESPRIZE_SEB_TROPHY_PLINTH,0);
+			resEvents_[eventId].DrawSeb(g,120,pr_y+59,RESPRIZE_SEB_TROPHY_PLINTH,0);
 			apdat_.DrawTrophy(g,guideBook_,120,pr_y+59-8,prizeFrame_);
 		}
 
-		int hh = 0;	
+		int pose = 0;	
 		if(prizeState_ == PRIZESTATE_GET){
-			hh = 1;
+			pose = 1;
 			if(1 <= prizeFrame_ % 20 && prizeFrame_ % 20 < 9){
-				hh = 2;
+				pose = 2;
 			}
 		}
-		resEvents_[tree].DrawSeb(g,38,pr_y+59,RESPRIZE_SEB_CHARA,PRIZECHARA_NAKAI_DARK+hh);
-		resEvents_[tree].DrawSeb(g,53,pr_y+59,RESPRIZE_SEB_CHARA,PRIZECHARA_NAKAI_DARK+hh);
+		resEvents_[eventId].DrawSeb(g,38,pr_y+59,RESPRIZE_SEB_CHARA,PRIZECHARA_NAKAI_DARK+pose);
+		resEvents_[eventId].DrawSeb(g,53,pr_y+59,RESPRIZE_SEB_CHARA,PRIZECHARA_NAKAI_DARK+pose);
 
-		hh = 0;
+		pose = 0;
 		if(prizeState_ == PRIZESTATE_GET){
-			hh = 1 + (prizeFrame_ / 2 % 2);
+			pose = 1 + (prizeFrame_ / 2 % 2);
 		}
-		resEvents_[tree].DrawSeb(g,68,pr_y+59,RESPRIZE_SEB_CHARA,PRIZECHARA_MINAKO_DARK+hh);
-		resEvents_[tree].DrawSeb(g,163,pr_y+59+1,RESPRIZE_SEB_CHARA,PRIZECHARA_WRITER_DARK+hh);
+		resEvents_[eventId].DrawSeb(g,68,pr_y+59,RESPRIZE_SEB_CHARA,PRIZECHARA_MINAKO_DARK+pose);
+		resEvents_[eventId].DrawSeb(g,163,pr_y+59+1,RESPRIZE_SEB_CHARA,PRIZECHARA_WRITER_DARK+pose);
 
-		hh = 0;	
+		pose = 0;	
 		if(prizeState_ == PRIZESTATE_GET){
-			hh = 1 + (prizeFrame_ % 120 > 104?1:0);
+			pose = 1 + (prizeFrame_ % 120 > 104?1:0);
 		}
-		resEvents_[tree].DrawSeb(g,172,pr_y+59+2,RESPRIZE_SEB_CHARA,PRIZECHARA_DESK_DARK+hh);
+		resEvents_[eventId].DrawSeb(g,172,pr_y+59+2,RESPRIZE_SEB_CHARA,PRIZECHARA_DESK_DARK+pose);
 
 		if(prizeState_ == PRIZESTATE_TROPHY){
-			resEvents_[tree].DrawSeb(g,97,pr_y+59+2,RESPRIZE_SEB_PLAYER_STAND,0);
-			resEvents_[tree].DrawSeb(g,142,pr_y+59+2,RESPRIZE_SEB_CHARA,PRIZECHARA_MASTER);
+			resEvents_[eventId].DrawSeb(g,97,pr_y+59+2,RESPRIZE_SEB_PLAYER_STAND,0);
+			resEvents_[eventId].DrawSeb(g,142,pr_y+59+2,RESPRIZE_SEB_CHARA,PRIZECHARA_MASTER);
 		}else{
-			resEvents_[tree].DrawSeb(g,97,pr_y+59+2,RESPRIZE_SEB_PLAYER_JUMP,prizeFrame_ % resEvents_[tree].seb[RESPRIZE_SEB_PLAYER_JUMP].GetMaxFrame());
-			resEvents_[tree].DrawSeb(g,142,pr_y+59+2,RESPRIZE_SEB_CHARA,PRIZECHARA_MASTER_PAPER);
+			resEvents_[eventId].DrawSeb(g,97,pr_y+59+2,RESPRIZE_SEB_PLAYER_JUMP,prizeFrame_ % resEvents_[eventId].seb[RESPRIZE_SEB_PLAYER_JUMP].GetMaxFrame());
+			resEvents_[eventId].DrawSeb(g,142,pr_y+59+2,RESPRIZE_SEB_CHARA,PRIZECHARA_MASTER_PAPER);
 		}
 
 		if(ary2_ != null){
 			g.SetClip(29,pr_y,180,81);
 		for(int i=0;i<ary2_.Size();i++)
 		{
-			int[] ii = (int[]) ary2_.ElementAt(i);
-			if(26 < ii[0] && ii[0] < 212 && 3 < ii[1] && ii[1] < 84){
-			resEvents_[tree].DrawSeb(g,ii[0],pr_y+ii[1],RESPRIZE_SEB_CONFETTI,ii[2]);
+			int[] piece = (int[]) ary2_.ElementAt(i);
+			if(26 < piece[0] && piece[0] < 212 && 3 < piece[1] && piece[1] < 84){
+			resEvents_[eventId].DrawSeb(g,piece[0],pr_y+piece[1],RESPRIZE_SEB_CONFETTI,piece[2]);
 			}
 		}
 			g.ClearClip();
@@ -528,15 +525,14 @@ int pr_y = 58;
 		}
 
 		int waku_x = 28;
-		int waku_y = pr_y + 90;
-		int waku_x2 = 182;
-		int waku_y2 = 44;
+		int waku_w = 182;
+		int waku_h = 44;
 
-		int hj = prizeFrame_ * 3;
-		if(hj >= 49)hj = 49;
-		g.SetClip(waku_x,pr_y+90,waku_x2,hj);
+		int clipH = prizeFrame_ * 3;
+		if(clipH >= 49)clipH = 49;
+		g.SetClip(waku_x,pr_y+90,waku_w,clipH);
 
-        TextLayout.Draw(g, (String)ary1_.ElementAt(page_), waku_x, pr_y+90, waku_x2, waku_y2, Graphics.GetColorOfRGB(37,35,54), 4, 34);
+        TextLayout.Draw(g, (String)ary1_.ElementAt(page_), waku_x, pr_y+90, waku_w, waku_h, Graphics.GetColorOfRGB(37,35,54), 4, 34);
 		g.ClearClip();
 
 		if(prizeState_ == PRIZESTATE_TROPHY && prizeFrame_ >= 90){
@@ -572,10 +568,10 @@ int pr_y = 58;
     	{
 		int scrl = scrollValue_+i;
 		if(scrl >= list1_.Length)continue;
-		int chipModel = list1_[scrl];
-		data.ChipModel chipModel2 = null;
-		if(chipModel != -1)
-			chipModel2 = (data.ChipModel) apdat_.chipModels_[chipModel];
+		int modelId = list1_[scrl];
+		data.ChipModel model = null;
+		if(modelId != -1)
+			model = apdat_.chipModels_[modelId];
 
 		if(select_ == scrl)
 		{
@@ -588,9 +584,9 @@ int pr_y = 58;
 
 		//施設の名前
 		String name = "全て";
-		if(chipModel2 != null)name = chipModel2.name_;
+		if(model != null)name = model.name_;
 
-		if(chipModel2 != null){
+		if(model != null){
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 		}else{
 		g.SetColor(Graphics.GetColorOfRGB(60,100,200));
@@ -602,35 +598,35 @@ int pr_y = 58;
 		int total = 0;
 		int total2 = 0;
 
-		if(chipModel2 == null){
+		if(model == null){
 			for(int j=0;j<list1_.Length;j++)
 			{
-				int chipModel3 = list1_[j];
-				if(chipModel3 != -1){
-					total += ((Vector) apdat_.map_.modelTable_[chipModel3]).Size();
-					if(((data.ChipModel)apdat_.chipModels_[chipModel3]).lastMonthProfit_ != -1)
-					total2 += ((data.ChipModel)apdat_.chipModels_[chipModel3]).lastMonthProfit_;		
+				int otherId = list1_[j];
+				if(otherId != -1){
+					total += apdat_.map_.modelTable_[otherId].Size();
+					if(apdat_.chipModels_[otherId].lastMonthProfit_ != -1)
+					total2 += apdat_.chipModels_[otherId].lastMonthProfit_;		
 				}
 		
 			}
 			//チェックしているはず
-			total += ((Vector) apdat_.map_.modelTable_[main.AppData.CHIP_BATH_FEMALE_H]).Size() 
-				+ ((Vector) apdat_.map_.modelTable_[main.AppData.CHIP_BATH_MALE_H]).Size();
+			total += apdat_.map_.modelTable_[main.AppData.CHIP_BATH_FEMALE_H].Size() 
+				+ apdat_.map_.modelTable_[main.AppData.CHIP_BATH_MALE_H].Size();
 			if(apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_ != -1)
-			total2 += ((data.ChipModel) apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H]).lastMonthProfit_;
+			total2 += apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_;
 			if(apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_ != -1)
-			total2 += ((data.ChipModel)apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H]).lastMonthProfit_;
+			total2 += apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_;
 		}else
 		{
-			total = ((Vector) apdat_.map_.modelTable_[chipModel]).Size();
-			total2 = chipModel2.lastMonthProfit_;
-			if(chipModel2.id_ == main.AppData.CHIP_BATH_MALE){
-				total += ((Vector) apdat_.map_.modelTable_[main.AppData.CHIP_BATH_MALE_H]).Size();
-				total2 += ((data.ChipModel) apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H]).lastMonthProfit_;
+			total = apdat_.map_.modelTable_[modelId].Size();
+			total2 = model.lastMonthProfit_;
+			if(model.id_ == main.AppData.CHIP_BATH_MALE){
+				total += apdat_.map_.modelTable_[main.AppData.CHIP_BATH_MALE_H].Size();
+				total2 += apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_;
 			}
-			if(chipModel2.id_ == main.AppData.CHIP_BATH_FEMALE){
-				total += ((Vector) apdat_.map_.modelTable_[main.AppData.CHIP_BATH_FEMALE_H]).Size();
-				total2 += ((data.ChipModel) apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H]).lastMonthProfit_;
+			if(model.id_ == main.AppData.CHIP_BATH_FEMALE){
+				total += apdat_.map_.modelTable_[main.AppData.CHIP_BATH_FEMALE_H].Size();
+				total2 += apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_;
 			}
 		}
 			g.SetColor(Graphics.GetColorOfRGB(30,30,30));
@@ -653,31 +649,31 @@ int pr_y = 58;
 	y = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
 	g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 	g.DrawString("合計",x,y);
-	int tt1 = 0;
+	int totalProfit = 0;
 
 	//全てのみ
 	for(int i=0;i<list1_.Length;i++)
 	{
 		if(list1_[i] == -1)continue;
-		data.ChipModel o = ((data.ChipModel) apdat_.chipModels_[list1_[i]]);
+		data.ChipModel o = apdat_.chipModels_[list1_[i]];
 		if(o.lastMonthProfit_ != -1)
-			tt1 += o.lastMonthProfit_;
+			totalProfit += o.lastMonthProfit_;
 		if(o.id_ == main.AppData.CHIP_BATH_MALE && apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_ != -1){
-			tt1 += apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_;
+			totalProfit += apdat_.chipModels_[main.AppData.CHIP_BATH_MALE_H].lastMonthProfit_;
 		}
 		if(o.id_ == main.AppData.CHIP_BATH_FEMALE && apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_ != -1){
-			tt1 += apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_;
+			totalProfit += apdat_.chipModels_[main.AppData.CHIP_BATH_FEMALE_H].lastMonthProfit_;
 		}
     	}
 
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 		g.DrawString(LT("<0>種類",main.AppData.ClampMin(list1_.Length-1,0)),x+65,y,4);
-			if(tt1<0){
+			if(totalProfit<0){
 			g.SetColor(Graphics.GetColorOfRGB(200,0,0));
 		}else{
 			g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 		}
-		g.DrawString(YEN("円",tt1),ret[WNDRET_BOX_RIGHT] - 10,y,4);
+		g.DrawString(YEN("円",totalProfit),ret[WNDRET_BOX_RIGHT] - 10,y,4);
         }else
         if(type_ == TYPE_FACILITY_LIST)
         {
@@ -795,8 +791,8 @@ int pr_y = 58;
     {
 		int scrl = scrollValue_+i;
 		if(scrl >= list1_.Length)continue;
-		int o = list1_[scrl];
-		data.Character o2 = apdat_.characters_[o];
+		int charaId = list1_[scrl];
+		data.Character chara = apdat_.characters_[charaId];
 
 		if(select_ == scrl)
 		{
@@ -806,15 +802,15 @@ int pr_y = 58;
 
 	GameView.AddTouch(g,11,x-1,y-1,ret[WNDRET_BOX_RIGHT]-10-x+1,14,131072 | (scrl));
 
-		apdat_.DrawHuman(g,x+8,y+12,main.AppData.RESBODY_BUSTUP,0,game.Human.TYPE_CUSTOMER,o2,0);
+		apdat_.DrawHuman(g,x+8,y+12,main.AppData.RESBODY_BUSTUP,0,game.Human.TYPE_CUSTOMER,chara,0);
 
 
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-		g.DrawString(o2.name_,x+30,y);
+		g.DrawString(chara.name_,x+30,y);
 
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 		g.DrawString(LT("<0>人",list2_[scrl]),ret[WNDRET_BOX_RIGHT] - 10,y,4);
-		apdat_.DrawNumImage(g,main.AppData.RESCOM_SEB_NUM10,JString.ValueOf(o2.popularity_),ret[WNDRET_BOX_RIGHT] - 50,y,0,4);
+		apdat_.DrawNumImage(g,main.AppData.RESCOM_SEB_NUM10,JString.ValueOf(chara.popularity_),ret[WNDRET_BOX_RIGHT] - 50,y,0,4);
 
     		if(select_ == scrl)	    
     	    apdat_.resCom_.seb[main.AppData.RESCOM_SEB_FINGER_R].Draw(g,x-10,y+6,apdat_.resCom_.img,-1);
@@ -825,16 +821,16 @@ int pr_y = 58;
 	y = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
 	g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 	g.DrawString("合計",x,y);
-	int tt1 = 0;
+	int totalGuests = 0;
 
 	for(int i=0;i<list1_.Length;i++)
     	{
-		tt1 += list2_[i];
+		totalGuests += list2_[i];
     	}
 
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 		g.DrawString(LT("<0>種類",list1_.Length),x+65,y,4);
-		g.DrawString(LT("",tt1),ret[WNDRET_BOX_RIGHT] - 10,y,4);
+		g.DrawString(LT("",totalGuests),ret[WNDRET_BOX_RIGHT] - 10,y,4);
         }else
         if(type_ == TYPE_LODGING_LIST)
         {
@@ -908,10 +904,10 @@ int pr_y = 58;
     	{
 		int scrl = scrollValue_+i;
 		if(scrl >= list1_.Length)continue;
-		game.Building chipModel = (game.Building) apdat_.map_.buildings_.ElementAt(list1_[scrl]);
-		String name = chipModel.name_;
-		if(!chipModel.isNameChange_){
-			name = chipModel.GetModel(true).name_ + " " + name;
+		game.Building building = (game.Building) apdat_.map_.buildings_.ElementAt(list1_[scrl]);
+		String name = building.name_;
+		if(!building.isNameChange_){
+			name = building.GetModel(true).name_ + " " + name;
 		}
 			
 		if(select_ == scrl)
@@ -926,10 +922,10 @@ int pr_y = 58;
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 		g.DrawString(name,x+24,y);
 
-	if(chipModel.mood_ == 0){
+	if(building.mood_ == 0){
 		g.DrawString("--",ret[WNDRET_BOX_RIGHT] - 10,y,4);
 	}else{
-		    apdat_.DrawNumImage(g,main.AppData.RESCOM_SEB_NUM21,JString.ValueOf(chipModel.mood_),ret[WNDRET_BOX_RIGHT] - 10,y,0,4);
+		    apdat_.DrawNumImage(g,main.AppData.RESCOM_SEB_NUM21,JString.ValueOf(building.mood_),ret[WNDRET_BOX_RIGHT] - 10,y,0,4);
 	}
     		if(select_ == scrl)	    
     	    apdat_.resCom_.seb[main.AppData.RESCOM_SEB_FINGER_R].Draw(g,x-10,y+6,apdat_.resCom_.img,-1);
@@ -956,24 +952,24 @@ int pr_y = 58;
 
 		data.CombinationData o = apdat_.combinationData_[list1_[page_]];
 
-		String wk = o.GetFacilityName();
+		String title = o.GetFacilityName();
 
 		for(int i=0;i<o.aroundFacility_.Length;i++)
 		{
-			wk += LT(" と ") + (apdat_.chipModels_[o.aroundFacility_[i]]).name_;
+			title += LT(" と ") + (apdat_.chipModels_[o.aroundFacility_[i]]).name_;
 		}
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-		g.DrawString(wk,120,y,2);
+		g.DrawString(title,120,y,2);
 
 		if(o.new_){
 			apdat_.resCom_.DrawSeb(g,ret[WNDRET_BOX_LEFT] + 10,ret[WNDRET_BOX_TOP] + 5,main.AppData.RESCOM_SEB_NEW);
 		}
 		y = ret[WNDRET_BOX_TOP] + 7;
 
-		int yyy = 1 + o.aroundFacility_.Length;
-		for(int i=0;i<yyy;i++)
+		int facilityCount = 1 + o.aroundFacility_.Length;
+		for(int i=0;i<facilityCount;i++)
 		{
-			int[] ret2 = apdat_.GetEvenlyDivisionArea(ret[WNDRET_BOX_LEFT] + 10,ret[WNDRET_BOX_RIGHT] - 10,10,i,yyy);
+			int[] area = apdat_.GetEvenlyDivisionArea(ret[WNDRET_BOX_LEFT] + 10,ret[WNDRET_BOX_RIGHT] - 10,10,i,facilityCount);
 
 			int cm = -1;
 			if(value1_ != -1)
@@ -981,14 +977,14 @@ int pr_y = 58;
 			if(i>0)
 				cm = o.aroundFacility_[i-1];
 
-			g.SetClip(ret2[0],y,ret2[1]-ret2[0],60);
+			g.SetClip(area[0],y,area[1]-area[0],60);
 
 			if(cm == -1)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
-				g.DrawString("または",ret2[0]+(ret2[1]-ret2[0])/2,y+(60-game.Map.SIZE_H),2);
+				g.DrawString("または",area[0]+(area[1]-area[0])/2,y+(60-game.Map.SIZE_H),2);
 			}else{
-				apdat_.DrawChipModel(g,apdat_.chipModels_[cm],ret2[0] + (ret2[1]-ret2[0])/2 - game.Map.STEP_X,y+(60-game.Map.SIZE_H),false);
+				apdat_.DrawChipModel(g,apdat_.chipModels_[cm],area[0] + (area[1]-area[0])/2 - game.Map.STEP_X,y+(60-game.Map.SIZE_H),false);
 
 			}
 			g.ClearClip();
@@ -996,26 +992,26 @@ int pr_y = 58;
 
 		y = ret[WNDRET_BOX_BOTTOM] - 20;
 
-		String x22 = "<co=3c64c8>"+o.GetEffectRange()+"</co> "+o.explain_;
+		String effectText = "<co=3c64c8>"+o.GetEffectRange()+"</co> "+o.explain_;
 		g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-		g.DrawString2(x22,120,y,2);
+		g.DrawString2(effectText,120,y,2);
 
 	y = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
 
-	bool check = false; 
+	bool allFound = false; 
 		for(int i=0;i<o.facilities_.Length;i++)
 		{
 			if(apdat_.chipModels_[o.facilities_[i]].state_ == data.ChipModel.STATE_FINDED)
 			{
-				check = true;
+				allFound = true;
 			}
 		}
-		for(int i=0;i<o.aroundFacility_.Length && check;i++)
+		for(int i=0;i<o.aroundFacility_.Length && allFound;i++)
 		{
-			check = apdat_.chipModels_[o.aroundFacility_[i]].state_ == data.ChipModel.STATE_FINDED;
+			allFound = apdat_.chipModels_[o.aroundFacility_[i]].state_ == data.ChipModel.STATE_FINDED;
 		}
 
-		if(!check){
+		if(!allFound){
 			g.SetColor(Graphics.GetColorOfRGB(200,0,0));
 			g.DrawString("まだ作れません",120,y,2);
 		}else{

@@ -12,30 +12,30 @@ namespace form {
         void DrawNoticesAndCustomers(Graphics g) {
             if (type_ == TYPE_NEW_BUILD || type_ == TYPE_NEW_CUSTOMER || type_ == TYPE_NEW_EFFICACY) {
                 if (!apdat_.IsTopForm(this)) return;
-                string str = string.Empty;
-                if (type_ == TYPE_NEW_BUILD) str = "新しい施設";
-                if (type_ == TYPE_NEW_CUSTOMER) str = "新しい客層";
-                if (type_ == TYPE_NEW_EFFICACY) str = "新しい効能";
-                apdat_.DrawWindow(g, 200, 170, 0, str);
+                string title = string.Empty;
+                if (type_ == TYPE_NEW_BUILD) title = "新しい施設";
+                if (type_ == TYPE_NEW_CUSTOMER) title = "新しい客層";
+                if (type_ == TYPE_NEW_EFFICACY) title = "新しい効能";
+                apdat_.DrawWindow(g, 200, 170, 0, title);
                 apdat_.DrawBox(g, 26, 54, 212, 199);
-                int ei = eventIds_[page_];
+                int eventId = eventIds_[page_];
                 int ybase = 56;
-                resEvents_[ei].seb[RESHAPPY_SEB_BG].DrawFrame(g, 29f, ybase + 2, resEvents_[ei].img, 0);
+                resEvents_[eventId].seb[RESHAPPY_SEB_BG].DrawFrame(g, 29f, ybase + 2, resEvents_[eventId].img, 0);
                 if (type_ == TYPE_NEW_BUILD || type_ == TYPE_NEW_EFFICACY) {
-                    resEvents_[ei].seb[RESSPECIAL_SEB_MINIHAPPY].DrawFrame(g, 29f, ybase + 2, resEvents_[ei].img, loopFrame_);
-                    loopFrame_ = (loopFrame_ + 1) % resEvents_[ei].seb[RESSPECIAL_SEB_MINIHAPPY].GetMaxFrame();
+                    resEvents_[eventId].seb[RESSPECIAL_SEB_MINIHAPPY].DrawFrame(g, 29f, ybase + 2, resEvents_[eventId].img, loopFrame_);
+                    loopFrame_ = (loopFrame_ + 1) % resEvents_[eventId].seb[RESSPECIAL_SEB_MINIHAPPY].GetMaxFrame();
                 } else if (type_ == TYPE_NEW_CUSTOMER) {
-                    int dbody = AppData.RESBODY_BOW_R;
-                    if (loopCounter_%32 < 16) dbody = AppData.RESBODY_STAND_R;
-                    apdat_.DrawHuman(g, 100, ybase + 81, dbody, loopCounter_ % apdat_.resBody_.seb[dbody].GetMaxFrame(), Human.TYPE_CUSTOMER, apdat_.characters_[AppData.CHARA_WAITRESS]);
+                    int body = AppData.RESBODY_BOW_R;
+                    if (loopCounter_%32 < 16) body = AppData.RESBODY_STAND_R;
+                    apdat_.DrawHuman(g, 100, ybase + 81, body, loopCounter_ % apdat_.resBody_.seb[body].GetMaxFrame(), Human.TYPE_CUSTOMER, apdat_.characters_[AppData.CHARA_WAITRESS]);
                 }
                 frame_++;
-                int tg = frame_ * 3;
-                if (tg >= 49) tg = 49;
+                int clipH = frame_ * 3;
+                if (clipH >= 49) clipH = 49;
                 if (type_ == TYPE_NEW_BUILD) {
                     ResourceManager resChip = apdat_.resChip_;
                     if (chipModel_.seb_ >= 100) resChip = apdat_.resChipSeason_;
-                    resEvents_[ei].DrawSeb(g, 120f, ybase + 42, RESSPECIAL_SEB_BOX);
+                    resEvents_[eventId].DrawSeb(g, 120f, ybase + 42, RESSPECIAL_SEB_BOX);
                     g.SetClip(84f, ybase + 42 - 32, 72f, 64);
                     apdat_.DrawChipModel(g, chipModel_, 120 - Map.STEP_X, ybase + 70 - Map.SIZE_H, false, AppData.ClampMin(chipModel_.frame_, 0));
                     g.ClearClip();
@@ -51,25 +51,25 @@ namespace form {
                         }
                     }
                 } else if (type_ == TYPE_NEW_EFFICACY) {
-                    resEvents_[ei].DrawSeb(g, 120f, ybase + 42, RESSPECIAL_SEB_BOX);
+                    resEvents_[eventId].DrawSeb(g, 120f, ybase + 42, RESSPECIAL_SEB_BOX);
                     g.SetClip(84f, ybase + 42 - 32, 72f, 64);
                     apdat_.DrawChipModel(g, apdat_.chipModels_[AppData.CHIP_BATHTUB], 120 - Map.STEP_X, ybase + 70 - Map.SIZE_H, false, 0);
-                    int dbody = AppData.RESBODY_BATH;
-                    if ((loopCounter_ + 1)%24 < 15 || 23 <= (loopCounter_ + 1)%24) dbody = AppData.RESBODY_BATH_D;
-                    apdat_.DrawHuman(g, 120, ybase + 70 - Map.STEP_Y - 6, dbody, 0, Human.TYPE_CUSTOMER, apdat_.characters_[AppData.CHARA_WAITRESS], AppData.HUMANFLAG_NUDE);
+                    int body = AppData.RESBODY_BATH;
+                    if ((loopCounter_ + 1)%24 < 15 || 23 <= (loopCounter_ + 1)%24) body = AppData.RESBODY_BATH_D;
+                    apdat_.DrawHuman(g, 120, ybase + 70 - Map.STEP_Y - 6, body, 0, Human.TYPE_CUSTOMER, apdat_.characters_[AppData.CHARA_WAITRESS], AppData.HUMANFLAG_NUDE);
                     g.ClearClip();
                 }
-                g.SetClip(28, ybase + 90, 182, tg);
-                string str2 = null;
-                if (type_ == TYPE_NEW_BUILD) str2 = ((!chipModel_.Check(ChipModel.FLAG_UNIQUE))? LT("新たに"):string.Empty) + LT("<co=3c64c8><0></co>が<br>建築出来るようになりました!!", chipModel_.name_);
+                g.SetClip(28, ybase + 90, 182, clipH);
+                string message = null;
+                if (type_ == TYPE_NEW_BUILD) message = ((!chipModel_.Check(ChipModel.FLAG_UNIQUE))? LT("新たに"):string.Empty) + LT("<co=3c64c8><0></co>が<br>建築出来るようになりました!!", chipModel_.name_);
                 if (type_ == TYPE_NEW_CUSTOMER) {
-                    if (list1_.Length == 1) str2 = LT("新たに<co=3c64c8><0></co>さんが<br>客層に追加されました!!", apdat_.characters_[list1_[0]].name_);
-                    else str2 = LT("新たに<0>人のお客様が<br>客層に追加されました!!", list1_.Length);
+                    if (list1_.Length == 1) message = LT("新たに<co=3c64c8><0></co>さんが<br>客層に追加されました!!", apdat_.characters_[list1_[0]].name_);
+                    else message = LT("新たに<0>人のお客様が<br>客層に追加されました!!", list1_.Length);
                 }
                 if (type_ == TYPE_NEW_EFFICACY) {
-                    str2 = LT("温泉に新しい効能<br><co=3c64c8><0></co>が<br>見つかりました!!", efficacy_.name_);
+                    message = LT("温泉に新しい効能<br><co=3c64c8><0></co>が<br>見つかりました!!", efficacy_.name_);
                 }
-                TextLayout.Draw(g, str2, 28f, ybase + 90, 182f, 44f, Graphics.GetColorOfRGB(37, 35, 54), 4, 34);
+                TextLayout.Draw(g, message, 28f, ybase + 90, 182f, 44f, Graphics.GetColorOfRGB(37, 35, 54), 4, 34);
                 g.ClearClip();
                 if (frame_ >= 17) {
                     apdat_.resCom_.seb[AppData.RESCOM_SEB_PUSH].Draw(g, 203, ybase + 145, apdat_.resCom_.img);
@@ -94,19 +94,19 @@ namespace form {
                             apdat_.DrawTrophy(g, apdat_.guideBookData_[i], xofst, ybase, loopCounter_);
                         } else {
                             g.SetRenderMode(0, 0, 0);
-                            int[] dt = apdat_.resCom_.seb[AppData.RESCOM_SEB_TROPHY].GetSprite(apdat_.guideBookData_[i].trophyIcon_, 0);
-                            int offst = dt[5];
-                            dt = apdat_.resCom_.seb[AppData.RESCOM_SEB_TROPHY].GetSprite(apdat_.guideBookData_[i].trophyIcon_, 2);
-                            g.DrawImage(apdat_.resCom_.img[dt[1]], xofst + dt[6], ybase + dt[7] + offst, dt[2], dt[3] + offst, dt[4], dt[5] - offst);
+                            int[] sprite = apdat_.resCom_.seb[AppData.RESCOM_SEB_TROPHY].GetSprite(apdat_.guideBookData_[i].trophyIcon_, 0);
+                            int offst = sprite[5];
+                            sprite = apdat_.resCom_.seb[AppData.RESCOM_SEB_TROPHY].GetSprite(apdat_.guideBookData_[i].trophyIcon_, 2);
+                            g.DrawImage(apdat_.resCom_.img[sprite[1]], xofst + sprite[6], ybase + sprite[7] + offst, sprite[2], sprite[3] + offst, sprite[4], sprite[5] - offst);
                             g.SetRenderMode(0, 255, 0);
                         }
                     }
                     ybase += 6;
-                    int xo = 150;
+                    int valueX = 150;
                     int xbase3 = 90;
                     int xsize = 122;
                     if (!Jp()) {
-                        xo += 5;
+                        valueX += 5;
                         xbase3 += 10;
                         xsize -= 10;
                     }
@@ -117,18 +117,18 @@ namespace form {
                         g.FillRect(xbase3, ybase - 1, xsize, 14);
                     }
                     surface.GameView.AddTouch(g, 3, xbase3, ybase - 1, xsize, 14, 131072);
-                    int mx = 0;
+                    int maxMood = 0;
                     for (int i=0; i<apdat_.map_.buildings_.Size(); i++) {
                         Building tbuilding = (Building)apdat_.map_.buildings_.ElementAt(i);
                         if (!tbuilding.Check(ChipModel.FLAG_BUILD_ENABLE)) continue;
                         if (!tbuilding.Check(ChipModel.FLAG_VISIT)) continue;
-                        if (mx < tbuilding.mood_) mx = tbuilding.mood_;
+                        if (maxMood < tbuilding.mood_) maxMood = tbuilding.mood_;
                     }
-                    if (mx == 0) {
+                    if (maxMood == 0) {
                         g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                        g.DrawString("--", xo, ybase, Graphics.TEXTALIGN_CENTER);
+                        g.DrawString("--", valueX, ybase, Graphics.TEXTALIGN_CENTER);
                     } else {
-                        apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM21, JString.ValueOf(mx), xo, ybase, 0, Graphics.TEXTALIGN_CENTER);
+                        apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM21, JString.ValueOf(maxMood), valueX, ybase, 0, Graphics.TEXTALIGN_CENTER);
                     }
                     if (select_ == 0) {
                         apdat_.resCom_.seb[AppData.RESCOM_SEB_FINGER_L].Draw(g, 220, ybase + 6, apdat_.resCom_.img);
@@ -149,7 +149,7 @@ namespace form {
                     }
                     surface.GameView.AddTouch(g, 3, xbase3, ybase - 1, xsize, 14, 131073);
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    g.DrawString(LT("", guestSum), xo, ybase, Graphics.TEXTALIGN_CENTER);
+                    g.DrawString(LT("", guestSum), valueX, ybase, Graphics.TEXTALIGN_CENTER);
                     if (select_ == 1) {
                         apdat_.resCom_.seb[AppData.RESCOM_SEB_FINGER_L].Draw(g, 220, ybase + 6, apdat_.resCom_.img);
                     }
@@ -162,7 +162,7 @@ namespace form {
                     }
                     surface.GameView.AddTouch(g, 3, xbase3, ybase - 1, xsize, 14, 131074);
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    g.DrawString(LT("<0>/月", YEN("円", apdat_.GetTotalUpkeep())), xo, ybase, Graphics.TEXTALIGN_CENTER);
+                    g.DrawString(LT("<0>/月", YEN("円", apdat_.GetTotalUpkeep())), valueX, ybase, Graphics.TEXTALIGN_CENTER);
                     if (select_ == 2) {
                         apdat_.resCom_.seb[AppData.RESCOM_SEB_FINGER_L].Draw(g, 220, ybase + 6, apdat_.resCom_.img);
                     }
@@ -174,14 +174,14 @@ namespace form {
                     g.DrawString(LT("<0>人", apdat_.save_.ints[AppData.SAVEI_TOTAL_LODGING_CUSTOMERS]), 115, ybase, Graphics.TEXTALIGN_RIGHT);
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                     g.DrawString("適用相性", 125, ybase);
-                    int csum = 0;
+                    int combinationSum = 0;
                     for (int i=0; i<apdat_.combinationData_.Length; i++) {
                         CombinationData tcombi = apdat_.combinationData_[i];
                         if (tcombi.state_ != CombinationData.STATE_FINDED) continue;
-                        csum += apdat_.map_.combinations_[i];
+                        combinationSum += apdat_.map_.combinations_[i];
                     }
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    g.DrawString(LT("", csum), ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
+                    g.DrawString(LT("", combinationSum), ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
                     ybase = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                     string str = string.Empty;
@@ -191,9 +191,9 @@ namespace form {
                     g.DrawString(str, 120, ybase, Graphics.TEXTALIGN_CENTER);
                 } else if (page_ == HOTELINFOPAGE_REPORT) {
                     xbase -= 10;
-                    string[] strary = { "年間収支", "月間収支" };
+                    string[] periodNames = { "年間収支", "月間収支" };
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-                    g.DrawString(strary[select_], xbase + 10, ybase);
+                    g.DrawString(periodNames[select_], xbase + 10, ybase);
                     g.DrawString("収入", xbase + 88, ybase);
                     g.DrawString("支出", xbase + 166, ybase);
                     DrawScroll(g, ret, 2, 1, 0, 131072);
@@ -205,32 +205,32 @@ namespace form {
                     for (int i=0; i<=AppData.REPORT_ETC + 1; i++) {
                         int yofst = ybase + 9 + (i * 16);
                         string str = string.Empty;
-                        long amount2 = 0;
-                        long amount3 = 0;
+                        long rowIn = 0;
+                        long rowOut = 0;
                         if (i == AppData.REPORT_ETC + 1) {
                             str = "合計";
-                            amount2 = amountIn;
-                            amount3 = amountOut;
+                            rowIn = amountIn;
+                            rowOut = amountOut;
                         } else {
                             str = AppData.REPORTTEXT[i];
-                            amount2 = reports[AppData.REPORTTYPE_IN][i];
-                            amount3 = reports[AppData.REPORTTYPE_OUT][i];
-                            amountIn += amount2;
-                            amountOut += amount3;
+                            rowIn = reports[AppData.REPORTTYPE_IN][i];
+                            rowOut = reports[AppData.REPORTTYPE_OUT][i];
+                            amountIn += rowIn;
+                            amountOut += rowOut;
                         }
-                        int xsofst = 0;
-                        if (!Jp()) xsofst = 20;
+                        int labelShift = 0;
+                        if (!Jp()) labelShift = 20;
                         g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-                        g.DrawString(LF("10,,+1"), str, xbase + 36 + xsofst, yofst, Graphics.TEXTALIGN_RIGHT);
-                        int[] ary = apdat_.GetEvenlyDivisionArea(xbase + 36 + 5 + xsofst, ret[WNDRET_BOX_RIGHT] - 10, 5, 0, 2);
+                        g.DrawString(LF("10,,+1"), str, xbase + 36 + labelShift, yofst, Graphics.TEXTALIGN_RIGHT);
+                        int[] ary = apdat_.GetEvenlyDivisionArea(xbase + 36 + 5 + labelShift, ret[WNDRET_BOX_RIGHT] - 10, 5, 0, 2);
                         if (BitUtil.Check(AppData.REPORTFLAGS[i], AppData.REPORTFLAG_IN)) {
                             g.SetColor(Graphics.GetColorOfRGB(30, 30, 230));
-                            g.DrawString(LF("10,,+1"), YEN("\\", amount2), ary[1], yofst, Graphics.TEXTALIGN_RIGHT);
+                            g.DrawString(LF("10,,+1"), YEN("\\", rowIn), ary[1], yofst, Graphics.TEXTALIGN_RIGHT);
                         }
                         ary = apdat_.GetEvenlyDivisionArea(xbase + 43, ret[WNDRET_BOX_RIGHT] - 10, 5, 1, 2);
                         if (BitUtil.Check(AppData.REPORTFLAGS[i], AppData.REPORTFLAG_OUT)) {
                             g.SetColor(Graphics.GetColorOfRGB(230, 30, 30));
-                            g.DrawString(LF("10,,+1"), YEN("\\", amount3), ary[1], yofst, Graphics.TEXTALIGN_RIGHT);
+                            g.DrawString(LF("10,,+1"), YEN("\\", rowOut), ary[1], yofst, Graphics.TEXTALIGN_RIGHT);
                         }
                         g.SetColor(Graphics.GetColorOfRGB(240, 240, 255));
                         g.DrawLine(xbase + 24, yofst + 12, ret[WNDRET_BOX_RIGHT] - 6, yofst + 12);
@@ -334,9 +334,9 @@ namespace form {
                     apdat_.DrawSeb(g, xofst2 - sizew/2, ybar, apdat_.resCom_.seb[AppData.RESCOM_SEB_ESTIMATION_BAR_BG], apdat_.resCom_.img, 0, 1000, 1000, sizew);
                     apdat_.resCom_.DrawSeb(g, xofst2 + sizew/2, ybar, AppData.RESCOM_SEB_ESTIMATION_BAR_BG, 1);
                     if (tcharacter != null) {
-                        int ecnt = AppData.ClampMax(tcharacter.estimation_ * (sizew-6)/(tcharacter.GetEstimationMax()-1), sizew-6);
-                        if (ecnt > 0) {
-                            apdat_.DrawSeb(g, xofst2 - sizew/2 + 3, ybar + 3, apdat_.resCom_.seb[AppData.RESCOM_SEB_ESTIMATION_BAR], apdat_.resCom_.img, 0, 1000, 1000, ecnt);
+                        int gaugeFill = AppData.ClampMax(tcharacter.estimation_ * (sizew-6)/(tcharacter.GetEstimationMax()-1), sizew-6);
+                        if (gaugeFill > 0) {
+                            apdat_.DrawSeb(g, xofst2 - sizew/2 + 3, ybar + 3, apdat_.resCom_.seb[AppData.RESCOM_SEB_ESTIMATION_BAR], apdat_.resCom_.img, 0, 1000, 1000, gaugeFill);
                         }
                     }
                     yofst2 += 5;
@@ -349,8 +349,8 @@ namespace form {
                     }
                 }
                 ybase = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
-                int tid = apdat_.customerSlot_[select_];
-                if (tid != -1) tcharacter = apdat_.characters_[tid];
+                int selectedId = apdat_.customerSlot_[select_];
+                if (selectedId != -1) tcharacter = apdat_.characters_[selectedId];
                 else tcharacter = null;
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
                 if (tcharacter != null) g.DrawString(tcharacter.name_, xbase, ybase);
@@ -377,8 +377,8 @@ namespace form {
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                     g.DrawString(str, ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
                     ybase = ret[WNDRET_BOX_TOP] + 7 + 8;
-                    int mx = xbase + (95-xbase)/2;
-                    apdat_.DrawHuman(g, mx, ybase + 48 + 12, AppData.RESBODY_WALK_D, loopCounter_ % apdat_.resBody_.seb[AppData.RESBODY_WALK_D].GetMaxFrame(), Human.TYPE_CUSTOMER, tcharacter);
+                    int figureX = xbase + (95-xbase)/2;
+                    apdat_.DrawHuman(g, figureX, ybase + 48 + 12, AppData.RESBODY_WALK_D, loopCounter_ % apdat_.resBody_.seb[AppData.RESBODY_WALK_D].GetMaxFrame(), Human.TYPE_CUSTOMER, tcharacter);
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                     g.DrawString(LF("10,,+1"), "客層", 100, ybase);
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
@@ -405,16 +405,16 @@ namespace form {
                     g.DrawString(LF("10,,+1"), tcharacter.estimation_ + "/" + tcharacter.GetEstimationMax(), ret[WNDRET_BOX_RIGHT] - 10, ybase - 2, Graphics.TEXTALIGN_RIGHT);
                     ybase += 20;
                     ybase = ret[WNDRET_BOX_BOTTOM] - 38;
-                    mx = xbase + 36 + 5;
+                    figureX = xbase + 36 + 5;
                     ybase += 10;
                     apdat_.resCom_.DrawSeb(g, ret[WNDRET_BOX_LEFT] + 10, ybase, AppData.RESCOM_SEB_ESTIMATION_STAR);
                     int xbase2 = ret[WNDRET_BOX_LEFT] + 10 + 15;
                     int ybase2 = ybase + 2;
                     apdat_.DrawSeb(g, xbase2 - 1, ybase2, apdat_.resCom_.seb[AppData.RESCOM_SEB_ESTIMATION_BAR_BG], apdat_.resCom_.img, 0, 1000, 1000, 168);
                     apdat_.resCom_.DrawSeb(g, xbase2 + 168 - 1, ybase2, AppData.RESCOM_SEB_ESTIMATION_BAR_BG, 1);
-                    int ecnt = AppData.ClampMax((tcharacter.estimation_ * 162)/(tcharacter.GetEstimationMax()-1), 162);
-                    if (ecnt > 0) {
-                        apdat_.DrawSeb(g, xbase2 + 3 - 1, ybase2 + 3, apdat_.resCom_.seb[AppData.RESCOM_SEB_ESTIMATION_BAR], apdat_.resCom_.img, 0, 1000, 1000, ecnt);
+                    int gaugeFill = AppData.ClampMax((tcharacter.estimation_ * 162)/(tcharacter.GetEstimationMax()-1), 162);
+                    if (gaugeFill > 0) {
+                        apdat_.DrawSeb(g, xbase2 + 3 - 1, ybase2 + 3, apdat_.resCom_.seb[AppData.RESCOM_SEB_ESTIMATION_BAR], apdat_.resCom_.img, 0, 1000, 1000, gaugeFill);
                     }
                     ybase = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
                     g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
@@ -528,41 +528,41 @@ namespace form {
                         apdat_.resCom_.seb[AppData.RESCOM_SEB_FINGER_R].Draw(g, xbase - 10, ybase + 9, apdat_.resCom_.img);
                     }
                     ybase += 13;
-                    int gby = 3;
+                    int gaugeH = 3;
                     if (tcharacter != null) {
                         g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
-                        g.FillRect(xbase + 30, ybase, ret[WNDRET_BOX_RIGHT] - 10 - (xbase + 30), gby);
-                        int bsize = ret[WNDRET_BOX_RIGHT] - 10 - (xbase + 30) - 2;
+                        g.FillRect(xbase + 30, ybase, ret[WNDRET_BOX_RIGHT] - 10 - (xbase + 30), gaugeH);
+                        int gaugeW = ret[WNDRET_BOX_RIGHT] - 10 - (xbase + 30) - 2;
                         g.SetColor(Graphics.GetColorOfRGB(188, 210, 249));
-                        g.FillRect(xbase + 30 + 1, ybase + 1, bsize, gby - 2);
-                        int ecnt = AppData.ClampMax((tcharacter.estimation_ * bsize)/(tcharacter.GetEstimationMax()-1), bsize);
+                        g.FillRect(xbase + 30 + 1, ybase + 1, gaugeW, gaugeH - 2);
+                        int gaugeFill = AppData.ClampMax((tcharacter.estimation_ * gaugeW)/(tcharacter.GetEstimationMax()-1), gaugeW);
                         g.SetColor(Graphics.GetColorOfRGB(255, 135, 0));
-                        g.FillRect(xbase + 30 + 1, ybase + 1, ecnt, gby - 2);
+                        g.FillRect(xbase + 30 + 1, ybase + 1, gaugeFill, gaugeH - 2);
                     }
-                    ybase += 6 + gby;
+                    ybase += 6 + gaugeH;
                     if (tcharacter != null && tcharacter.new_) list2_[id] ++;
                 }
                 ybase = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
-                Character tcharacter2 = null;
-                if (list1_[select_] != -1) tcharacter2 = apdat_.characters_[list1_[select_]];
+                Character selectedChara = null;
+                if (list1_[select_] != -1) selectedChara = apdat_.characters_[list1_[select_]];
                 if (page_ == 0) {
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    if (tcharacter2 != null && tcharacter2.visitorEventType_ != -1) {
-                        g.DrawString(Character.VISITOREVENTSTR[tcharacter2.visitorEventType_], xbase + (135 - xbase)/2, ybase, Graphics.TEXTALIGN_CENTER);
+                    if (selectedChara != null && selectedChara.visitorEventType_ != -1) {
+                        g.DrawString(Character.VISITOREVENTSTR[selectedChara.visitorEventType_], xbase + (135 - xbase)/2, ybase, Graphics.TEXTALIGN_CENTER);
                     }
                 } else {
                     int sizew = 46;
                     apdat_.resCom_.DrawSeb(g, xbase - 10, ybase - 1, AppData.RESCOM_SEB_POPULARITY);
                     int xbase2 = xbase + 20;
                     apdat_.DrawFillArcRect(g, xbase2, ybase - 1, sizew + 2, 13, 1, 255, 255, 255, 77, 62, 56);
-                    if (tcharacter2 != null) {
-                        apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM10, JString.ValueOf(tcharacter2.popularity_), xbase2 + sizew/2, ybase + 1, 0, Graphics.TEXTALIGN_CENTER);
+                    if (selectedChara != null) {
+                        apdat_.DrawNumImage(g, AppData.RESCOM_SEB_NUM10, JString.ValueOf(selectedChara.popularity_), xbase2 + sizew/2, ybase + 1, 0, Graphics.TEXTALIGN_CENTER);
                     }
                 }
                 g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                 g.DrawString("宿泊 ", 145, ybase);
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString((tcharacter2 != null) ? LT("<0> 回", tcharacter2.lodgingCount_) : string.Empty, ret[WNDRET_BOX_RIGHT] - 5, ybase, Graphics.TEXTALIGN_RIGHT);
+                g.DrawString((selectedChara != null) ? LT("<0> 回", selectedChara.lodgingCount_) : string.Empty, ret[WNDRET_BOX_RIGHT] - 5, ybase, Graphics.TEXTALIGN_RIGHT);
             } else if (type_ == TYPE_PURCHASE) {
                 int flag = WNDFLAG_BOX;
                 int[] ret = DrawWindow(g, AppData.WINDOW17_WIDTH, AppData.WINDOW17_HEIGHT, "アイテムの購入", 8, 24, 21, 80, flag);
@@ -612,19 +612,19 @@ namespace form {
                 g.SetColor(Graphics.GetColorOfRGB(206, 187, 153));
                 g.DrawLine(ret[WNDRET_BOX_LEFT] + 2, ybase, ret[WNDRET_BOX_RIGHT] - 3, ybase);
                 ybase += 4;
-                ItemData titem2 = null;
-                if (select_ < ary1_.Size()) titem2 = apdat_.itemData_[((JInteger)ary1_.ElementAt(select_)).IntValue()];
-                if (titem2 != null) {
-                    if (titem2.category_ == CategoryData.ID_ITEM) {
-                        TextLayout.Draw(LF("10,,+1"), g, titem2.explain_, ret[WNDRET_BOX_LEFT] + 10, ybase, ret[WNDRET_BOX_RIGHT] - ret[WNDRET_BOX_LEFT] - 20, 32, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
+                ItemData selectedItem = null;
+                if (select_ < ary1_.Size()) selectedItem = apdat_.itemData_[((JInteger)ary1_.ElementAt(select_)).IntValue()];
+                if (selectedItem != null) {
+                    if (selectedItem.category_ == CategoryData.ID_ITEM) {
+                        TextLayout.Draw(LF("10,,+1"), g, selectedItem.explain_, ret[WNDRET_BOX_LEFT] + 10, ybase, ret[WNDRET_BOX_RIGHT] - ret[WNDRET_BOX_LEFT] - 20, 32, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
                     } else {
-                        TextLayout.Draw(LF("10,,+1"), g, titem2.explain_, ret[WNDRET_BOX_LEFT] + 10, ybase, ret[WNDRET_BOX_RIGHT] - ret[WNDRET_BOX_LEFT] - 20, 32, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
+                        TextLayout.Draw(LF("10,,+1"), g, selectedItem.explain_, ret[WNDRET_BOX_LEFT] + 10, ybase, ret[WNDRET_BOX_RIGHT] - ret[WNDRET_BOX_LEFT] - 20, 32, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
                     }
-                    if (!titem2.Check(ItemData.FLAG_UNIQUE)) {
+                    if (!selectedItem.Check(ItemData.FLAG_UNIQUE)) {
                         g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                         g.DrawString(LF("-1,+10"), "所有数", 130, ybase + 16);
-                        int haveNum = apdat_.stock_[titem2.id_];
-                        if (titem2.category_ == CategoryData.ID_BUILD) haveNum = apdat_.haveChipModels_[titem2.purchaseScript_[0][1]];
+                        int haveNum = apdat_.stock_[selectedItem.id_];
+                        if (selectedItem.category_ == CategoryData.ID_BUILD) haveNum = apdat_.haveChipModels_[selectedItem.purchaseScript_[0][1]];
                         g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
                         g.DrawString(LT("", haveNum), ret[WNDRET_BOX_RIGHT] - 10, ybase + 16, Graphics.TEXTALIGN_RIGHT);
                     }
@@ -649,51 +649,51 @@ namespace form {
                 for (int i=scrollValue_; i<scrollValue_+SHOW_INVEST_H; i++) {
                     if (i >= (list1_.Length)) break;
                     int iid = list1_[i];
-                    InvestData titem = apdat_.investData_[iid];
+                    InvestData invest = apdat_.investData_[iid];
                     if (select_ == i) {
                         g.SetColor(Graphics.GetColorOfRGB(200, 200, 255));
                         g.FillRect(xbase - 1, ybase - 1, ret[WNDRET_BOX_RIGHT] - 10 - xbase + 1, 14);
                     }
                     surface.GameView.AddTouch(g, 11, xbase - 1, ybase - 1, ret[WNDRET_BOX_RIGHT] - 10 - xbase + 1, 14, 131072|i, kairo.unity.surface.TouchOption.Create(16));
-                    apdat_.DrawIcon(g, xbase, ybase - 3, titem.icon_);
-                    if (titem.new_) {
+                    apdat_.DrawIcon(g, xbase, ybase - 3, invest.icon_);
+                    if (invest.new_) {
                         apdat_.resCom_.DrawSeb(g, xbase - 6, ybase - 2, AppData.RESCOM_SEB_NEW);
                     }
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    g.DrawString(LF("10,,+1"), titem.name_, xbase + 20, ybase);
-                    if (titem.state_ == InvestData.STATE_DEVELOP) {
-                        g.DrawString(LF("10,,+1"), (titem.developTime_ * 100)/(titem.developTimeMax_) + "%", ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
-                        int gsiz = ret[WNDRET_BOX_RIGHT] - 10 - (xbase + 20);
+                    g.DrawString(LF("10,,+1"), invest.name_, xbase + 20, ybase);
+                    if (invest.state_ == InvestData.STATE_DEVELOP) {
+                        g.DrawString(LF("10,,+1"), (invest.developTime_ * 100)/(invest.developTimeMax_) + "%", ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
+                        int gaugeW = ret[WNDRET_BOX_RIGHT] - 10 - (xbase + 20);
                         g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-                        g.FillRect(xbase + 20, ybase + 13, gsiz, 3);
+                        g.FillRect(xbase + 20, ybase + 13, gaugeW, 3);
                         g.SetColor(Graphics.GetColorOfRGB(16, 48, 16));
-                        g.FillRect(xbase + 20 + 1, ybase + 13 + 1, gsiz - 2, 1);
-                        int gc = titem.developTime_ * (gsiz-2) / titem.developTimeMax_;
-                        if (gc > 0) {
+                        g.FillRect(xbase + 20 + 1, ybase + 13 + 1, gaugeW - 2, 1);
+                        int gaugeFill = invest.developTime_ * (gaugeW-2) / invest.developTimeMax_;
+                        if (gaugeFill > 0) {
                             g.SetColor(Graphics.GetColorOfRGB(100, 255, 100));
-                            g.FillRect(xbase + 20 + 1, ybase + 13 + 1, gc, 1);
+                            g.FillRect(xbase + 20 + 1, ybase + 13 + 1, gaugeFill, 1);
                         }
-                    } else if (titem.state_ == InvestData.STATE_FINDED) {
-                        if (apdat_.save_.lngs[AppData.SAVEL_MONEY] >= titem.cost_) g.SetColor(Graphics.GetColorOfRGB(0, 0, 200));
+                    } else if (invest.state_ == InvestData.STATE_FINDED) {
+                        if (apdat_.save_.lngs[AppData.SAVEL_MONEY] >= invest.cost_) g.SetColor(Graphics.GetColorOfRGB(0, 0, 200));
                         else g.SetColor(Graphics.GetColorOfRGB(200, 0, 0));
-                        g.DrawString(LF("10,,+1"), YEN("円", titem.cost_), ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
-                    } else if (titem.state_ == InvestData.STATE_COMPLETE) {
+                        g.DrawString(LF("10,,+1"), YEN("円", invest.cost_), ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
+                    } else if (invest.state_ == InvestData.STATE_COMPLETE) {
                         g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
                         g.DrawString(LF("10,,+1"), "完了", ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
-                    } else if (titem.state_ == InvestData.STATE_EXECUTE) {
+                    } else if (invest.state_ == InvestData.STATE_EXECUTE) {
                         g.DrawString(LF("10,,+1"), "実行中", ret[WNDRET_BOX_RIGHT] - 10, ybase, Graphics.TEXTALIGN_RIGHT);
                     }
                     if (select_ == i) {
                         apdat_.resCom_.seb[AppData.RESCOM_SEB_FINGER_R].Draw(g, xbase - 10, ybase + 1, apdat_.resCom_.img);
                     }
                     ybase += 18;
-                    if (titem.new_) list2_[titem.id_] ++;
+                    if (invest.new_) list2_[invest.id_] ++;
                 }
                 xbase = ret[WNDRET_BOX_LEFT] + 5;
                 ybase = GetBoxFooterY(ret[WNDRET_BOX_BOTTOM]);
                 if (list1_.Length > 0) {
-                    InvestData titem = apdat_.investData_[list1_[select_]];
-                    if (titem.state_ == InvestData.STATE_COMPLETE) {
+                    InvestData invest = apdat_.investData_[list1_[select_]];
+                    if (invest.state_ == InvestData.STATE_COMPLETE) {
                         g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
                         g.DrawString("その投資計画は完了しました", 120, ybase, Graphics.TEXTALIGN_CENTER);
                     } else {

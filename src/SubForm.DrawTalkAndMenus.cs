@@ -37,7 +37,7 @@ namespace form
 				for (int i = formMan_.GetFormsNum() - 2; i >= 0; i--)
 				{
 					frm = formMan_.GetForm(i);
-					if ((object)frm == (object)this)
+					if (frm == this)
 					{
 						break;
 					}
@@ -53,7 +53,7 @@ namespace form
 			{
 				return;
 			}
-			Font font = g.GetFont((Font)null);
+			Font font = g.GetFont(null);
 			if (type_ == TYPE_DIALOG || type_ == TYPE_SAVE || type_ == TYPE_NO_MYMENU)
 			{
 				apdat_.DrawWindow(g, 210, 110, 0, "メッセージ");
@@ -86,7 +86,7 @@ namespace form
 							g.FillRect(x - width / 2 - 5 - main.AppData.FILL_MARGIN_W, 154 - main.AppData.FILL_MARGIN_H, width + 10 + main.AppData.FILL_MARGIN_W * 2, 14 + main.AppData.FILL_MARGIN_H * 2);
 						}
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54));
-						g.DrawString(selectButtons_[i], x, 155, 2);
+						g.DrawString(selectButtons_[i], x, 155, Graphics.TEXTALIGN_CENTER);
 						// A single button uses the index-free AddTouch(2). With several buttons,
 						// each gets its own rectangle carrying its index i.
 						if (selectButtons_.Length == 1)
@@ -123,39 +123,39 @@ namespace form
 					{
 						x += 5;
 					}
-					int ww = main.AppData.ClampMax(161, view_.GetGameWidth() - x - 4 * 2);
-					int yTemp = menuHeight_ - 1;
+					int barW = main.AppData.ClampMax(161, view_.GetGameWidth() - x - 4 * 2);
+					int rowStep = menuHeight_ - 1;
 					if (menuIdx != -1)
 					{
 						// Picks the developing investment with the least remaining time. On a tie
 						// the earlier index wins. With none developing, no bar is drawn.
 						int idx = -1;
-						int tempLv = int.MaxValue;
+						int minRemaining = int.MaxValue;
 						for (int i = 0; i < apdat_.investData_.Length; i++)
 						{
 							if (apdat_.investData_[i].state_ != data.InvestData.STATE_DEVELOP)
 							{
 								continue;
 							}
-							int lv = apdat_.investData_[i].developTimeMax_ - apdat_.investData_[i].developTime_;
-							if (lv < tempLv)
+							int remaining = apdat_.investData_[i].developTimeMax_ - apdat_.investData_[i].developTime_;
+							if (remaining < minRemaining)
 							{
 								idx = i;
-								tempLv = lv;
+								minRemaining = remaining;
 							}
 						}
 						if (idx != -1)
 						{
 							// The bar sits on the MENU_INVEST row. Rows are menuHeight_ - 1 apart,
 							// starting at y 8.
-							int y = 8 + yTemp * menuIdx;
-							apdat_.DrawSebScale(g, x, y - 4, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MENUPRGBAR], 0, ww, -1);
+							int y = 8 + rowStep * menuIdx;
+							apdat_.DrawSebScale(g, x, y - 4, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MENUPRGBAR], 0, barW, -1);
 							apdat_.DrawIcon(g, x + 2, y - 2, apdat_.investData_[idx].icon_);
-							int xTemp = x + 18;
-							int wTemp = ww - 18;
+							int textX = x + 18;
+							int textW = barW - 18;
 							g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 							// The percentage truncates, e.g. developTime_ 7 of 30 shows 23%.
-							TextLayout.Draw(LF("10"), g, apdat_.investData_[idx].name_ + " " + (apdat_.investData_[idx].developTime_ * 100 / apdat_.investData_[idx].developTimeMax_) + "%", xTemp, y, wTemp, 12, g.GetColor(), 0, 34);
+							TextLayout.Draw(LF("10"), g, apdat_.investData_[idx].name_ + " " + (apdat_.investData_[idx].developTime_ * 100 / apdat_.investData_[idx].developTimeMax_) + "%", textX, y, textW, 12, g.GetColor(), 0, 34);
 						}
 					}
 				}
@@ -164,13 +164,13 @@ namespace form
 				{
 					int sw = view_.GetSideSoftWidth();
 					// Width is at least 240 plus both side soft areas. The usable strip is gw - 2
-					// * sw wide from x sw, and rati maps the 240-wide layout onto it, e.g. a strip
-					// of 320 gives rati 1.333.
+					// * sw wide from x sw, and scale maps the 240-wide layout onto it, e.g. a strip
+					// of 320 gives scale 1.333.
 					int gw = main.AppData.ClampMin(view_.GetGameWidth(), 240 + sw * 2);
 					int gameX = sw;
 					int gameX2 = gameX + gw - sw * 2;
 					int gameW = gameX2 - gameX;
-					float rati = gameW / 240f;
+					float scale = gameW / 240f;
 					int x = gameX;
 					int y = view_.GetGameHeight();
 					// menuH is the height handed to EndTempRender: one 22 px bar, or two when the
@@ -217,20 +217,20 @@ namespace form
 						}
 					}
 					// The icon row sits 17 px above the bottom edge. Each x is a position on the
-					// 240-wide layout scaled by rati.
+					// 240-wide layout multiplied by scale.
 					y -= 17;
-					int tx = x + (int)(65 * rati);
+					int tx = x + (int)(65 * scale);
 					const int SHIFT = 13;
 					apdat_.resCom_.DrawSeb(g, tx - 56, y + 2, main.AppData.RESCOM_SEB_LODGING_ICON);
-					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM1, lodgingCount, tx - 13, y + 4, 0, 4);
+					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM1, lodgingCount, tx - 13, y + 4, 0, Graphics.TEXTALIGN_RIGHT);
 					apdat_.resCom_.DrawSeb(g, tx - 10, y + 6, main.AppData.RESCOM_SEB_NIN);
-					tx = x + (int)(125 * rati);
+					tx = x + (int)(125 * scale);
 					apdat_.resCom_.DrawSeb(g, tx - 52, y + 1, main.AppData.RESCOM_SEB_ICON, 13);
-					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM1, roomCount, tx - 13, y + 4, 0, 4);
+					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM1, roomCount, tx - 13, y + 4, 0, Graphics.TEXTALIGN_RIGHT);
 					apdat_.resCom_.DrawSeb(g, tx - 10, y + 6, main.AppData.RESCOM_SEB_HEYA);
 					// Outside Japanese, the popularity label moves 3 px left.
-					apdat_.resCom_.DrawSeb(g, x + (int)(152 * rati) - (Jp() ? 0 : 3), y + 3, main.AppData.RESCOM_SEB_HOTEL_POPULARITY);
-					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM22, apdat_.GetHotelPopularity(), x + (int)(240 * rati) - 6, y + 2, 0, 4);
+					apdat_.resCom_.DrawSeb(g, x + (int)(152 * scale) - (Jp() ? 0 : 3), y + 3, main.AppData.RESCOM_SEB_HOTEL_POPULARITY);
+					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM22, apdat_.GetHotelPopularity(), x + (int)(240 * scale) - 6, y + 2, 0, Graphics.TEXTALIGN_RIGHT);
 					if (kairo.unity.util.BitUtil.Check(apdat_.save_.ints[main.AppData.SAVEI_FLAG], main.AppData.FLAG_GUIDEBOOK))
 					{
 						// The second bar is drawn at the same y, and the guidebook line then goes
@@ -240,7 +240,7 @@ namespace form
 						int gbId = apdat_.GetManualEntryGuideBook();
 						data.GuideBookData gb = apdat_.guideBookData_[gbId];
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-						g.DrawString(LF("10,,+1"), MyFormBase.LT("<0> 投票中", gb.name_), x + (int)(5 * rati), y);
+						g.DrawString(LF("10,,+1"), MyFormBase.LT("<0> 投票中", gb.name_), x + (int)(5 * scale), y);
 						// The month before is taken modulo 12, so a next month of 0 gives 11. The
 						// grey notice shows in the announcement month and the month before it.
 						// Other months show the animated box and the points.
@@ -252,13 +252,13 @@ namespace form
 								msg = "今月発表";
 							}
 							g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
-							g.DrawString(LF("10,,+1"), msg, x + (int)(216 * rati), y, 4);
+							g.DrawString(LF("10,,+1"), msg, x + (int)(216 * scale), y, Graphics.TEXTALIGN_RIGHT);
 						}
 						else
 						{
 							// The box frame cycles through 0, 1 and 2, changing every 14 ticks.
-							apdat_.resCom_.DrawSeb(g, x + (int)(160 * rati), y - 4, main.AppData.RESCOM_SEB_BOX, loopCounter_ / 14 % 3);
-							apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM11, gb.points_, x + (int)(234 * rati), y + 3, 0, 4);
+							apdat_.resCom_.DrawSeb(g, x + (int)(160 * scale), y - 4, main.AppData.RESCOM_SEB_BOX, loopCounter_ / 14 % 3);
+							apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM11, gb.points_, x + (int)(234 * scale), y + 3, 0, Graphics.TEXTALIGN_RIGHT);
 						}
 					}
 					g = apdat_.EndTempRender(g, menuH);
@@ -299,7 +299,7 @@ namespace form
 					apdat_.resCom_.seb[main.AppData.RESCOM_SEB_PUSH].Draw(g, 201, 151, apdat_.resCom_.img);
 				}
 				g.SetColor(Graphics.GetColorOfRGB(28, 61, 25));
-				g.DrawString(c.name_, 104, 166, 2);
+				g.DrawString(c.name_, 104, 166, Graphics.TEXTALIGN_CENTER);
 				int body = main.AppData.RESBODY_WALK_D;
 				// A character with talk_ -1 is drawn as a walking customer. Others loop through
 				// the talk animation frames.
@@ -339,7 +339,7 @@ namespace form
 				g.SetClip(28, DRAW_Y + 82 + 8, 182, clipH);
 				TextLayout.Draw(g, eventTexts_[page_], 28, DRAW_Y + 82 + 8, 182, 44, kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54), 4, 34);
 				g.SetClip(30, DRAW_Y + 2 + 1, 178, 79);
-				int m = 46;
+				int charaSpacing = 46;
 				if (eventId == EVENT_HAPPY || eventId == EVENT_UNHAPPY)
 				{
 					int[] jump;
@@ -368,7 +368,7 @@ namespace form
 								idx = jump[jump.Length - 1];
 							}
 						}
-						resEvents_[eventId].seb[RESHAPPY_SEB_CHARA].DrawFrame(g, 120 - m + i * m, DRAW_Y + 82 + idx, resEvents_[eventId].img, i);
+						resEvents_[eventId].seb[RESHAPPY_SEB_CHARA].DrawFrame(g, 120 - charaSpacing + i * charaSpacing, DRAW_Y + 82 + idx, resEvents_[eventId].img, i);
 						eventAnim_[i]++;
 					}
 				}
@@ -381,24 +381,24 @@ namespace form
 			}
 			else if (type_ == TYPE_CONFIG)
 			{
-				int BTM = 24;
+				int ROW_H = 24;
 				int addH = 0;
 				// Languages other than ja-JP and en-US drop the currency row. The window shrinks
 				// by one 24 px row, and the loop undoes the y step for CONFIG_CURRENCY.
 				if (kairo.unity.util.Language.GetLanguageCode() != "ja-JP" && kairo.unity.util.Language.GetLanguageCode() != "en-US")
 				{
-					addH = BTM;
+					addH = ROW_H;
 				}
 				int[] boxInfo = DrawWindow(g, 210, 210 - addH, "設定", 4, 4, 39, 80, WNDFLAG_BOX);
 				int x = boxInfo[WNDRET_BOX_LEFT] + 10;
 				int y = boxInfo[WNDRET_BOX_TOP] + 10;
 				int xBar = x + 65;
 				int xBar2 = boxInfo[WNDRET_BOX_RIGHT] - 15;
-				for (int i = 0; i < CONFIG_NAMES.Length; i++, y += BTM)
+				for (int i = 0; i < CONFIG_NAMES.Length; i++, y += ROW_H)
 				{
 					if (kairo.unity.util.Language.GetLanguageCode() != "ja-JP" && kairo.unity.util.Language.GetLanguageCode() != "en-US" && i == CONFIG_CURRENCY)
 					{
-						y -= BTM;
+						y -= ROW_H;
 						continue;
 					}
 					int w = 36;
@@ -422,9 +422,9 @@ namespace form
 							g.FillRect(x - 1, y - 1, 56, 14);
 						}
 					}
-					int xTemp = x + 30;
+					int valueX = x + 30;
 					// Row-wide touch reaching 120 px to the left, used to select the row.
-					surface.GameView.AddTouch(g, 6, -120, y - 6, 120 + xTemp, BTM, 131072 | i);
+					surface.GameView.AddTouch(g, 6, -120, y - 6, 120 + valueX, ROW_H, 131072 | i);
 					g.SetColor(30, 30, 30);
 					g.DrawString(CONFIG_NAMES[i], x, y);
 					int v = GetTouchValue(CONFIG_VALUES[i]);
@@ -436,12 +436,12 @@ namespace form
 					if (i == CONFIG_BGM || i == CONFIG_SE)
 					{
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(v, xBar - 12, y, 4);
+						g.DrawString(v, xBar - 12, y, Graphics.TEXTALIGN_RIGHT);
 						// Volume rows step down on the left area and up on the right area. The
 						// middle strip is a drag area.
-						surface.GameView.AddTouch(g, 21, xTemp, y - 6, xBar + 20 - xTemp, BTM, 131072 | i, TouchOption.Create().ExtendValues(65536 | surface.GameView.KEYID_LEFT));
-						surface.GameView.AddTouch(g, 20, xBar2 - 20, y - 6, 240, BTM, 131072 | i, TouchOption.Create().ExtendValues(65536 | surface.GameView.KEYID_RIGHT));
-						surface.GameView.AddTouch(g, 19, xBar + 25, y - 6, xBar2 - xBar - 50, BTM, CONFIG_VALUES[i], TouchOption.Drag(g.GetOriginX() + xBar + 25, g.GetOriginY(), xBar2 - xBar - 50, 0, 6, 0).Flag(4).ExtendValues(131072 | i));
+						surface.GameView.AddTouch(g, 21, valueX, y - 6, xBar + 20 - valueX, ROW_H, 131072 | i, TouchOption.Create().ExtendValues(surface.GameView.KEYID_LEFT));
+						surface.GameView.AddTouch(g, 20, xBar2 - 20, y - 6, 240, ROW_H, 131072 | i, TouchOption.Create().ExtendValues(surface.GameView.KEYID_RIGHT));
+						surface.GameView.AddTouch(g, 19, xBar + 25, y - 6, xBar2 - xBar - 50, ROW_H, CONFIG_VALUES[i], TouchOption.Drag(g.GetOriginX() + xBar + 25, g.GetOriginY(), xBar2 - xBar - 50, 0, 6, 0).Flag(4).ExtendValues(131072 | i));
 					}
 					else
 					{
@@ -449,39 +449,39 @@ namespace form
 						{
 							// Choices split xBar to xBar2 evenly into at least two slots, so a
 							// lone choice takes half.
-							int[] aArr = apdat_.GetEvenlyDivisionArea(xBar, xBar2, 2, j, main.AppData.ClampMin(CONFIG_VALUE_NAMES[i].Length, 2));
-							bool invBoxFlag = false;
+							int[] slot = apdat_.GetEvenlyDivisionArea(xBar, xBar2, 2, j, main.AppData.ClampMin(CONFIG_VALUE_NAMES[i].Length, 2));
+							bool lit = false;
 							// For orientation, the first choice is lit when the value is -1, the
 							// second otherwise. Touching the second stores app_.GetOrientation().
 							if (i == CONFIG_ORIENTATION)
 							{
 								if (j == 0 && v == -1)
 								{
-									invBoxFlag = true;
+									lit = true;
 								}
 								if (j == 1 && v != -1)
 								{
-									invBoxFlag = true;
+									lit = true;
 								}
 							}
 							else
 							{
 								if (v == j)
 								{
-									invBoxFlag = true;
+									lit = true;
 								}
 							}
-							if (invBoxFlag)
+							if (lit)
 							{
 								// The highlight is 54 px wide (30 with three choices), centred on
 								// the slot.
-								int a = 48;
+								int highlightW = 48;
 								if (CONFIG_VALUE_NAMES[i].Length == 3)
 								{
-									a = 24;
+									highlightW = 24;
 								}
 								g.SetColor(159, 189, 255);
-								g.FillRect(aArr[0] + (aArr[1] - aArr[0]) / 2 - (a + 4) / 2 - 1, y - 1, a + 4 + 2, 14);
+								g.FillRect(slot[0] + (slot[1] - slot[0]) / 2 - (highlightW + 4) / 2 - 1, y - 1, highlightW + 4 + 2, 14);
 							}
 							g.SetColor(30, 30, 30);
 							// The first speed choice is greyed and gets no touch until
@@ -495,45 +495,45 @@ namespace form
 							{
 								g.SetColor(128, 128, 128);
 							}
-							g.DrawString(CONFIG_VALUE_NAMES[i][j], aArr[0] + (aArr[1] - aArr[0]) / 2, y, 2);
+							g.DrawString(CONFIG_VALUE_NAMES[i][j], slot[0] + (slot[1] - slot[0]) / 2, y, Graphics.TEXTALIGN_CENTER);
 							if (i == CONFIG_SPEED && j == 0 && apdat_.sysSave_.ints[main.AppData.SYSSAVEI_OPEN_HIGHSPEED] == 0)
 							{
 								continue;
 							}
-							int vv;
+							int touchValue;
 							if (i == CONFIG_ORIENTATION)
 							{
 								if (j == 0)
 								{
-									vv = -1;
+									touchValue = -1;
 								}
 								else
 								{
-									vv = app_.GetOrientation();
+									touchValue = app_.GetOrientation();
 								}
 							}
 							else
 							{
-								vv = j;
+								touchValue = j;
 								if (CONFIG_VALUE_REVERSE[i])
 								{
-									vv = (vv + 1) % 2;
+									touchValue = (touchValue + 1) % 2;
 								}
 							}
-							// Edge slots' touch areas reach outward: the first from xTemp, the
+							// Edge slots' touch areas reach outward: the first from valueX, the
 							// last 240 px to the right. Middle slots cover their own width plus 2
 							// px on each side.
 							if (j == 0)
 							{
-								surface.GameView.AddTouch(g, 6, xTemp, y - 6, aArr[1] + 2 - xTemp + 0, BTM, Tv(CONFIG_VALUES[i], vv), TouchOption.Create().ExtendValues(131072 | i));
+								surface.GameView.AddTouch(g, 6, valueX, y - 6, slot[1] + 2 - valueX + 0, ROW_H, Tv(CONFIG_VALUES[i], touchValue), TouchOption.Create().ExtendValues(131072 | i));
 							}
 							else if (j == CONFIG_VALUE_NAMES[i].Length - 1)
 							{
-								surface.GameView.AddTouch(g, 6, aArr[0] - 2, y - 6, 240, BTM, Tv(CONFIG_VALUES[i], vv), TouchOption.Create().ExtendValues(131072 | i));
+								surface.GameView.AddTouch(g, 6, slot[0] - 2, y - 6, 240, ROW_H, Tv(CONFIG_VALUES[i], touchValue), TouchOption.Create().ExtendValues(131072 | i));
 							}
 							else
 							{
-								surface.GameView.AddTouch(g, 6, aArr[0] - 2, y - 6, aArr[1] - aArr[0] + 4, BTM, Tv(CONFIG_VALUES[i], vv), TouchOption.Create().ExtendValues(131072 | i));
+								surface.GameView.AddTouch(g, 6, slot[0] - 2, y - 6, slot[1] - slot[0] + 4, ROW_H, Tv(CONFIG_VALUES[i], touchValue), TouchOption.Create().ExtendValues(131072 | i));
 							}
 						}
 						// The arrows move 0 to 3 px outward, one step every 5 ticks.
@@ -599,15 +599,15 @@ namespace form
 				if (page_ == apdat_.manualTexts_.Length - 1)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-					g.DrawString("このゲームについて", 120, 70, 2);
+					g.DrawString("このゲームについて", 120, 70, Graphics.TEXTALIGN_CENTER);
 					apdat_.DrawChipModel(g, apdat_.chipModels_[main.AppData.CHIP_BATHTUB], 120 - game.Map.STEP_X, 120, false);
 					apdat_.DrawHuman(g, 120, 130, main.AppData.RESBODY_BATH, 0, game.Human.TYPE_CUSTOMER, apdat_.characters_[57], game.Human.FLAG_NUDE);
 					apdat_.resGame_.DrawSeb(g, 120, 121, main.AppData.RESGAME_SEB_TOWEL);
 					apdat_.DrawFukidashi(g, 120, 110, main.AppData.FUKIDASHI_IIYUDA, 0, 0);
 					apdat_.resCom_.DrawSeb(g, 70, 140, main.AppData.RESCOM_SEB_CHARA, 1 + loopCounter_ / 2 % 2);
 					apdat_.resCom_.DrawSeb(g, 170, 140, main.AppData.RESCOM_SEB_CHARA, 6 + loopCounter_ / 12 % 2);
-					g.DrawString("ゆけむり温泉郷" + (kairo.common.cfg.Config.TRIAL_VERSION ? " Lite版" : string.Empty), 120, 162, 2);
-					g.DrawString("(C)サンプル工房", 120, 178, 2);
+					g.DrawString("ゆけむり温泉郷" + (kairo.common.cfg.Config.TRIAL_VERSION ? " Lite版" : string.Empty), 120, 162, Graphics.TEXTALIGN_CENTER);
+					g.DrawString("(C)サンプル工房", 120, 178, Graphics.TEXTALIGN_CENTER);
 				}
 				else
 				{
@@ -626,7 +626,7 @@ namespace form
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				// Month and week are stored from zero and shown plus one.
 				string s = LT("<0>月 <1>週", (apdat_.save_.ints[main.AppData.SAVEI_MONTH] + 1) + "\t" + (apdat_.save_.ints[main.AppData.SAVEI_WEEK] + 1));
-				g.DrawString(LF("10,+3,+5"), s, 165, 57, 4);
+				g.DrawString(LF("10,+3,+5"), s, 165, 57, Graphics.TEXTALIGN_RIGHT);
 				apdat_.DrawBox(g, 37, 73, 203, 202);
 				apdat_.resCom_.seb[main.AppData.RESCOM_SEB_NEWS].DrawFrame(g, 40, 72, apdat_.resCom_.img, 0);
 				apdat_.resCom_.seb[main.AppData.RESCOM_SEB_NEWS].DrawFrame(g, 200, 72, apdat_.resCom_.img, 1);
@@ -644,8 +644,8 @@ namespace form
 				apdat_.DrawBox(g, 13, y + 73, 13 + 210, y + 73 + 110);
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				// The page letter counts from A, so page 1 shows B.
-				g.DrawString(MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(0x0041 + page_), 120, y + 58, 2);
-				int idx2 = 0;
+				g.DrawString(MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(0x0041 + page_), 120, y + 58, Graphics.TEXTALIGN_CENTER);
+				int row = 0;
 				// Page p covers items from POINT_PAGE[p - 1] to POINT_PAGE[p] - 1, revealed up to
 				// select_. The last item is the total line at the bottom. Items with POINT_LINES 2
 				// take two rows.
@@ -654,33 +654,33 @@ namespace form
 					if (i == POINT_PAGE[page_] - 1)
 					{
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(edItems_[i], 120, y + 186, 2);
+						g.DrawString(edItems_[i], 120, y + 186, Graphics.TEXTALIGN_CENTER);
 						break;
 					}
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(60, 100, 200));
-					g.DrawString(edItems_[i], 26, y + 76 + 6 + 16 * idx2);
+					g.DrawString(edItems_[i], 26, y + 76 + 6 + 16 * row);
 					if (POINT_LINES[i] == 2)
 					{
-						idx2++;
+						row++;
 					}
 					if (i == POINT_SPRING)
 					{
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
-						g.DrawString(apdat_.save_.strs[main.AppData.SAVES_BEST_EFFICACY], 38, y + 76 + 6 + 16 * idx2);
+						g.DrawString(apdat_.save_.strs[main.AppData.SAVES_BEST_EFFICACY], 38, y + 76 + 6 + 16 * row);
 					}
 					if (i == POINT_MOOD)
 					{
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
-						g.DrawString(apdat_.save_.strs[main.AppData.SAVES_BEST_MOOD], 38, y + 76 + 6 + 16 * idx2);
+						g.DrawString(apdat_.save_.strs[main.AppData.SAVES_BEST_MOOD], 38, y + 76 + 6 + 16 * row);
 					}
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 60));
-					g.DrawString(MyFormBase.LT("= + <0>P", main.AppData.CommaSeparate(edEffectPoints_[i])), 214, y + 76 + 6 + 16 * idx2, 4);
-					idx2++;
+					g.DrawString(MyFormBase.LT("= + <0>P", main.AppData.CommaSeparate(edEffectPoints_[i])), 214, y + 76 + 6 + 16 * row, Graphics.TEXTALIGN_RIGHT);
+					row++;
 				}
 				// The next command appears once select_ reaches the page end.
 				if (select_ == POINT_PAGE[page_])
 				{
-					DrawCommand(g, "次へ", 223, y + 186, 4, true, 1, false);
+					DrawCommand(g, "次へ", 223, y + 186, Graphics.TEXTALIGN_RIGHT, true, 1, false);
 				}
 				surface.GameView.AddTouch(2);
 			}
@@ -689,10 +689,10 @@ namespace form
 				apdat_.DrawWindow(g, 200, 170, 0, "エンディング");
 				apdat_.DrawBox(g, 26, 54, 212, 199);
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(37, 35, 54));
-				g.DrawString(MyFormBase.LT("<0>の経営", apdat_.save_.strs[main.AppData.SAVES_NAME]), 120, 80, 2);
-				g.DrawString("おつかれさまでした", 120, 100, 2);
-				g.DrawString("温泉郷は今日も湯けむりに", 120, 130, 2);
-				g.DrawString("つつまれています", 120, 150, 2);
+				g.DrawString(MyFormBase.LT("<0>の経営", apdat_.save_.strs[main.AppData.SAVES_NAME]), 120, 80, Graphics.TEXTALIGN_CENTER);
+				g.DrawString("おつかれさまでした", 120, 100, Graphics.TEXTALIGN_CENTER);
+				g.DrawString("温泉郷は今日も湯けむりに", 120, 130, Graphics.TEXTALIGN_CENTER);
+				g.DrawString("つつまれています", 120, 150, Graphics.TEXTALIGN_CENTER);
 				apdat_.resCom_.seb[main.AppData.RESCOM_SEB_PUSH].Draw(g, 203, 201, apdat_.resCom_.img);
 				surface.GameView.AddTouch(2);
 			}
@@ -718,13 +718,13 @@ namespace form
 				g.DrawRect(ox + 64 + 1, oy + 24 + 1, (maxW - 1 - 1) * frame_ / FRAMES, (maxH - 1 - 1) * frame_ / FRAMES);
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
 				g.DrawRect(ox + 64 + 1, oy + 24 + 1, (maxW - 1 - 2) * frame_ / FRAMES, (maxH - 1 - 2) * frame_ / FRAMES);
-				int xTemp = 53;
+				int tabW = 53;
 				string[] cnames = new string[] { "環境", "施設", "お店" };
 				int[] categories = new int[] { data.ChipModel.CATEGORY_ENVIRONMENT, data.ChipModel.CATEGORY_WORKSHOP, data.ChipModel.CATEGORY_SIGHTSEEING };
-				for (int i = 0; i < 3; i++)
+				for (int i = 0; i < BCATEGORY_END; i++)
 				{
 					int z = 1000 * frame_ / FRAMES;
-					int xx = ox + 66 + xTemp * i;
+					int xx = ox + 66 + tabW * i;
 					apdat_.DrawSeb(g, xx, oy + 20 + 6, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_GRBAR], apdat_.resCom_.img, 0, z, z);
 					if (i == buildCategory_)
 					{
@@ -735,7 +735,7 @@ namespace form
 					{
 						g.SetColor(Graphics.GetColorOfRGB(102, 102, 102));
 					}
-					g.DrawString(cnames[i], xx + xTemp / 2 + 1, oy + 31 - 1, 2);
+					g.DrawString(cnames[i], xx + tabW / 2 + 1, oy + 31 - 1, Graphics.TEXTALIGN_CENTER);
 					bool newFlag = false;
 					for (int j = 0; j < apdat_.chipModels_.Length; j++)
 					{
@@ -751,7 +751,7 @@ namespace form
 					}
 					if (newFlag)
 					{
-						apdat_.resCom_.DrawSeb(g, (float)(xx + 3), (float)(oy + 29 - 5), main.AppData.RESCOM_SEB_NEW);
+						apdat_.resCom_.DrawSeb(g, xx + 3, oy + 29 - 5, main.AppData.RESCOM_SEB_NEW);
 					}
 				}
 				int W = 78;
@@ -763,7 +763,7 @@ namespace form
 					int x = i % 2;
 					int y = i / 2;
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(168, 95, 80));
-					g.FillRect(ox + 66 + W * x, oy + 46 + H * y, (W + 1) * frame_ / 3, (H + 2) * frame_ / FRAMES);
+					g.FillRect(ox + 66 + W * x, oy + 46 + H * y, (W + 1) * frame_ / FRAMES, (H + 2) * frame_ / FRAMES);
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(108, 57, 46));
 					g.DrawRect(ox + 66 + 1 + W * x, oy + 46 + 1 + H * y, (W - 2) * frame_ / FRAMES, (H - 1) * frame_ / FRAMES);
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(35, 26, 13));
@@ -774,7 +774,7 @@ namespace form
 					{
 						apdat_.resCom_.DrawSeb(g, ox + 66 + 3 + W * x - 1, oy + 46 + 3 + H * y - 1, main.AppData.RESCOM_SEB_BUILD_SELECT);
 					}
-					surface.GameView.AddTouch(g, 11, ox + 66 + W * x, oy + 46 + H * y, (W + 1) * frame_ / 3, (H + 2) * frame_ / FRAMES, 131072 | scrollValue_ * 2 + i, TouchOption.Create(16).Margin(x == 0 ? 10 : 0, 0, 0, 0));
+					surface.GameView.AddTouch(g, 11, ox + 66 + W * x, oy + 46 + H * y, (W + 1) * frame_ / FRAMES, (H + 2) * frame_ / FRAMES, 131072 | scrollValue_ * 2 + i, TouchOption.Create(16).Margin(x == 0 ? 10 : 0, 0, 0, 0));
 					g.SetColor(Graphics.GetColorOfRGB(41, 43, 83));
 					int idx = scrollValue_ * 2 + i;
 					if (idx < buildList_[buildCategory_].Length)
@@ -811,15 +811,15 @@ namespace form
 							{
 								xx = ox + 66 + 3 + W * x + (W - 5);
 								yy = oy + 46 + 3 + H * (i / 2);
-								apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM20, ":", datum[0], string.Empty, xx - 2, yy + 3, 2, 4);
+								apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM20, ":", datum[0], string.Empty, xx - 2, yy + 3, 2, Graphics.TEXTALIGN_RIGHT);
 							}
 						}
 						g.ClearClip();
 					}
 				}
-				for (int i = 0; i < 3; i++)
+				for (int i = 0; i < BCATEGORY_END; i++)
 				{
-					int xx = ox + 66 + xTemp * i;
+					int xx = ox + 66 + tabW * i;
 					surface.GameView.AddTouch(g, 3, xx, oy + 20 + 6, 54, 20, 327680 | i, TouchOption.Create().Margin(0, 0, 30, 0));
 				}
 				// The scroll range is (n + 1) / 2 rows with 3 visible, e.g. 7 items give 4 rows.
@@ -869,7 +869,7 @@ namespace form
 						{
 							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(200, 0, 0));
 						}
-						g.DrawString(MyFormBase.YEN("円", p), gw - view_.GetSideSoftWidth() - 8, py - configData_[type_][2], 4);
+						g.DrawString(MyFormBase.YEN("円", p), gw - view_.GetSideSoftWidth() - 8, py - configData_[type_][2], Graphics.TEXTALIGN_RIGHT);
 					}
 				}
 				g = apdat_.EndTempRender(g, 30);

@@ -22,44 +22,44 @@ namespace form
 
 
 
-            int s1 = configData_[type_][0];
-            int s2 = configData_[type_][1];
+            int softLeft = configData_[type_][0];
+            int softRight = configData_[type_][1];
             // In the trial build, every menu screen shows SOFT_SITE on the left soft key instead
             // of its configured label.
             if (Config.TRIAL_VERSION && IsMenu())
             {
-                s1 = AppData.SOFT_SITE;
+                softLeft = AppData.SOFT_SITE;
             }
 
-            SetSoftLabel(AppData.softLabels_[s1], AppData.softLabels_[s2], null, null);
+            SetSoftLabel(AppData.softLabels_[softLeft], AppData.softLabels_[softRight], null, null);
             if (type_ == TYPE_MAIN_MENU)
             {
                 menus_ = null;
-                AddMenu(MENU_BUILD, 1);
-                AddMenu(MENU_CUSTOMER, 1);
+                AddMenu(MENU_BUILD, MENUSTATE_ENABLE);
+                AddMenu(MENU_CUSTOMER, MENUSTATE_ENABLE);
                 // Purchase and invest entries appear only once their save flags are set.
                 if (BitUtil.Check(apdat_.save_.ints[AppData.SAVEI_FLAG], AppData.FLAG_MERCHANT))
-                    AddMenu(MENU_PURCHASE, 1);
+                    AddMenu(MENU_PURCHASE, MENUSTATE_ENABLE);
                 if (BitUtil.Check(apdat_.save_.ints[AppData.SAVEI_FLAG], AppData.FLAG_INVEST))
-                    AddMenu(MENU_INVEST, 1);
-                AddMenu(MENU_INFO, 1);
-                AddMenu(MENU_SYSTEM, 1);
+                    AddMenu(MENU_INVEST, MENUSTATE_ENABLE);
+                AddMenu(MENU_INFO, MENUSTATE_ENABLE);
+                AddMenu(MENU_SYSTEM, MENUSTATE_ENABLE);
             }
             else if (type_ == TYPE_SYSTEM_MENU)
             {
-                AddMenu(MENU_SAVE, 1);
-                AddMenu(MENU_CONFIG, 1);
-                AddMenu(MENU_TUTORIAL, 1);
-                AddMenu(MENU_RANKING, 1);
-                AddMenu(MENU_TITLE, 1);
+                AddMenu(MENU_SAVE, MENUSTATE_ENABLE);
+                AddMenu(MENU_CONFIG, MENUSTATE_ENABLE);
+                AddMenu(MENU_TUTORIAL, MENUSTATE_ENABLE);
+                AddMenu(MENU_RANKING, MENUSTATE_ENABLE);
+                AddMenu(MENU_TITLE, MENUSTATE_ENABLE);
             }
             else if (type_ == TYPE_INFO_MENU)
             {
-                AddMenu(MENU_FACILITY_LIST, 1);
-                AddMenu(MENU_HOTEL_INFO, 1);
-                AddMenu(MENU_DICTIONARY, 1);
+                AddMenu(MENU_FACILITY_LIST, MENUSTATE_ENABLE);
+                AddMenu(MENU_HOTEL_INFO, MENUSTATE_ENABLE);
+                AddMenu(MENU_DICTIONARY, MENUSTATE_ENABLE);
                 if (BitUtil.Check(apdat_.save_.ints[AppData.SAVEI_FLAG], AppData.FLAG_GUIDEBOOK))
-                    AddMenu(MENU_GUIDEBOOK, 1);
+                    AddMenu(MENU_GUIDEBOOK, MENUSTATE_ENABLE);
             }
             else if (type_ == TYPE_MANUAL)
             {
@@ -160,9 +160,9 @@ namespace form
             }
             else if (type_ == TYPE_SAVE_MENU)
             {
-                AddMenu(MENU_CONTINUE, 1);
-                AddMenu(MENU_NEWGAME, 1);
-                AddMenu(MENU_DELETE, 1);
+                AddMenu(MENU_CONTINUE, MENUSTATE_ENABLE);
+                AddMenu(MENU_NEWGAME, MENUSTATE_ENABLE);
+                AddMenu(MENU_DELETE, MENUSTATE_ENABLE);
             }
             if (type_ == TYPE_BUILD)
             {
@@ -463,18 +463,18 @@ namespace form
             else if (type_ == TYPE_USE_FACILITY)
             {
                 Building b = mapchip_.GetBuilding(true);
-                int ni = item_.SearchFacility(chipModel_.id_);
+                int effectIndex = item_.SearchFacility(chipModel_.id_);
 
-                Vector aryau = new Vector();
-                Vector aryae = new Vector();
+                Vector affinityGains = new Vector();
+                Vector efficacyGains = new Vector();
                 int mood = 0;
 
                 list1_ = new int[2];
-                if (ni != -1)
+                if (effectIndex != -1)
                 {
-                    for (int i = 0; i < item_.useEffect_[ni].Length; i++)
+                    for (int i = 0; i < item_.useEffect_[effectIndex].Length; i++)
                     {
-                        int[] effs = item_.useEffect_[ni][i];
+                        int[] effs = item_.useEffect_[effectIndex][i];
                         int v = effs[1];
                         // Effects with a non-negative target code are granted only on the first
                         // use of this item on this model. After that, only the earnings (-1) and
@@ -516,7 +516,7 @@ namespace form
                                 int s = chipModel_.customerZoneAffinity_[n] + v;
                                 // An affinity gain that stays inside the current AFFINITY_UNIT
                                 // band is applied silently here. One that crosses into the next
-                                // band is not applied; it is queued in aryau to be shown instead.
+                                // band is not applied; it is queued in affinityGains to be shown instead.
                                 // For example, if the unit were 100, 180 + 15 stays in band 1 and
                                 // is applied, while 180 + 30 reaches band 2 and is listed.
                                 if ((chipModel_.customerZoneAffinity_[n] / ChipModel.AFFINITY_UNIT)
@@ -524,7 +524,7 @@ namespace form
                                     chipModel_.customerZoneAffinity_[n] = s;
 
                                 else
-                                    aryau.AddElement(new int[] { n % 1000, v });
+                                    affinityGains.AddElement(new int[] { n % 1000, v });
                             }
                             else if (n < 2000)
                             {
@@ -535,7 +535,7 @@ namespace form
                                 // gain.
                                 if (v == 0 && apdat_.efficacyData_[n % 1000].state_ != EfficacyData.STATE_UNFINDED)
                                     continue;
-                                aryae.AddElement(new int[] { n % 1000, v });
+                                efficacyGains.AddElement(new int[] { n % 1000, v });
                             }
                             else if (n < 3000)
                             {
@@ -554,14 +554,14 @@ namespace form
                     int add = list1_[0]; // 追加分
                     if (n + add > m)
                     {
-                        int no = AppData.ClampMin(m - n, 0);
+                        int granted = AppData.ClampMin(m - n, 0);
                         // When the gain would push earnings past earningsMax_, the part up to the
                         // cap counts in full and only a fifth of the excess counts. For example, n
                         // = 90, m = 100, add = 30 gives 10 + 20 / 5 = 14. If n is already over the
                         // cap, only add / 5 remains.
-                        no += (add - no) / 5;
-                        list1_[0] = no;
-                        add -= no;
+                        granted += (add - granted) / 5;
+                        list1_[0] = granted;
+                        add -= granted;
                     }
                 }
 
@@ -588,21 +588,21 @@ namespace form
 
                 // 効能
                 ary1_ = new Vector();
-                if (aryae.Size() > 0)
+                if (efficacyGains.Size() > 0)
                 {
-                    int[][] r = new int[aryae.Size()][];
+                    int[][] r = new int[efficacyGains.Size()][];
                     for (int i = 0; i < r.Length; i++)
-                        r[i] = (int[])aryae.ElementAt(i);
+                        r[i] = (int[])efficacyGains.ElementAt(i);
                     ary1_.AddElement(new JInteger(BUILDINFOPAGE_EFFICACY));
                     ary1_.AddElement(r);
                 }
 
                 // 好感度
-                if (aryau.Size() > 0)
+                if (affinityGains.Size() > 0)
                 {
-                    int[][] r = new int[aryau.Size()][];
+                    int[][] r = new int[affinityGains.Size()][];
                     for (int i = 0; i < r.Length; i++)
-                        r[i] = (int[])aryau.ElementAt(i);
+                        r[i] = (int[])affinityGains.ElementAt(i);
                     ary1_.AddElement(new JInteger(BUILDINFOPAGE_AFFINITY));
                     ary1_.AddElement(r);
                 }
@@ -746,9 +746,9 @@ namespace form
                 {
                     for (int j = list1_.Length - 1; j > i; j--)
                     {
-                        int nn1 = apdat_.chipModels_[list1_[j-1]].sort_;
-                        int nn2 = apdat_.chipModels_[list1_[j]].sort_;
-                        if (nn1 > nn2)
+                        int sortPrev = apdat_.chipModels_[list1_[j-1]].sort_;
+                        int sortNext = apdat_.chipModels_[list1_[j]].sort_;
+                        if (sortPrev > sortNext)
                         {
                             int no = list1_[j];
                             list1_[j] = list1_[j - 1];
@@ -812,7 +812,7 @@ namespace form
             }
             else if (type_ == TYPE_LODGING_GROUP_LIST)
             {
-                int[] ns = new int[apdat_.characters_.Length];
+                int[] guestCounts = new int[apdat_.characters_.Length];
                 for (int i = 0; i < apdat_.humans_.Size(); i++)
                 {
                     Human h = (Human)apdat_.humans_.ElementAt(i);
@@ -820,12 +820,12 @@ namespace form
                     // character.
                     if (h.type_ == Human.TYPE_CUSTOMER && h.groupParent_ == null &&
                         h.lodgingDaysMax_ > 0 && h.home_ != null)
-                        ns[h.characterIndex_]++;
+                        guestCounts[h.characterIndex_]++;
                 }
                 vct = new Vector();
-                for (int i = 0; i < ns.Length; i++)
+                for (int i = 0; i < guestCounts.Length; i++)
                 {
-                    if (ns[i] > 0)
+                    if (guestCounts[i] > 0)
                         vct.AddElement(new JInteger(i));
                 }
                 list1_ = apdat_.IntegerVectorToIntAry(vct);
@@ -860,7 +860,7 @@ namespace form
                 // list2_ runs parallel to list1_ and holds the guest count for each character.
                 list2_ = new int[list1_.Length];
                 for (int i = 0; i < list1_.Length; i++)
-                    list2_[i] = ns[list1_[i]];
+                    list2_[i] = guestCounts[list1_[i]];
 
             }
             else if (type_ == TYPE_LODGING_LIST)
@@ -888,26 +888,26 @@ namespace form
                         continue;
                     vct.AddElement(new JInteger(i));
                 }
-                int[] bs = apdat_.IntegerVectorToIntAry(vct);
-                for (int i = 0; i < bs.Length - 1; i++)
+                int[] buildingIdx = apdat_.IntegerVectorToIntAry(vct);
+                for (int i = 0; i < buildingIdx.Length - 1; i++)
                 {
-                    for (int j = bs.Length - 1; j > i; j--)
+                    for (int j = buildingIdx.Length - 1; j > i; j--)
                     {
-                        Building c1 = (Building)apdat_.map_.buildings_.ElementAt(bs[j - 1]);
-                        Building c2 = (Building)apdat_.map_.buildings_.ElementAt(bs[j]);
+                        Building c1 = (Building)apdat_.map_.buildings_.ElementAt(buildingIdx[j - 1]);
+                        Building c2 = (Building)apdat_.map_.buildings_.ElementAt(buildingIdx[j]);
                         if (c1.mood_ < c2.mood_)
                         {
-                            int no = bs[j];
-                            bs[j] = bs[j - 1];
-                            bs[j - 1] = no;
+                            int no = buildingIdx[j];
+                            buildingIdx[j] = buildingIdx[j - 1];
+                            buildingIdx[j - 1] = no;
                         }
                     }
                 }
                 // Keeps at most the ten highest-mood buildings. Entries are indices into
                 // map_.buildings_, not model ids.
-                list1_ = new int[AppData.ClampMax(bs.Length, 10)];
+                list1_ = new int[AppData.ClampMax(buildingIdx.Length, 10)];
                 for (int i = 0; i < list1_.Length; i++)
-                    list1_[i] = bs[i];
+                    list1_[i] = buildingIdx[i];
 
             }
             else if (type_ == TYPE_DICTIONARY)
@@ -931,11 +931,11 @@ namespace form
             }
             else if (type_ == TYPE_SORT_MENU)
             {
-                AddMenu(MENU_SORT_POPULARITY, 1);
-                AddMenu(MENU_SORT_MOOD, 1);
-                AddMenu(MENU_SORT_CHARGE, 1);
-                AddMenu(MENU_SORT_VISITOR, 1);
-                AddMenu(MENU_SORT_PROFIT, 1);
+                AddMenu(MENU_SORT_POPULARITY, MENUSTATE_ENABLE);
+                AddMenu(MENU_SORT_MOOD, MENUSTATE_ENABLE);
+                AddMenu(MENU_SORT_CHARGE, MENUSTATE_ENABLE);
+                AddMenu(MENU_SORT_VISITOR, MENUSTATE_ENABLE);
+                AddMenu(MENU_SORT_PROFIT, MENUSTATE_ENABLE);
                 x_ = 0;
                 // Places the menu above the bottom edge: 25 px per item plus 3, then 14 more. For
                 // example, 5 items give y = height - 142.

@@ -19,11 +19,11 @@ namespace form
             // Finish finds null and skips this, as it skips the delayed event cleared below.
             if (resEvents_ != null)
             {
-                for (int a = resEvents_.Length - 1; a >= 0; a--)
+                for (int i = resEvents_.Length - 1; i >= 0; i--)
                 {
-                    if (resEvents_[a] != null)
-                        resEvents_[a].Dispose();
-                    resEvents_[a] = null;
+                    if (resEvents_[i] != null)
+                        resEvents_[i].Dispose();
+                    resEvents_[i] = null;
                 }
                 resEvents_ = null;
             }

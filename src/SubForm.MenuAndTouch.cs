@@ -27,7 +27,7 @@ namespace form
 	public partial class SubForm : MyFormBase
 	{
 		/// <summary>
-		/// The 131072 key moves the cursor back one and 524288 forward one, both wrapping. Adding
+		/// The CTRLKEY_UP key moves the cursor back one and CTRLKEY_DOWN forward one, both wrapping. Adding
 		/// num before the modulo keeps the result non-negative, because C# % keeps the sign of the
 		/// left operand: num 5, select 0 gives (0 - 1 + 5) % 5 = 4.
 		/// </summary>
@@ -37,11 +37,11 @@ namespace form
 			{
 				return;
 			}
-			if (canvas_.CheckKeyRepeat(131072))
+			if (canvas_.CheckKeyRepeat(main.AppData.CTRLKEY_UP))
 			{
 				select_ = (select_ - 1 + num) % num;
 			}
-			else if (canvas_.CheckKeyRepeat(524288))
+			else if (canvas_.CheckKeyRepeat(main.AppData.CTRLKEY_DOWN))
 			{
 				select_ = (select_ + 1) % num;
 			}
@@ -102,27 +102,27 @@ namespace form
 			{
 				menus_ = new int[0][];
 			}
-			int[][] array = new int[menus_.Length + 1][];
+			int[][] grown = new int[menus_.Length + 1][];
 			if (menus_.Length > 0)
 			{
-				JSystem.Arraycopy(menus_, 0, array, 0, menus_.Length);
+				JSystem.Arraycopy(menus_, 0, grown, 0, menus_.Length);
 			}
-			array[array.Length - 1] = new int[]
+			grown[grown.Length - 1] = new int[]
 			{
 				menuId,
 				state
 			};
-			menus_ = array;
+			menus_ = grown;
 		}
 
 		private void DrawMenu(Graphics g, int type)
 		{
 			// Number of frames in the opening animation. The box width and height grow by frame_/3
 			// until FrameMenu caps frame_ at 3.
-			int num = 3;
-			int num2 = 25;
-			int num3 = num2 * menus_.Length + 3;
-			int[] array = new int[]
+			int FRAMES = 3;
+			int ROW_H = 25;
+			int boxH = ROW_H * menus_.Length + 3;
+			int[] WIDTHS = new int[]
 			{
 				82,
 				75,
@@ -130,98 +130,98 @@ namespace form
 			};
 			// type indexes this width table, so it must be 0..2. It also picks the sprite pair
 			// type*2 (type*2+1 when selected).
-			int num4 = array[type];
-			int num5 = 0;
-			int num6 = 0;
+			int boxW = WIDTHS[type];
+			int boxX = 0;
+			int boxY = 0;
 			// Negative offsets pull the box back inside the game area when it would spill past the
 			// right or bottom edge.
-			if (g.GetOriginX() + num4 > view_.GetGameWidth())
+			if (g.GetOriginX() + boxW > view_.GetGameWidth())
 			{
-				num5 = view_.GetGameWidth() - num4 - g.GetOriginX();
+				boxX = view_.GetGameWidth() - boxW - g.GetOriginX();
 			}
-			if (g.GetOriginY() + num3 > view_.GetGameHeight())
+			if (g.GetOriginY() + boxH > view_.GetGameHeight())
 			{
-				num6 = view_.GetGameHeight() - num3 - g.GetOriginY();
+				boxY = view_.GetGameHeight() - boxH - g.GetOriginY();
 			}
 			g.SetColor(Graphics.GetColorOfRGB(51, 25, 18));
-			g.DrawRect((float)num5, (float)num6, (float)(num4 * frame_ / num), (float)(num3 * frame_ / num));
+			g.DrawRect(boxX, boxY, boxW * frame_ / FRAMES, boxH * frame_ / FRAMES);
 			g.SetColor(Graphics.GetColorOfRGB(108, 57, 46));
-			g.DrawRect((float)num5, (float)num6, (float)((num4 - 1) * frame_ / num), (float)((num3 - 1) * frame_ / num));
+			g.DrawRect(boxX, boxY, (boxW - 1) * frame_ / FRAMES, (boxH - 1) * frame_ / FRAMES);
 			g.SetColor(Graphics.GetColorOfRGB(90, 43, 32));
-			g.DrawRect((float)num5, (float)num6, (float)((num4 - 1) * frame_ / num), 0f);
+			g.DrawRect(boxX, boxY, (boxW - 1) * frame_ / FRAMES, 0);
 			for (int i = 0; i < menus_.Length; i++)
 			{
-				int[] array2 = menus_[i];
-				int num7 = 1000 * frame_ / num;
-				int num8 = type * 2;
+				int[] menu = menus_[i];
+				int zoom = 1000 * frame_ / FRAMES;
+				int sebFrame = type * 2;
 				if (i == select_)
 				{
-					num8++;
+					sebFrame++;
 				}
-				apdat_.DrawSeb(g, num5 + 1, num6 + 1 + num2 * i, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MENU], apdat_.resCom_.img, num8, num7, num7);
-				int num9 = num5 + 10;
+				apdat_.DrawSeb(g, boxX + 1, boxY + 1 + ROW_H * i, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MENU], apdat_.resCom_.img, sebFrame, zoom, zoom);
+				int textX = boxX + 10;
 				if (type == 0)
 				{
-					num9 += 10;
+					textX += 10;
 				}
-				int num10 = num6 + 5 + num2 * i;
-				int num11 = 0;
-				int num12 = num10 + 3;
+				int rowY = boxY + 5 + ROW_H * i;
+				int labelX = 0;
+				int labelY = rowY + 3;
 				if (type_ == TYPE_MAIN_MENU)
 				{
-					int num13 = 0;
-					int num14 = array2[0];
-					if (num14 == MENU_BUILD)
+					int icon = 0;
+					int iconMenuId = menu[0];
+					if (iconMenuId == MENU_BUILD)
 					{
-						num13 = main.AppData.ICON_BUILD;
+						icon = main.AppData.ICON_BUILD;
 					}
-					if (num14 == MENU_CUSTOMER)
+					if (iconMenuId == MENU_CUSTOMER)
 					{
-						num13 = main.AppData.ICON_CUSTOMER;
+						icon = main.AppData.ICON_CUSTOMER;
 					}
-					if (num14 == MENU_PURCHASE)
+					if (iconMenuId == MENU_PURCHASE)
 					{
-						num13 = main.AppData.ICON_PURCHASE;
+						icon = main.AppData.ICON_PURCHASE;
 					}
-					if (num14 == MENU_INVEST)
+					if (iconMenuId == MENU_INVEST)
 					{
-						num13 = main.AppData.ICON_INVEST;
+						icon = main.AppData.ICON_INVEST;
 					}
-					if (num14 == MENU_INFO)
+					if (iconMenuId == MENU_INFO)
 					{
-						num13 = main.AppData.ICON_INFO;
+						icon = main.AppData.ICON_INFO;
 					}
-					if (num14 == MENU_SYSTEM)
+					if (iconMenuId == MENU_SYSTEM)
 					{
-						num13 = main.AppData.ICON_SYSTEM;
+						icon = main.AppData.ICON_SYSTEM;
 					}
-					apdat_.DrawSebScale(g, num9 - 16, num10 - ((i == select_) ? 1 : 0), apdat_.resCom_.seb[main.AppData.RESCOM_SEB_ICON], num13, 19, 19);
-					num11 = num5 + num4 / 2 + 9;
+					apdat_.DrawSebScale(g, textX - 16, rowY - ((i == select_) ? 1 : 0), apdat_.resCom_.seb[main.AppData.RESCOM_SEB_ICON], icon, 19, 19);
+					labelX = boxX + boxW / 2 + 9;
 					// The low 16 bits carry the row index. GetTouchValue masks them off and the
 					// 131072 type maps to select_.
-					GameView.AddTouch(g, 8, num5, num6 + num2 * i, num4, num2, 131072 | i);
+					GameView.AddTouch(g, 8, boxX, boxY + ROW_H * i, boxW, ROW_H, 131072 | i);
 				}
 				else
 				{
 					if (type_ == TYPE_SAVE_MENU)
 					{
-						num11 = num9 - 4;
+						labelX = textX - 4;
 					}
 					else if (type_ == TYPE_SORT_MENU)
 					{
-						num11 = num9 - 6;
+						labelX = textX - 6;
 					}
 					else
 					{
-						num11 = num9;
+						labelX = textX;
 					}
-					GameView.AddTouch(g, 9, num5, num6 + num2 * i, num4, num2, 131072 | i);
+					GameView.AddTouch(g, 9, boxX, boxY + ROW_H * i, boxW, ROW_H, 131072 | i);
 				}
 				if (i == select_)
 				{
-					num12--;
+					labelY--;
 				}
-				if (array2[1] == 0)
+				if (menu[1] == MENUSTATE_DISABLE)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(104, 120, 131));
 				}
@@ -231,124 +231,124 @@ namespace form
 				}
 				if (type_ == TYPE_MAIN_MENU)
 				{
-					g.DrawString(MENU_STR[array2[0]], (float)num11, (float)num12, 2);
+					g.DrawString(MENU_STR[menu[0]], labelX, labelY, Graphics.TEXTALIGN_CENTER);
 				}
 				else
 				{
-					g.DrawString(MENU_STR[array2[0]], (float)num11, (float)num12);
+					g.DrawString(MENU_STR[menu[0]], labelX, labelY);
 				}
-				int num15 = array2[0];
-				// The "new" marker shows if any entry is new. Each loop breaks as soon as flag
+				int menuId = menu[0];
+				// The "new" marker shows if any entry is new. Each loop breaks as soon as isNew
 				// turns true, so a later entry cannot clear it.
-				bool flag = false;
-				if (num15 == MENU_BUILD)
+				bool isNew = false;
+				if (menuId == MENU_BUILD)
 				{
 					for (int j = 0; j < apdat_.chipModels_.Length; j++)
 					{
-						if (flag)
+						if (isNew)
 						{
 							break;
 						}
 						if (apdat_.chipModels_[j] != null)
 						{
-							flag = apdat_.chipModels_[j].new_;
+							isNew = apdat_.chipModels_[j].new_;
 						}
 					}
 				}
-				if (num15 == MENU_CUSTOMER)
+				if (menuId == MENU_CUSTOMER)
 				{
 					for (int k = 0; k < apdat_.characters_.Length; k++)
 					{
-						if (flag)
+						if (isNew)
 						{
 							break;
 						}
 						if (apdat_.characters_[k] != null && apdat_.characters_[k].CheckNormalCustomer())
 						{
-							flag = apdat_.characters_[k].new_;
+							isNew = apdat_.characters_[k].new_;
 						}
 					}
 				}
-				if (num15 == MENU_PURCHASE)
+				if (menuId == MENU_PURCHASE)
 				{
 					for (int l = 0; l < apdat_.itemData_.Length; l++)
 					{
-						if (flag)
+						if (isNew)
 						{
 							break;
 						}
 						if (apdat_.itemData_[l] != null)
 						{
 							// Items count only while saleNum_ > 0.
-							flag = (apdat_.itemData_[l].new_ && apdat_.itemData_[l].saleNum_ > 0);
+							isNew = (apdat_.itemData_[l].new_ && apdat_.itemData_[l].saleNum_ > 0);
 						}
 					}
 				}
-				if (num15 == MENU_INVEST)
+				if (menuId == MENU_INVEST)
 				{
 					for (int m = 0; m < apdat_.investData_.Length; m++)
 					{
-						if (flag)
+						if (isNew)
 						{
 							break;
 						}
 						if (apdat_.investData_[m] != null)
 						{
-							flag = apdat_.investData_[m].new_;
+							isNew = apdat_.investData_[m].new_;
 						}
 					}
 				}
 				// MENU_INFO collects the markers of both the dictionary and guidebook entries. The
 				// guidebook loop runs only when FLAG_GUIDEBOOK is set.
-				if (num15 == MENU_INFO || num15 == MENU_DICTIONARY)
+				if (menuId == MENU_INFO || menuId == MENU_DICTIONARY)
 				{
 					for (int n = 0; n < apdat_.combinationData_.Length; n++)
 					{
-						if (flag)
+						if (isNew)
 						{
 							break;
 						}
 						if (apdat_.combinationData_[n] != null)
 						{
-							flag = apdat_.combinationData_[n].new_;
+							isNew = apdat_.combinationData_[n].new_;
 						}
 					}
 				}
-				if (num15 == MENU_INFO || num15 == MENU_GUIDEBOOK)
+				if (menuId == MENU_INFO || menuId == MENU_GUIDEBOOK)
 				{
 					if (BitUtil.Check(apdat_.save_.ints[main.AppData.SAVEI_FLAG], main.AppData.FLAG_GUIDEBOOK))
 					{
-						for (int num16 = 0; num16 < apdat_.guideBookData_.Length; num16++)
+						for (int j = 0; j < apdat_.guideBookData_.Length; j++)
 						{
-							if (flag)
+							if (isNew)
 							{
 								break;
 							}
-							if (apdat_.guideBookData_[num16] != null)
+							if (apdat_.guideBookData_[j] != null)
 							{
-								flag = apdat_.guideBookData_[num16].new_;
+								isNew = apdat_.guideBookData_[j].new_;
 							}
 						}
 					}
 				}
-				if (flag)
+				if (isNew)
 				{
-					apdat_.resCom_.DrawSeb(g, (float)(num9 - 18), (float)(num10 - 1), main.AppData.RESCOM_SEB_NEW);
+					apdat_.resCom_.DrawSeb(g, textX - 18, rowY - 1, main.AppData.RESCOM_SEB_NEW);
 				}
 				if (i == select_ && apdat_.IsTopForm(this))
 				{
-					int num17 = 0;
+					int fingerShift = 0;
 					if (type == 2)
 					{
-						num17 = 3;
+						fingerShift = 3;
 					}
-					if (num5 < 120)
+					if (boxX < 120)
 					{
-						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_FINGER_L].Draw(g, (float)(num5 + 1 + num4 + 1 + num17), (float)(num6 + 5 + num2 * i + 8), apdat_.resCom_.img, -1);
+						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_FINGER_L].Draw(g, boxX + 1 + boxW + 1 + fingerShift, boxY + 5 + ROW_H * i + 8, apdat_.resCom_.img, -1);
 					}
 					else
 					{
-						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_FINGER_R].Draw(g, (float)(num5 - 2), (float)(num6 + 5 + num2 * i + 8), apdat_.resCom_.img, -1);
+						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_FINGER_R].Draw(g, boxX - 2, boxY + 5 + ROW_H * i + 8, apdat_.resCom_.img, -1);
 					}
 				}
 			}
@@ -365,30 +365,30 @@ namespace form
 		/// </summary>
 		private int[] FrameMenu(int backResult)
 		{
-			int num = 3;
+			int FRAMES = 3;
 			frame_++;
-			if (frame_ > num)
+			if (frame_ > FRAMES)
 			{
-				frame_ = num;
+				frame_ = FRAMES;
 			}
 			formMan_.DrawAllForms();
-			if (canvas_.CheckKeyRepeat(131072))
+			if (canvas_.CheckKeyRepeat(main.AppData.CTRLKEY_UP))
 			{
 				select_ = (select_ + menus_.Length - 1) % menus_.Length;
 			}
-			if (canvas_.CheckKeyRepeat(524288))
+			if (canvas_.CheckKeyRepeat(main.AppData.CTRLKEY_DOWN))
 			{
 				select_ = (select_ + 1) % menus_.Length;
 			}
-			if (canvas_.CheckKeyPulse(1048576) || ((type_ == TYPE_MAIN_MENU || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU) && canvas_.CheckKeyPulse(262144)))
+			if (canvas_.CheckKeyPulse(main.AppData.CTRLKEY_INPUT) || ((type_ == TYPE_MAIN_MENU || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU) && canvas_.CheckKeyPulse(main.AppData.CTRLKEY_RIGHT)))
 			{
 				// Forces the fully opened frame and redraws, so the box is complete on the frame
 				// the choice is returned.
-				frame_ = num;
+				frame_ = FRAMES;
 				formMan_.DrawAllForms();
 				return menus_[select_];
 			}
-			if (apdat_.IsPushSoftLabel(main.AppData.SOFT_MODORU) || ((type_ == TYPE_MAIN_MENU || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU) && canvas_.CheckKeyPulse(65536)))
+			if (apdat_.IsPushSoftLabel(main.AppData.SOFT_MODORU) || ((type_ == TYPE_MAIN_MENU || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU) && canvas_.CheckKeyPulse(main.AppData.CTRLKEY_LEFT)))
 			{
 				// Back stores backResult (-1 from the no-argument overload) as this form's result
 				// before popping.
@@ -409,8 +409,8 @@ namespace form
 		/// </summary>
 		private void SetEvent(int index)
 		{
-			int num = eventIds_[index];
-			if (this.resEvents_[num] == null)
+			int eventId = eventIds_[index];
+			if (this.resEvents_[eventId] == null)
 			{
 				for (int i = 0; i < this.resEvents_.Length; i++)
 				{
@@ -420,8 +420,8 @@ namespace form
 					}
 					this.resEvents_[i] = null;
 				}
-				this.resEvents_[num] = new ResourceManager("img" + num + ".inf", "seb" + num + ".inf", null, null, null, null, null);
-				this.resEvents_[num].Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RES_EVENT), 3);
+				this.resEvents_[eventId] = new ResourceManager("img" + eventId + ".inf", "seb" + eventId + ".inf", null, null, null, null, null);
+				this.resEvents_[eventId].Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RES_EVENT), 3);
 				frame_ = 0;
 				if (eventAnim_ != null)
 				{
@@ -431,15 +431,15 @@ namespace form
 					}
 				}
 				// Events other than these three keep whatever jingle_ was set before.
-				if (num == EVENT_HAPPY)
+				if (eventId == EVENT_HAPPY)
 				{
 					jingle_ = main.AppData.RESSOUND_SND_HAPPY;
 				}
-				if (num == EVENT_UNHAPPY)
+				if (eventId == EVENT_UNHAPPY)
 				{
 					jingle_ = main.AppData.RESSOUND_SND_SAD;
 				}
-				if (num == EVENT_SPECIAL)
+				if (eventId == EVENT_SPECIAL)
 				{
 					jingle_ = main.AppData.RESSOUND_SND_HAPPY;
 				}
@@ -450,30 +450,30 @@ namespace form
 		{
 			g.SetColor(Graphics.GetColorOfRGB(200, 200, 255));
 			// Box width is 6 per digit plus 2: fig 3 gives 20.
-			int num = 6 * fig + 2;
+			int boxW = 6 * fig + 2;
 			if (active)
 			{
 				if (!inputMode)
 				{
-					g.FillRect((float)(right - num - 1), (float)(top - 1), (float)(num + 2), 14f);
+					g.FillRect(right - boxW - 1, top - 1, boxW + 2, 14);
 				}
 				else
 				{
 					g.SetColor(Graphics.GetColorOfRGB(255, 157, 187));
 					// Highlights the digit being edited. inputFig_ counts from the rightmost
 					// digit, 0 being the ones place.
-					g.FillRect((float)(right - 6 - inputFig_ * 6 - 1), (float)top, 6f, 12f);
+					g.FillRect(right - 6 - inputFig_ * 6 - 1, top, 6, 12);
 					if (apdat_.IsTopForm(this))
 					{
-						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, (float)(right - (num + 10) + 5), (float)(top + 4 - 1), apdat_.resCom_.img, 0, -1);
-						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, (float)(right + 1), (float)(top + 4 - 1), apdat_.resCom_.img, 1, -1);
-						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, (float)(right - 7 - inputFig_ * 6), (float)(top - 4 - 1), apdat_.resCom_.img, 2, -1);
-						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, (float)(right - 7 - inputFig_ * 6), (float)(top + 12 + 3 - 1), apdat_.resCom_.img, 3, -1);
+						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, right - (boxW + 10) + 5, top + 4 - 1, apdat_.resCom_.img, 0, -1);
+						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, right + 1, top + 4 - 1, apdat_.resCom_.img, 1, -1);
+						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, right - 7 - inputFig_ * 6, top - 4 - 1, apdat_.resCom_.img, 2, -1);
+						apdat_.resCom_.seb[main.AppData.RESCOM_SEB_MINI_ARW].DrawFrame(g, right - 7 - inputFig_ * 6, top + 12 + 3 - 1, apdat_.resCom_.img, 3, -1);
 					}
 				}
 			}
 			g.SetColor(color);
-			g.DrawString(JString.ValueOf(value), (float)right, (float)top, 4);
+			g.DrawString(JString.ValueOf(value), right, top, Graphics.TEXTALIGN_RIGHT);
 		}
 
 		public bool IsMenu()
@@ -493,7 +493,7 @@ namespace form
 
 		public int[] DrawCommand(Graphics g, string str, int x, int y, int anchor, bool active, int margin, bool cursor)
 		{
-			return apdat_.DrawCommand(g, str, (float)x, (float)y, anchor, active, margin, cursor, this, loopCounter_);
+			return apdat_.DrawCommand(g, str, x, y, anchor, active, margin, cursor, this, loopCounter_);
 		}
 
 		private void DrawMeter(Graphics g, int x, int y, int value, int max)
@@ -514,39 +514,39 @@ namespace form
 			x -= 28;
 			y -= 2;
 			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-			g.FillRect((float)(x + 28), (float)(y + 2), (float)(scaleNum * 2 + 3), 8f);
+			g.FillRect(x + 28, y + 2, scaleNum * 2 + 3, 8);
 			g.SetColor(Graphics.GetColorOfRGB(64, 64, 64));
-			g.FillRect((float)(x + 29), (float)(y + 3), (float)(scaleNum * 2 + 1), 6f);
+			g.FillRect(x + 29, y + 3, scaleNum * 2 + 1, 6);
 			// Each of the scaleNum bars stands for max/scaleNum of value and is up to 4 px tall.
 			// With max 400 and scaleNum 40 the step is 10, so value 25 fills two bars and half of
 			// a third.
-			int num = max / scaleNum;
-			int num2 = value;
-			int num3 = x + 30;
+			int step = max / scaleNum;
+			int rest = value;
+			int barX = x + 30;
 			if (rev)
 			{
 				// rev starts at the rightmost bar and fills leftward.
-				num3 += (scaleNum - 1) * 2;
+				barX += (scaleNum - 1) * 2;
 			}
 			for (int i = 0; i < scaleNum; i++)
 			{
-				int num4 = 4;
+				int BAR_H = 4;
 				g.SetColor(Graphics.GetColorOfRGB(32, 32, 32));
-				g.FillRect((float)num3, (float)(y + 4), 1f, (float)num4);
-				int num5 = main.AppData.ClampMax(num2 * num4 / num, num4);
-				if (num5 > 0)
+				g.FillRect(barX, y + 4, 1, BAR_H);
+				int fillH = main.AppData.ClampMax(rest * BAR_H / step, BAR_H);
+				if (fillH > 0)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(64, 255, 128));
-					g.FillRect((float)num3, (float)(y + 4 + num4 - num5), 1f, (float)num5);
+					g.FillRect(barX, y + 4 + BAR_H - fillH, 1, fillH);
 				}
-				num2 -= num;
+				rest -= step;
 				if (rev)
 				{
-					num3 -= 2;
+					barX -= 2;
 				}
 				else
 				{
-					num3 += 2;
+					barX += 2;
 				}
 			}
 		}
@@ -555,7 +555,7 @@ namespace form
 		{
 			// Only the high 16 bits select the field: 131072 is select_, 262144 is scrollValue_
 			// and 327680 is buildCategory_. The low bits hold an index.
-			type = (int)((long)type & -65536L);
+			type &= -65536;
 			if (type == 131072)
 			{
 				return select_;
@@ -573,7 +573,7 @@ namespace form
 
 		public override void SetTouchValue(int type, int value)
 		{
-			type = (int)((long)type & -65536L);
+			type &= -65536;
 			if (type == 131072)
 			{
 				select_ = value;
@@ -603,12 +603,12 @@ namespace form
 			if (type_ == TYPE_BUILD)
 			{
 				bool result = true;
-				int num = 0;
+				int step = 0;
 				switch (component.id)
 				{
 				case 3:
 				{
-					if ((component.value & -65536L) != 327680L)
+					if ((component.value & -65536) != 327680)
 					{
 						break;
 					}
@@ -616,7 +616,7 @@ namespace form
 					{
 						// A tab touch becomes a step from the current category, so taps and arrows
 						// share the change path below.
-						num = (component.value & 65535) - buildCategory_;
+						step = (component.value & 65535) - buildCategory_;
 					}
 					result = false;
 					break;
@@ -629,23 +629,23 @@ namespace form
 						if (component.value == GameView.KEYID_LEFT)
 						{
 							touchEffect.vx_ = -10f;
-							num = -1;
+							step = -1;
 						}
 						else
 						{
 							touchEffect.vx_ = 10f;
-							num = 1;
+							step = 1;
 						}
 						result = false;
 					}
 					break;
 				}
 				}
-				if (num != 0)
+				if (step != 0)
 				{
-					int num2 = buildCategory_;
+					int prevCategory = buildCategory_;
 					// Adding BCATEGORY_END keeps a backward step non-negative before the modulo.
-					buildCategory_ = (buildCategory_ + num + BCATEGORY_END) % BCATEGORY_END;
+					buildCategory_ = (buildCategory_ + step + BCATEGORY_END) % BCATEGORY_END;
 					// Entries are listed two per row: 5 entries give 3 rows, so the maximum scroll
 					// is 2.
 					scrollMaximum_ = (buildList_[buildCategory_].Length + 1) / 2 - 1;
@@ -653,7 +653,7 @@ namespace form
 					select_ = 0;
 					// Soft labels are reset only when the category actually changed. The detail
 					// label appears when the first entry of the new tab has FLAG_SELECT.
-					if (num2 != buildCategory_)
+					if (prevCategory != buildCategory_)
 					{
 						if (select_ < buildList_[buildCategory_].Length && buildList_[buildCategory_][select_][0] != -1 && apdat_.chipModels_[buildList_[buildCategory_][select_][1]].Check(data.ChipModel.FLAG_SELECT))
 						{
@@ -664,10 +664,10 @@ namespace form
 							SetSoftLabel(main.AppData.softLabels_[SubForm.configData_[type_][0]], main.AppData.softLabels_[SubForm.configData_[type_][1]], null, null);
 						}
 					}
-					TouchComponent component2 = view_.GetComponent(3, 327680 | buildCategory_);
-					if (component2 != null)
+					TouchComponent tab = view_.GetComponent(3, 327680 | buildCategory_);
+					if (tab != null)
 					{
-						view_.AddEffect(TouchEffect.ID_BUILDTAB, component2.paintX, component2.paintY, -1, component2);
+						view_.AddEffect(TouchEffect.ID_BUILDTAB, tab.paintX, tab.paintY, -1, tab);
 					}
 				}
 				return result;
@@ -686,21 +686,21 @@ namespace form
 
 		public void UpdateMenuLayout()
 		{
-			int num = view_.GetGameHeight();
+			int availableH = view_.GetGameHeight();
 			if (pad_.GetMode() == GamePad.MODE_OVERLAP)
 			{
 				// In overlap mode the pad covers part of the screen: 44 units scaled from pad to
 				// view ratio, plus a 10 margin.
-				num -= (int)(44f * pad_.GetScaleRatio() / view_.GetScaleRatio() + 10f + 0.01f);
+				availableH -= (int)(44f * pad_.GetScaleRatio() / view_.GetScaleRatio() + 10f + 0.01f);
 			}
-			int num2 = y_ + menus_.Length * SubForm.MENUHEIGHT_L;
+			int menuBottom = y_ + menus_.Length * SubForm.MENUHEIGHT_L;
 			if (submenuParent_ != null)
 			{
 				// A submenu checks against the parent's list, using rows one pixel shorter because
 				// rows overlap by a pixel.
-				num2 = submenuParent_.y_ + submenuParent_.menus_.Length * (SubForm.MENUHEIGHT_L - 1);
+				menuBottom = submenuParent_.y_ + submenuParent_.menus_.Length * (SubForm.MENUHEIGHT_L - 1);
 			}
-			if (num < num2)
+			if (availableH < menuBottom)
 			{
 				menuHeight_ = SubForm.MENUHEIGHT_M;
 			}
@@ -736,11 +736,6 @@ namespace form
 					text
 				}
 			};
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
 		}
 	}
 }

@@ -20,8 +20,8 @@ namespace form
 				// ダイアログがある場合.
 				if( dialog_ != null ) {
 					// メインメニューへ戻る場合.
-					if( dialog_.result_ == 1 ) {
-						// A result of 1 from the child form means return straight to the main
+					if( dialog_.result_ == RESULT_LODGING_PLAN ) {
+						// A result of RESULT_LODGING_PLAN from the child form means return straight to the main
 						// menu, so this screen closes too.
 						return Pop();
 					}
@@ -342,11 +342,11 @@ namespace form
 						// 売れ残りがなくなった場合.
 						if( itemData.saleNum_ == 0 ) {
 							// リストから削除.
-							for( int i=(int) ary1_.Size()-1; i>=0; i-- ) {
+							for( int i=ary1_.Size()-1; i>=0; i-- ) {
 								// The list is walked backwards so that removing an element does
 								// not shift the indices still to be checked.
-								int ary = ((java.lang.JInteger) ary1_.ElementAt( i )).IntValue();
-								if( ary == itemData.id_ ) {
+								int itemId = ((java.lang.JInteger) ary1_.ElementAt( i )).IntValue();
+								if( itemId == itemData.id_ ) {
 									ary1_.RemoveElementAt( i );
 								}
 							}
@@ -593,7 +593,7 @@ namespace form
 							}
 							// 投票優勝処理.
 							apdat_.ExecEvent( main.AppData.EVENT_RANKING_PREMIUM,
-								guideBook_.name_ + "\t" + YEN( "円", (long) getPrize ), new int[] { getPrize } );
+								guideBook_.name_ + "\t" + YEN( "円", getPrize ), new int[] { getPrize } );
 							// 投票結果.
 							apdat_.ExecEvent( main.AppData.EVENT_GUIDEBOOK_RESULT,
 								guideBook_.name_ + "\t" + guideBook_.ranking_, null );
@@ -1088,7 +1088,7 @@ namespace form
 				// ダイアログがある場合.
 				if( dialog_ != null ) {
 					// メインメニューへ戻る場合.
-					if( dialog_.result_ == 1 ) {
+					if( dialog_.result_ == RESULT_FACILITY_DISPLAY ) {
 						return Pop();
 					}
 					// 破棄.
@@ -1164,7 +1164,7 @@ namespace form
 				// ダイアログがある場合.
 				if( dialog_ != null ) {
 					// メインメニューへ戻る場合.
-					if( dialog_.result_ == 1 ) {
+					if( dialog_.result_ == RESULT_LODGING_PLAN ) {
 						// 結果.
 						result_ = RESULT_LODGING_PLAN;
 						// 戻る.

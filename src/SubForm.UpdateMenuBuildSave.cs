@@ -111,14 +111,14 @@ namespace form
 
 		string SlotText(int slot)
 		{
-			int[] s = AppData.SLOTS[slot];
-			int date = apdat_.sysSave_.ints[s[1]];
+			int[] slotKeys = AppData.SLOTS[slot];
+			int date = apdat_.sysSave_.ints[slotKeys[1]];
 			if (date == -1)
 				return SLOT_NAMES[slot] + "  " + LT("データなし");
 			// The date is year * 10000 + month * 100 + week, each from zero.
-			return SLOT_NAMES[slot] + "  " + apdat_.sysSave_.strs[s[2]] + "\n"
+			return SLOT_NAMES[slot] + "  " + apdat_.sysSave_.strs[slotKeys[2]] + "\n"
 				+ LT("<0>年<1>月<2>週", (date / 10000 + 1) + "\t" + (date / 100 % 100 + 1) + "\t" + (date % 100 + 1))
-				+ "  " + YEN("円", long.Parse(apdat_.sysSave_.strs[s[3]]));
+				+ "  " + YEN("円", long.Parse(apdat_.sysSave_.strs[slotKeys[3]]));
 		}
 
 		/// <summary>

@@ -400,8 +400,7 @@ namespace form
 		}
 		public static SubForm MakeDialog(string text)
 		{
-			SubForm form = MakeDialog(text, string.Empty);
-			return form;
+			return MakeDialog(text, string.Empty);
 		}
 		/// <summary>
 		/// defaultSelect is stored as given and is an index into the tab-separated buttons.
@@ -415,8 +414,8 @@ namespace form
 		public static SubForm MakeNoMymenu(string text)
 		{
 			// The type is overwritten after MakeDialog, so InitDialog still builds the two
-			// buttons. The buttons string matches BUTTONSTR_HAI_IIE.
-			SubForm form = MakeDialog(text, "はい\tいいえ");
+			// buttons.
+			SubForm form = MakeDialog(text, BUTTONSTR_HAI_IIE);
 			form.type_ = TYPE_NO_MYMENU;
 			return form;
 		}
