@@ -83,9 +83,9 @@ namespace form
 			SetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_BGM], GetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_BGM]));
 			SetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_SE], GetTouchValue(SubForm.CONFIG_VALUES[SubForm.CONFIG_SE]));
 			
-			bool nn = false;
+			bool converted = false;
 			// レガシーデータの変換。
-			int[][] nns =
+			int[][] legacySlots =
 				{new[]
 				          {
 				          	AppData.SYSSAVEI_SAVE1_DATE,
@@ -115,12 +115,12 @@ namespace form
 				          	AppData.RSSYS_AUTO2
 				          },
 				 };
-			foreach (int[] ns in nns)
+			foreach (int[] slot in legacySlots)
 			{
-				int saves_date = ns[0];
-				int saves_name = ns[1];
-				int saves_money = ns[2];
-				int rsSys = ns[3];
+				int saves_date = slot[0];
+				int saves_name = slot[1];
+				int saves_money = slot[2];
+				int rsSys = slot[3];
 
 				// A slot counts as converted once its summary date is not -1. Only slots still at
 				// -1 are filled from their full legacy save record.
@@ -131,24 +131,24 @@ namespace form
                 
 				try
 				{
-					byte[] sysSaveLst = RecordStore.ReadRecord(AppData.RS_SYSTEM, rsSys);
+					byte[] legacyRecord = RecordStore.ReadRecord(AppData.RS_SYSTEM, rsSys);
                     
-					Property lngSave1 = new Property(AppData.defSaveP_, AppData.defSaveI_, AppData.defSaveL_, AppData.defSaveS_, AppData.defSaveB_);
-					lngSave1.Load(sysSaveLst);
+					Property legacySave = new Property(AppData.defSaveP_, AppData.defSaveI_, AppData.defSaveL_, AppData.defSaveS_, AppData.defSaveB_);
+					legacySave.Load(legacyRecord);
                     
 					// Packs the turn as year*10000 + month*100 + week, e.g. year 3, month 7, week
 					// 2 gives 30702. This only stays ordered if month and week stay below 100.
-					apdat_.sysSave_.ints[saves_date] = lngSave1.ints[AppData.SAVEI_YEAR] * 100 * 100 + lngSave1.ints[AppData.SAVEI_MONTH] * 100 + lngSave1.ints[AppData.SAVEI_WEEK];
-					apdat_.sysSave_.strs[saves_money] = JString.ValueOf(lngSave1.lngs[AppData.SAVEL_MONEY]);
-					apdat_.sysSave_.strs[saves_name] = lngSave1.strs[AppData.SAVES_NAME];
-					nn = true;
+					apdat_.sysSave_.ints[saves_date] = legacySave.ints[AppData.SAVEI_YEAR] * 100 * 100 + legacySave.ints[AppData.SAVEI_MONTH] * 100 + legacySave.ints[AppData.SAVEI_WEEK];
+					apdat_.sysSave_.strs[saves_money] = JString.ValueOf(legacySave.lngs[AppData.SAVEL_MONEY]);
+					apdat_.sysSave_.strs[saves_name] = legacySave.strs[AppData.SAVES_NAME];
+					converted = true;
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 			// The system save is written at most once, and only when at least one slot was filled.
-			if(nn) // 必要であれば、セーブする。
+			if(converted) // 必要であれば、セーブする。
 				apdat_.SaveSystem();
 			
 			
@@ -311,7 +311,7 @@ namespace form
 		/// <summary>
 		/// ロード中のメニュー表示。
 		/// </summary>
-		public void LoadBox(Graphics g, string str, int cnt, int num)
+		public void LoadBox(Graphics g, string text, int count, int max)
 		{
 			if (!Active())
 				return;
@@ -319,29 +319,29 @@ namespace form
 			g.SetSharpnessEnable(true, 1, 48, 48);
 			resLoad_.DrawSeb(g, 0, 0, RESLOAD_SEB_LOAD);
 
-			if (num > 0)
+			if (max > 0)
 			{
 				int BAR_WIDTH = 83;
 				g.SetColor(Graphics.GetColorOfRGB(0xa0, 0x00, 0xa4));
 				// The bar width scales progress onto 83 px. For example, 12 of 25 gives 12*83/25 =
-				// 39 px. A num of zero or less skips the bar, which avoids dividing by zero.
-				g.FillRect(58, 130, cnt * BAR_WIDTH / num, 4);
+				// 39 px. A max of zero or less skips the bar, which avoids dividing by zero.
+				g.FillRect(58, 130, count * BAR_WIDTH / max, 4);
                 
 				g.SetColor(Graphics.GetColorOfRGB(0xff, 0x47, 0xbc));
-				g.FillRect(58, 129, cnt * BAR_WIDTH / num, 1);
+				g.FillRect(58, 129, count * BAR_WIDTH / max, 1);
                 
 				g.SetColor(Graphics.GetColorOfRGB(0xff, 0x59, 0xc2));
-				g.FillRect(58, 130, cnt * BAR_WIDTH / num, 1);
+				g.FillRect(58, 130, count * BAR_WIDTH / max, 1);
 				g.SetColor(Graphics.GetColorOfRGB(0xff, 0x70, 0xc9));
-				g.FillRect(58, 131, cnt * BAR_WIDTH / num, 1);
+				g.FillRect(58, 131, count * BAR_WIDTH / max, 1);
 				g.SetColor(Graphics.GetColorOfRGB(0xff, 0x8c, 0xd4));
-				g.FillRect(58, 132, cnt * BAR_WIDTH / num, 1);
+				g.FillRect(58, 132, count * BAR_WIDTH / max, 1);
 			}
 			
 			g.SetColor(Graphics.GetColorOfRGB(0x3f, 0x14, 0x78));
-			g.DrawString(str, 58, 110);
+			g.DrawString(text, 58, 110);
 			g.SetColor(Graphics.GetColorOfRGB(0xf0, 0xf0, 0xf0));
-			g.DrawString(str, 58, 109);
+			g.DrawString(text, 58, 109);
 			
 			// Keeps the frame counter non-negative when it is used as an animation frame index.
 			loop_ = (loop_ + 1) % int.MaxValue;
@@ -525,7 +525,7 @@ namespace form
 					{
 					}
 					bowWait_--;
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(AppData.CTRLKEY_INPUT))
 						bowWait_ = 0;
 				}
 				
@@ -610,8 +610,8 @@ namespace form
 				try
 				{
 					@is = jar.GetInputStream("news.txt");
-					byte[] talkText = StreamUtil.Read(@is);
-					string[] news = StringUtil.Split(JString.New(talkText), "|");
+					byte[] newsText = StreamUtil.Read(@is);
+					string[] news = StringUtil.Split(JString.New(newsText), "|");
 
 					apdat_.newsTypes_ = new int[news.Length];
 					apdat_.newsTitles_ = new string[news.Length];
@@ -620,10 +620,10 @@ namespace form
 					{
 						// Each news line is type, then title, then body, separated by tabs. A line
 						// with fewer than three fields throws, and loading fails.
-						string[] ns = StringUtil.Split(news[i], "\t");
-						apdat_.newsTypes_[i] = JInteger.ParseInt(ns[0]);
-						apdat_.newsTitles_[i] = ns[1];
-						apdat_.newsTexts_[i] = ns[2];
+						string[] fields = StringUtil.Split(news[i], "\t");
+						apdat_.newsTypes_[i] = JInteger.ParseInt(fields[0]);
+						apdat_.newsTitles_[i] = fields[1];
+						apdat_.newsTexts_[i] = fields[2];
 					}
 
 				}
@@ -925,11 +925,6 @@ namespace form
 			
 			if (Config.PRINT)
 				Log.Info("読み込み=" + loadCnt_ + "/" + loadMax_, null);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace form
 	public class MyFormBase : FormBase
 	{
 		public const int RESULT_OK = FormIS.RESULT_OK;
-		// Results a list form returns to the hotel info / main menu (the parent tests result_ == 1).
+		// Results a list form returns to the hotel info / main menu.
 		public static int RESULT_FACILITY_DISPLAY = 1;
 		public static int RESULT_LODGING_PLAN = 1;
 
@@ -134,20 +134,20 @@ namespace form
 		//--------------------
 		// Windows
 		//--------------------
-		// A centred window with its title; the box is inset a left/right, b below the title bar and c above
-		// the bottom; d > 0 shades the screen behind it (alpha). flag: WNDFLAG_BOX draws the box, the arrow
-		// flags draw page arrows that touch as the left/right keys.
-		public int[] DrawWindow(Graphics g, int w, int h, string title, int a, int b, int c, int d, int flag)
+		// A centred window with its title; the box is inset insetX left/right, insetTop below the title bar
+		// and insetBottom above the bottom; shadeAlpha > 0 shades the screen behind it (alpha). flag:
+		// WNDFLAG_BOX draws the box, the arrow flags draw page arrows that touch as the left/right keys.
+		public int[] DrawWindow(Graphics g, int w, int h, string title, int insetX, int insetTop, int insetBottom, int shadeAlpha, int flag)
 		{
-			if (d > 0)
+			if (shadeAlpha > 0)
 			{
 				g.SetColor(0);
-				g.SetRenderMode(0, d);
+				g.SetRenderMode(0, shadeAlpha);
 				g.FillRect(0, 0, view_.GetGameWidth(), view_.GetGameHeight());
 				g.SetRenderMode();
 			}
 			int[] ret = apdat_.DrawWindow(g, w, h, 0, title);
-			AppData.SetBox(ret, ret[WNDRET_LEFT] + a, ret[WNDRET_TOP] + AppData.WINDOW_TITLE_H + b, ret[WNDRET_RIGHT] - a, ret[WNDRET_BOTTOM] - c);
+			AppData.SetBox(ret, ret[WNDRET_LEFT] + insetX, ret[WNDRET_TOP] + AppData.WINDOW_TITLE_H + insetTop, ret[WNDRET_RIGHT] - insetX, ret[WNDRET_BOTTOM] - insetBottom);
 			if ((flag & WNDFLAG_BOX) != 0)
 				apdat_.DrawBox(g, ret[WNDRET_BOX_LEFT], ret[WNDRET_BOX_TOP], ret[WNDRET_BOX_RIGHT], ret[WNDRET_BOX_BOTTOM]);
 			if ((flag & WNDFLAG_LEFT_ARW) != 0)
@@ -164,9 +164,9 @@ namespace form
 			GameView.AddTouch(g, 1, x, y, arw, frame, key);
 		}
 
-		public int[] DrawWindow(Graphics g, int w, int h, string title, int a, int b, int c, int flag)
+		public int[] DrawWindow(Graphics g, int w, int h, string title, int insetX, int insetTop, int insetBottom, int flag)
 		{
-			return DrawWindow(g, w, h, title, a, b, c, 0, flag);
+			return DrawWindow(g, w, h, title, insetX, insetTop, insetBottom, 0, flag);
 		}
 
 		// The line above the box (under the title bar) and the line below it.

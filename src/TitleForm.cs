@@ -44,8 +44,8 @@ namespace form
 			apdat_.resCom_.DrawSeb(g, 40, 100, AppData.RESCOM_SEB_CHARA, 1 + loop_ / 2 % 2);
 			apdat_.resCom_.DrawSeb(g, 200, 100, AppData.RESCOM_SEB_CHARA, 6 + loop_ / 12 % 2);
 			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-			g.DrawString("ゆけむり温泉郷" + (Config.TRIAL_VERSION ? " Lite版" : string.Empty), 120, 60, 2);
-			g.DrawString("(C)サンプル工房", 120, 215, 2);
+			g.DrawString("ゆけむり温泉郷" + (Config.TRIAL_VERSION ? " Lite版" : string.Empty), 120, 60, Graphics.TEXTALIGN_CENTER);
+			g.DrawString("(C)サンプル工房", 120, 215, Graphics.TEXTALIGN_CENTER);
 			if (apdat_.IsTopForm(this))
 				surface.GameView.AddTouch(2);
 			g.SetOrigin(0, 0);

@@ -14,7 +14,7 @@ namespace host
 	{
 		private static readonly Dictionary<string, int> keys_ = new Dictionary<string, int>
 		{
-			{ "left", 65536 }, { "up", 131072 }, { "right", 262144 }, { "down", 524288 }, { "input", 1048576 },
+			{ "left", global::main.AppData.CTRLKEY_LEFT }, { "up", global::main.AppData.CTRLKEY_UP }, { "right", global::main.AppData.CTRLKEY_RIGHT }, { "down", global::main.AppData.CTRLKEY_DOWN }, { "input", global::main.AppData.CTRLKEY_INPUT },
 			{ "soft1", Canvas.KEY_SOFT1 }, { "soft2", Canvas.KEY_SOFT2 },
 		};
 		private const int FRAME_MS = 50;

@@ -98,7 +98,7 @@ namespace game {
 			}
 			// Compares references, so a repeated call with the same model and frame returns early
 			// and skips the model-table rebuild and offscreen redraw.
-			if ((object)model == (object)model_ && frame == frame_) return;
+			if (model == model_ && frame == frame_) return;
 			model_ = model;
 			frame_ = frame;
 			// Skipped while the map is loading or updates are off, so a bulk load does not rebuild
@@ -115,8 +115,8 @@ namespace game {
 		}
 
 		//Get building object.
-		public Building GetBuilding(bool st) {
-			if (st) {
+		public Building GetBuilding(bool preferStruct) {
+			if (preferStruct) {
 				Building build;
 				build = GetStructBuilding();
 				if (build != null) return build;
@@ -318,12 +318,12 @@ namespace game {
 			// Buildings are saved as their index in the map's building list, or -1 for none, so
 			// that list must be saved and loaded in the same order.
 			if (building_ != null) buildId = (short)apdat_.map_.buildings_.IndexOf(building_);
-			short strBuildId = -1;
-			if (structBuilding_ != null) strBuildId = (short)apdat_.map_.buildings_.IndexOf(structBuilding_);
+			short structBuildId = -1;
+			if (structBuilding_ != null) structBuildId = (short)apdat_.map_.buildings_.IndexOf(structBuilding_);
 			StreamUtil.WriteShort(os, modelId);
 			StreamUtil.WriteByte(os, (byte)frame_);
 			StreamUtil.WriteShort(os, buildId);
-			StreamUtil.WriteShort(os, strBuildId);
+			StreamUtil.WriteShort(os, structBuildId);
 			// Parent positions are written as single bytes, so they must fit in 0 to 255. -1 is
 			// written as the byte 0xFF.
 			StreamUtil.WriteByte(os, (byte)parentXi_);
@@ -333,9 +333,9 @@ namespace game {
 			if (length > 10) length = 10;
 			StreamUtil.WriteByte(os, (byte)length);
 			for (int i=0; i<length; i++) {
-				short[] data = (short[])underStack_.ElementAt(i);
-				StreamUtil.WriteShort(os, data[0]);
-				StreamUtil.WriteByte(os, (byte)data[1]);
+				short[] entry = (short[])underStack_.ElementAt(i);
+				StreamUtil.WriteShort(os, entry[0]);
+				StreamUtil.WriteByte(os, (byte)entry[1]);
 			}
 		}
 		
@@ -395,10 +395,6 @@ namespace game {
 
 		public int[] GetCenter(int ofsX, int ofsY) {
 			int[] center = apdat_.GetCellCenter(xi_, yi_, ofsX, ofsY);
-			data.ChipModel model = model_;
-			if (building_ != null) {
-				model = building_.GetModel();
-			}
 			return center;
 		}
 

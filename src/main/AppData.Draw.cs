@@ -317,9 +317,9 @@ namespace main
 				w += s.GetSprite(f)[4] + space;
 			}
 			int px = x;
-			if ((anchor & 2) != 0)
+			if ((anchor & Graphics.TEXTALIGN_CENTER) != 0)
 				px -= w / 2;
-			else if ((anchor & 4) != 0)
+			else if ((anchor & Graphics.TEXTALIGN_RIGHT) != 0)
 				px -= w;
 			foreach (int f in frames)
 			{
@@ -343,7 +343,7 @@ namespace main
 			g.DrawRect(left, top, w - 1, h - 1);
 			g.FillRect(left, top, w, WINDOW_TITLE_H);
 			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-			g.DrawString(title, 120, top + 3, 2);
+			g.DrawString(title, 120, top + 3, Graphics.TEXTALIGN_CENTER);
 			int[] ret = new int[MyFormBase.WNDRET_END];
 			ret[MyFormBase.WNDRET_LEFT] = left;
 			ret[MyFormBase.WNDRET_TOP] = top;
@@ -387,9 +387,9 @@ namespace main
 			int w = g.GetFont(null).StringWidth(str) + margin * 2;
 			int h = 14;
 			int left = (int)x - margin;
-			if ((anchor & 2) != 0)
+			if ((anchor & Graphics.TEXTALIGN_CENTER) != 0)
 				left = (int)x - w / 2;
-			else if ((anchor & 4) != 0)
+			else if ((anchor & Graphics.TEXTALIGN_RIGHT) != 0)
 				left = (int)x - w + margin;
 			int color = g.GetColor();
 			if (active)

@@ -18,12 +18,11 @@ namespace surface
 	{
 		// Touch values of type 65536 click a key.
 		public static int KEYID_LEFT = 65537, KEYID_RIGHT = 65538, KEYID_SOFT2 = 65539;
-		static int[] KEYS = { 0, 65536, 262144, Canvas.KEY_SOFT2 };
+		static int[] KEYS = { 0, AppData.CTRLKEY_LEFT, AppData.CTRLKEY_RIGHT, Canvas.KEY_SOFT2 };
 		public static int TEX_LEFT_ARW_L = 0, TEX_RIGHT_ARW_L = 1;
 		// TouchOption flag: a background component, hit only where no other component is.
 		static int FLAG_BACK = 2;
 		static int TYPE_KEY = 65536, TYPE_SELECT = 131072, TYPE_SCROLL = 262144;
-		static int INPUT = 1048576;
 
 		static GameView instance_;
 		List<TouchComponent> comps_ = new List<TouchComponent>();
@@ -196,9 +195,9 @@ namespace surface
 		{
 			int t = c.value & -65536;
 			if (c.value == 0)
-				Canvas.GetInstance().KeyClick(INPUT);
+				Canvas.GetInstance().KeyClick(AppData.CTRLKEY_INPUT);
 			else if (t == TYPE_SELECT && c.option.extendValues.Count == 0 && form.GetTouchValue(t, 0) == (short)c.value)
-				Canvas.GetInstance().KeyClick(INPUT);
+				Canvas.GetInstance().KeyClick(AppData.CTRLKEY_INPUT);
 			else if (c.option.values == null && !c.option.drag)
 				Apply(form, c.value);
 			foreach (int v in c.option.extendValues)
@@ -214,7 +213,7 @@ namespace surface
 				form.SetTouchValue(t, (short)value);
 		}
 
-		// A scroll bar (values {rows, shown rows, ...}) or a slider (drag rect, dragA steps) follows the finger.
+		// A scroll bar (values {rows, shown rows, ...}) or a slider (drag rect, dragSteps) follows the finger.
 		void Follow(FormBase form, TouchComponent c, int x, int y)
 		{
 			TouchOption o = c.option;
@@ -226,8 +225,8 @@ namespace surface
 			}
 			else if (o.drag && o.dragRect != null && o.dragRect[2] > 0)
 			{
-				int v = ((x - o.dragRect[0]) * o.dragA + o.dragRect[2] / 2) / o.dragRect[2];
-				form.SetTouchValue(t, System.Math.Clamp(v, 0, o.dragA));
+				int v = ((x - o.dragRect[0]) * o.dragSteps + o.dragRect[2] / 2) / o.dragRect[2];
+				form.SetTouchValue(t, System.Math.Clamp(v, 0, o.dragSteps));
 				foreach (int ev in o.extendValues)
 					Apply(form, ev);
 			}

@@ -107,9 +107,9 @@ public class UiTests
 			foreach (int type in new[] { 0, 1, 5 })
 				view.DispatchTouch(type, taps[i][0], taps[i][1], 0);
 			canvas.BeginFrame(0);
-			keys[i] = (canvas.CheckKeyPulse(1048576) ? 1048576 : 0) | (canvas.CheckKeyPulse(Canvas.KEY_SOFT2) ? Canvas.KEY_SOFT2 : 0) | (canvas.CheckKeyPulse(65536) ? 65536 : 0);
+			keys[i] = (canvas.CheckKeyPulse(AppData.CTRLKEY_INPUT) ? AppData.CTRLKEY_INPUT : 0) | (canvas.CheckKeyPulse(Canvas.KEY_SOFT2) ? Canvas.KEY_SOFT2 : 0) | (canvas.CheckKeyPulse(65536) ? 65536 : 0);
 		}
 		Assert.Equal(1, top.select_);
-		Assert.Equal(new[] { 0, 1048576, Canvas.KEY_SOFT2 }, keys);
+		Assert.Equal(new[] { 0, AppData.CTRLKEY_INPUT, Canvas.KEY_SOFT2 }, keys);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the converter's helper that builds Java-style multi-dimensional (jagged) arrays.
+// Stand-in for a helper that builds Java-style multi-dimensional (jagged) arrays.
 using System;
 namespace java.lang
 {

@@ -11,16 +11,16 @@ namespace kairo.unity.surface
 		public List<int> extendValues = new List<int>();
 		/// <summary>Extra touch area around the component: left, right, top, bottom.</summary>
 		public int marginL, marginR, marginT, marginB;
-		/// <summary>Set by Drag: the component follows a drag; dragRect is null or {x, y, w, h}, dragA the step.</summary>
+		/// <summary>Set by Drag: the component follows a drag; dragRect is null or {x, y, w, h}, dragSteps the number of steps.</summary>
 		public bool drag;
 		public int[] dragRect;
-		public int dragA;
+		public int dragSteps;
 
 		public static TouchOption Create() { return new TouchOption(); }
 		public static TouchOption Create(int flags) { return new TouchOption { flags = flags }; }
 		public static TouchOption Create(int[] values) { return new TouchOption { values = values }; }
-		public static TouchOption Drag(int a, int b) { return new TouchOption { drag = true, dragA = a }; }
-		public static TouchOption Drag(int x, int y, int w, int h, int a, int b) { return new TouchOption { drag = true, dragRect = new[] { x, y, w, h }, dragA = a }; }
+		public static TouchOption Drag(int steps, int b) { return new TouchOption { drag = true, dragSteps = steps }; }
+		public static TouchOption Drag(int x, int y, int w, int h, int steps, int b) { return new TouchOption { drag = true, dragRect = new[] { x, y, w, h }, dragSteps = steps }; }
 		public TouchOption ExtendValues(int v)
 		{
 			extendValues.Add(v);

@@ -16,7 +16,7 @@ namespace kairo.unity.ui
 		public SoundClip[] sound;
 
 		/// <summary>Reads the section named by the sprite argument, else by the image argument, else the default one.</summary>
-		public ResourceManager(string a, string b, string c, string d, string e, string f, string g) { section_ = b ?? a; }
+		public ResourceManager(string imageFile, string sebFile, string c, string d, string e, string f, string g) { section_ = sebFile ?? imageFile; }
 
 		/// <summary>Remembers which record a byte array was read from, so that drawn sprites can name it.</summary>
 		public static void NameData(byte[] data, string name) { names_.AddOrUpdate(data, name); }

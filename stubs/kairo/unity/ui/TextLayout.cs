@@ -98,9 +98,9 @@ namespace kairo.unity.ui
 					continue;
 				int lx = x;
 				int lw = f.StringWidth(lines[i]);
-				if ((flags & 2) != 0)
+				if ((flags & Graphics.TEXTALIGN_CENTER) != 0)
 					lx += (w - lw) / 2;
-				else if ((flags & 4) != 0)
+				else if ((flags & Graphics.TEXTALIGN_RIGHT) != 0)
 					lx += w - lw;
 				g.DrawString(f, lines[i], lx, y + top);
 			}
