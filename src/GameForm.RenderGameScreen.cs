@@ -259,8 +259,8 @@ namespace form {
                                             if (strModel.id_ == (AppData.CHIP_ROOM01) && !building.sleeping_) { // Ç…Ç·Çµããà⁄âÑîw
                                                 int tx = strDx + 30;
                                                 int ty = strDy + 5;
-                                                int taty = strDrawDepth + 5;
-                                                apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, taty + 10 + 1, AppData.RESGAME_SEB_SBED, 0, tx, ty, viewDark);
+                                                int effectDepth = strDrawDepth + 5;
+                                                apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, effectDepth + 10 + 1, AppData.RESGAME_SEB_SBED, 0, tx, ty, viewDark);
                                             }
                                             // Check-in and bag icons go on the anchor cell only,
                                             // so a multi-part room shows them once.
@@ -349,7 +349,7 @@ namespace form {
                                             // Net offset is +18, +18 from the part.
                                             int tx = strDx + 42 + 10 - 30 - 4;
                                             int ty = strDy + 2 - 5 + 15 + 6;
-                                            int taty = strDrawDepth + 2 - 5 + 15 + 6;
+                                            int effectDepth = strDrawDepth + 2 - 5 + 15 + 6;
 
                                             Building outcounterB = mapchip.GetBuilding();
                                             // FirstElement is read without a size check, so a
@@ -358,20 +358,20 @@ namespace form {
                                             Human keyHuman = (Human) outcounterB.humans_.FirstElement();
 
                                             if (5 <= keyHuman.frame_ && keyHuman.frame_ <= 29) { // ÇR-1Ç®Ç‚Ç÷Ç¡Ç∆ÇÕóéÇøÇÈÅI
-                                                apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, taty + 5 + 1, AppData.RESGAME_SEB_KEY, 0, tx + 2, ty - 16 + 1, viewDark);
+                                                apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, effectDepth + 5 + 1, AppData.RESGAME_SEB_KEY, 0, tx + 2, ty - 16 + 1, viewDark);
                                             }
                                         }
                                         if (strModel.id_ == AppData.CHIP_LOBBY_INCOUNTER) {
                                             // Net offset is +40, +12 from the part.
                                             int tx = strDx + 33 + 10 - 3;
                                             int ty = strDy + 14 - 5 + 3;
-                                            int taty = strDrawDepth + 14 - 5 + 3;
+                                            int effectDepth = strDrawDepth + 14 - 5 + 3;
 
                                             Building itcounterB = mapchip.GetBuilding();
                                             Human keyHuman = (Human) itcounterB.humans_.FirstElement();
 
                                             if (5 <= keyHuman.frame_ && keyHuman.frame_ <= 29) { // ÇR-1Ç®Ç‚Ç÷Ç¡Ç∆ÇÕóéÇøÇÈÅI
-                                                apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, taty + 11 + 1, AppData.RESGAME_SEB_KEY, 0, tx, ty - 9, viewDark);
+                                                apdat_.InsertGameObject(AppData.GOBJTYPE_EFFECTSEB0, model_yi * 100 + model_xi, effectDepth + 11 + 1, AppData.RESGAME_SEB_KEY, 0, tx, ty - 9, viewDark);
                                             }
                                         }
 
